@@ -1,0 +1,8 @@
+public class AGMediaPlayerFactory
+{
+	public static AGMediaController GetInstance {
+		get {
+			return new AGAndroidMediaPlayer ();	
+		}
+	}
+}

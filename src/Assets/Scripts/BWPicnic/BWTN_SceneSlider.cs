@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BWTN_SceneSlider : MonoBehaviour {
+	void SlideSceneTowardsLeft()
+	{
+	}
+}

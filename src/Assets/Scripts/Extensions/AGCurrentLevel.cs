@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AGCurrentLevel : MonoBehaviour {
+	public string CurrentLevel {
+		get { return GetComponent<TextMesh>().text; }
+		set { GetComponent<TextMesh>().text = value; }
+	}
+}

@@ -1,0 +1,7 @@
+public enum AGDownloadStatus
+{
+	AGDownloadStatusStarted,
+	AGDownloadStatusComplete,
+	AGDownloadStatusAlreadyExist,
+	AGDownloadStatusFailed
+}

@@ -1,0 +1,6 @@
+public enum AGNewsFeedType
+{
+	AGNewsFeedTypeNone,
+	AGNewsFeedTypeLevel,
+	AGNewsFeedTypeCategory
+}

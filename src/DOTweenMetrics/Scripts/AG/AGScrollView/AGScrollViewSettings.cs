@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+public enum AGScrollViewContentPivot
+{
+	AGScrollViewContentCenter,
+	AGScrollViewContentTopLeft,
+}
+public enum AGScrollViewScrollType
+{
+	AGScrollViewScrollTypeVertical,
+	AGScrollViewScrollTypeHorizontal,
+	AGScrollViewScrollTypeBoth,
+	AGScrollViewScrollTypeNone,
+}

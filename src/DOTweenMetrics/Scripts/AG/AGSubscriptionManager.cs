@@ -1,0 +1,6 @@
+public enum AGAccountStatus{
+	None = -1,	
+	AGAccountStatusGuest,
+	AGAccountStatusTrail,
+	AGAccountStatusSubscribed
+}

@@ -1,0 +1,6 @@
+public enum AGHSIconType
+{
+	 AGHSIconTypeGame,
+	 AGHSIconTypeBook,
+	 AGHSIconTypeVideo
+}

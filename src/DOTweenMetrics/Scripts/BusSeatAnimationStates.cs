@@ -1,0 +1,7 @@
+	public enum BusSeatAnimationStates
+	{
+		idle,
+		openLid,
+		closeLid,
+		occupied
+	}

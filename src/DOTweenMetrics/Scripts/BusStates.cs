@@ -1,0 +1,7 @@
+	public enum BusStates
+	{
+		outOfScreen,
+		idle,
+		moving,
+		filled
+	}

@@ -1,0 +1,5 @@
+	enum CurrentPhrase
+	{
+		FirstPhrase,
+		SecondPhrase
+	}

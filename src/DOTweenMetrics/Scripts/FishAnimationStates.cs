@@ -1,0 +1,7 @@
+	public enum FishAnimationStates
+	{
+		idle,
+		grabbed,
+		seated,
+		questionTransition
+	}

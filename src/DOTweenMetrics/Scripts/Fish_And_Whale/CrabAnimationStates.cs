@@ -1,0 +1,6 @@
+	public enum CrabAnimationStates
+	{
+		idle,
+		blink,
+		snap
+	}

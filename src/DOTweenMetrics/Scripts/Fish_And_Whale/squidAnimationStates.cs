@@ -1,0 +1,7 @@
+	public enum squidAnimationStates
+	{
+		idle,
+		grabbed,
+		seated,
+		questionTransition
+	}

@@ -1,0 +1,6 @@
+	public enum ickySounds
+	{
+		s_yummy,
+		s_eating,
+		s_nono
+	}

@@ -1,0 +1,14 @@
+	public enum TargetTypes
+	{
+		TrainCart,
+		MarqueeBalloon,
+		MerryGoRoundSeat
+	}
+	
+	
+	public enum TargetStates
+	{
+		collapsed,
+		displayed,
+		animating
+	}

@@ -1,0 +1,7 @@
+public enum MQMatchingType
+{
+	MQMatchingNumbers,
+	MQMatchingNumberToNumber,
+	MQMatchingNumberToQuantity,
+	MQMatchingQuantityToQuantity
+}

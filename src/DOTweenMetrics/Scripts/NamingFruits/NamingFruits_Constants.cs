@@ -1,0 +1,5 @@
+public enum NamingFruits_CategoryID
+	{
+		id_Food,
+		id_AlplabeticOrder
+	}

@@ -1,0 +1,19 @@
+public enum NF_IckyAnimationStates{
+	unknown,
+	icky_want,
+	icky_idle,
+	icky_eating,
+	icky_eating_2,
+	icky_giggle,
+	icky_jumping,
+	icky_wrongAns,
+	icky_reseting,
+	icky_celebration,
+	icky_hop,
+	icky_angleJumpNEat,
+	icky_bounceNEat,
+	icky_bouncing,
+	icky_weeping,
+	icky_angleJumpEndingFrame,
+	icky_WantLastFrame
+}

@@ -1,0 +1,11 @@
+	enum ScreenTouchStatus
+	{
+		Enabled,
+		Disabled
+	}
+
+	public enum ScreenToucheStatus
+	{
+		Enabled,
+		Disabled
+	}

@@ -1,0 +1,4 @@
+public enum  SimpleColors_CategoryID{
+		id_Colors,
+		id_2DShapes
+	}

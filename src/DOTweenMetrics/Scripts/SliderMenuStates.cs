@@ -1,0 +1,5 @@
+	public enum SliderMenuStates
+	{
+		isOpen,
+		isClose
+	}

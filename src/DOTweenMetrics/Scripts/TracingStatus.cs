@@ -1,0 +1,10 @@
+	enum TraceType{
+		GuidePhrase,
+		TracingPhrase
+	}
+	
+	enum TracingStatusFlags{
+		TooFastFlagEnabled,
+		TooSlowFlagEnabled,
+		NormalFlagEnabled
+	}

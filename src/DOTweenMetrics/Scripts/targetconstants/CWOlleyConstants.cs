@@ -1,0 +1,11 @@
+	public enum CWOlleyStates{
+		CWOlleyBow,
+		CWOlleyHat,
+		CWOlleyBlink,
+		CWOlleyLookUp,
+		CWOlleyTeeth,
+		CWOlleyWandMove,
+		CWOlleyWand,
+		CWOlleyNo,
+		CWOlleyIdle
+	}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class SOQ_Script : MonoBehaviour {
+
+	public string frameName;
+
+	// Use this for initialization
+	void Start () {
+
+		if (frameName != null) {
+			gameObject.SetSpriteFrameWithName (frameName, true);
+		}
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
