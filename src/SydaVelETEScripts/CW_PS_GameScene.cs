@@ -696,7 +696,7 @@ public class CW_PS_GameScene : MonoBehaviour {
 			listOfClips.Add(instructionSound);
 		}
 		
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 
 	void scheduleIdleSound () {		
@@ -759,7 +759,7 @@ public class CW_PS_GameScene : MonoBehaviour {
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource ("CW_PuzzleSpelling/Sounds/word_in") as AudioClip);
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource ("CW_PuzzleSpelling/Sounds/word_" + word) as AudioClip);
 		}
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 	
 	void playRightSound (GameObject selectedCharacter, bool wordComplete) {
@@ -789,7 +789,7 @@ public class CW_PS_GameScene : MonoBehaviour {
 				listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource ("CW_PuzzleSpelling/Sounds/patterns_todo_1") as AudioClip);				
 			}
 		}
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 	
 	void playWrongSound (string wrongAlphabet) {
@@ -799,7 +799,7 @@ public class CW_PS_GameScene : MonoBehaviour {
 		listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource ("CW_PuzzleSpelling/Sounds/Letters/" + wrongAlphabet.ToLower()) as AudioClip);
 		listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource ("CW_PuzzleSpelling/Sounds/phonics_spelling_wrong_1") as AudioClip);
 		
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 	
 	IEnumerator playWordSound (float delay, string word) {
@@ -807,7 +807,7 @@ public class CW_PS_GameScene : MonoBehaviour {
 
 		listOfClips = new List<AudioClip>();
 		listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource ("CW_PuzzleSpelling/Sounds/word_" + word) as AudioClip);		
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 	
 	void playCharacterCelebrationSound () {
@@ -831,11 +831,11 @@ public class CW_PS_GameScene : MonoBehaviour {
 	public void playCharacterSoundEffect (string characterSound) {
 		
 		AudioClip clip = LoadLocalGame.getAssetAccordingToAvailableResource ("CW_PuzzleSpelling/Sounds/" + characterSound) as AudioClip;
-		FWSoundManager.playSFX(clip);
+		CW_SoundManager.playSFX(clip);
 	}
 	
 	public void playAlphabetPickSound () {		
 		AudioClip clip = LoadLocalGame.getAssetAccordingToAvailableResource ("CW_PuzzleSpelling/Sounds/PS_letter_pick") as AudioClip;
-		FWSoundManager.playSFX(clip);
+		CW_SoundManager.playSFX(clip);
 	}
 }

@@ -3,5 +3,6 @@
 		outOfScreen,
 		idle,
 		moving,
-		filled
+		filled,
+		notYetTraveled
 	}

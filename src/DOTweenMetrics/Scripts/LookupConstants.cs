@@ -10,5 +10,6 @@
 	{
 		collapsed,
 		displayed,
-		animating
+		animating,
+		hidden
 	}

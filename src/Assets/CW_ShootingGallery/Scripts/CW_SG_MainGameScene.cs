@@ -649,7 +649,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 	public void playBonusBallHitSFX ()
 	{
 		AudioClip clip = (AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (SFX_path + "SG_bonus_success_0" + UnityEngine.Random.Range (1, 2));
-		FWSoundManager.playSFX (clip);
+		CW_SoundManager.playSFX (clip);
 	}
 
 	public void playTrainWhistleSound ()
@@ -683,7 +683,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 		listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (VO_path + "all_find_todo_4_1"));
 		listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (VO_path + "word_letter"));
 		listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (letter_path + "letter_" + letter));
-		FWSoundManager.playAudioList (listOfClips);
+		CW_SoundManager.playAudioList (listOfClips);
 	}
 
 	private void playInstructionSoundWithAudioReferent ()
@@ -693,7 +693,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 		string letter = dataManager.currentLetterToFind;
 		listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (VO_path + "letter_todo_1"));
 		listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (letterSound_path + "sound_" + letter));
-		FWSoundManager.playAudioList (listOfClips);
+		CW_SoundManager.playAudioList (listOfClips);
 	}
 
 	private void playAfterInstructionIfNoAction ()
@@ -701,7 +701,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 		resetIdleSound ();
 		listOfClips = new List<AudioClip> ();
 		listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (VO_path + "all_collect_help_1"));
-		FWSoundManager.playAudioList (listOfClips);
+		CW_SoundManager.playAudioList (listOfClips);
 	}
 
 	private void resetIdleSound ()
@@ -734,7 +734,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 			listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (letter_path + "letter_" + letter));
 			listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (VO_path + "phonemes_info_3_3"));
 		}
-		FWSoundManager.playAudioList (listOfClips);
+		CW_SoundManager.playAudioList (listOfClips);
 	}
 
 	private void playWrongSound (string tappedLetter)
@@ -755,14 +755,14 @@ public class CW_SG_MainGameScene : MonoBehaviour
 			listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (letterSound_path + "sound_" + letterTapped));
 			listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (VO_path + "word_sound"));
 		}
-		FWSoundManager.playAudioList (listOfClips);
+		CW_SoundManager.playAudioList (listOfClips);
 	}
 
 	private void playGenericWrongSound ()
 	{
 		listOfClips = new List<AudioClip> ();
 		listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (VO_path + "alien_wrong_1"));
-		FWSoundManager.playAudioList (listOfClips);
+		CW_SoundManager.playAudioList (listOfClips);
 	}
 
 	private void playRightSound ()
@@ -773,14 +773,14 @@ public class CW_SG_MainGameScene : MonoBehaviour
 		if (corrects == dataManager.noOfTargetsToHit) {
 			listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (VO_path + "all_correct_5"));
 		}
-		FWSoundManager.playAudioList (listOfClips);
+		CW_SoundManager.playAudioList (listOfClips);
 	}
 
 	public void playBonusBallsSound ()
 	{
 		listOfClips = new List<AudioClip> ();
 		listOfClips.Add ((AudioClip)LoadLocalGame.getAssetAccordingToAvailableResource (VO_path + "alien_win_1"));
-		FWSoundManager.playAudioList (listOfClips);
+		CW_SoundManager.playAudioList (listOfClips);
 	}
 	#endregion
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using SELTERIA;
 
 public class SB_GameController : MonoBehaviour {
 
@@ -17,7 +16,7 @@ public class SB_GameController : MonoBehaviour {
     private Vector3 starPosition = Vector3.zero;
 
     private SB_DataManager dataManager;
-    private SelteRiaPlayer mediaPlayer;
+    private AGMediaPlayer mediaPlayer;
     public AGAudioController agAudioPlayer;
 
     private float sliderWidth = 0f;
@@ -80,7 +79,7 @@ public class SB_GameController : MonoBehaviour {
     }
 
     private void InitMediaPlayer() {
-        mediaPlayer = Camera.main.GetComponent<SelteRiaPlayer>();
+        mediaPlayer = Camera.main.GetComponent<AGMediaPlayer>();
         mediaPlayer.InitMediaPlayer(AGAllMediaPlayerUtils.VIDEO_WIDTH, AGAllMediaPlayerUtils.VIDEO_HEIGHT);
 
         agAudioPlayer = AGAudioController.GetInstance;
@@ -301,7 +300,7 @@ public class SB_GameController : MonoBehaviour {
         HideUIButtons();
         PauseAudio();
         setLastFrameToPauseAutoMode();
-        SelteRiaPlayer.isAutoPlay = true;
+        AGMediaPlayer.isAutoPlay = true;
         onPressPlayButton = false;
         onPressPauseButton = true;
         mediaPlayer.playClip();

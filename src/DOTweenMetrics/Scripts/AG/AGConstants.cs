@@ -50,6 +50,8 @@ public enum AGGameIndex
 	k_IckyWorld_DressUp = 39,
 	k_ShapePond_Home = 40,
 	K_GamesEnd,
+	k_BubbleButler,
+	k_BeeWorld_PollenDistribution,
 	
 
 }

@@ -2,5 +2,6 @@ public enum AGAccountStatus{
 	None = -1,	
 	AGAccountStatusGuest,
 	AGAccountStatusTrail,
-	AGAccountStatusSubscribed
+	AGAccountStatusSubscribed,
+	AGAccountStatusFree
 }

@@ -363,7 +363,7 @@ public class CountingTo10Scene : MonoBehaviour
 			playIdleSoundBusMode();
 		}
 		
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 
 	// counting mode
@@ -389,7 +389,7 @@ public class CountingTo10Scene : MonoBehaviour
 		}
 		
 		
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 	
 	// bus mode
@@ -415,7 +415,7 @@ public class CountingTo10Scene : MonoBehaviour
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource("FW_CountingUpto10/Sounds/VoiceOvers/counting_fish_todo_3b") as AudioClip);
 		}
 		
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 	
 	// ---------------
@@ -457,7 +457,7 @@ public class CountingTo10Scene : MonoBehaviour
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource("FW_CountingUpto10/Sounds/VoiceOvers/" + numberIdTotalFish) as AudioClip);
 		}
 
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 
 	public void playIdleSoundBusMode () {
@@ -482,7 +482,7 @@ public class CountingTo10Scene : MonoBehaviour
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource("FW_CountingUpto10/Sounds/VoiceOvers/counting_fish_todo_3b") as AudioClip);
 		}
 		
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 
 	// wrong feedbacks
@@ -522,7 +522,7 @@ public class CountingTo10Scene : MonoBehaviour
 			}
 		}
 
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 
 	public void playWrongSoundBusMode (bool isLidOpen, string selectedBusType) {
@@ -548,7 +548,7 @@ public class CountingTo10Scene : MonoBehaviour
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource("FW_CountingUpto10/Sounds/VoiceOvers/alien_wrong_1") as AudioClip);
 		}
 		
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 
 	// right audio
@@ -587,7 +587,7 @@ public class CountingTo10Scene : MonoBehaviour
 			}
 		}
 		
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 
 		consectuiveWrongAttemptsCount = 0;
 	}
@@ -619,7 +619,7 @@ public class CountingTo10Scene : MonoBehaviour
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource("FW_CountingUpto10/Sounds/VoiceOvers/" + numberId) as AudioClip);
 		}
 		
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 	
 	public void playReferentTapSoundBusMode (string type) {
@@ -647,7 +647,7 @@ public class CountingTo10Scene : MonoBehaviour
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource("FW_CountingUpto10/Sounds/VoiceOvers/counting_fish_todo_2b") as AudioClip);
 		}
 		
-		FWSoundManager.playAudioList(listOfClips);
+		CW_SoundManager.playAudioList(listOfClips);
 	}
 
 

@@ -1,0 +1,4 @@
+// The app's media namespace, which AGAndroidMediaPlayer and AGMacMediaPlayer import; nothing is declared in it.
+namespace AGMEDIA
+{
+}

@@ -1,0 +1,155 @@
+// The child's progress in one skill category (or other saved area, e.g. "playPen"): current level, category status,
+// the per-question result dictionary and the owned toys. Kept in PlayerPrefs as one plist string per category
+// ("CoreData_<category>"), so a new CoreDataManager for the same category reads back what the last saveManager() wrote.
+// A category's number of levels ships in Resources as "Progression/Categories/<category>" (plist: { totalLevels = N }).
+using System.Collections;
+using System.Globalization;
+using System.Security;
+using System.Text;
+using UnityEngine;
+
+public class CoreDataManager
+{
+	const string PREFS_PREFIX = "CoreData_";
+	const string CATEGORIES_FOLDER = "Progression/Categories/";
+
+	string category;
+	int currentLevel = 1;
+	int categoryStatus = AGGameProgressionState.AGGameProgressionStateCurrent;
+	Hashtable resultDict = new Hashtable();
+	Hashtable toys = new Hashtable();
+
+	public CoreDataManager(int categoryId) : this(categoryId.ToString())
+	{
+	}
+
+	public CoreDataManager(string categoryKey)
+	{
+		category = categoryKey;
+		string saved = PlayerPrefs.GetString(PREFS_PREFIX + category, string.Empty);
+		if (saved.Length == 0)
+			return;
+
+		Hashtable record = new Hashtable();
+		PListManager.ParsePListFile(saved, ref record);
+		currentLevel = AGGameState.GetAsInt(record["currentLevel"]);
+		categoryStatus = AGGameState.GetAsInt(record["categoryStatus"]);
+		resultDict = (Hashtable)record["resultDict"];
+		toys = (Hashtable)record["toys"];
+	}
+
+	public int getCurrentLevel()
+	{
+		return currentLevel;
+	}
+
+	public void setCurrentLevel(int level)
+	{
+		currentLevel = level;
+	}
+
+	public int getTotalLevels()
+	{
+		TextAsset asset = Resources.Load(CATEGORIES_FOLDER + category) as TextAsset;
+		if (asset == null) {
+			Debug.LogError("CoreDataManager: no level count for category " + category + " in Resources/" + CATEGORIES_FOLDER + category);
+			return 0;
+		}
+		Hashtable categoryData = new Hashtable();
+		PListManager.ParsePListFile(asset.text, ref categoryData);
+		return AGGameState.GetAsInt(categoryData["totalLevels"]);
+	}
+
+	public int getCategoryStatus()
+	{
+		return categoryStatus;
+	}
+
+	public void setCategoryStatus(int status)
+	{
+		categoryStatus = status;
+	}
+
+	// The live dictionary: what the caller changes in it is saved by the next saveManager().
+	public Hashtable getResultDict()
+	{
+		return resultDict;
+	}
+
+	public void setResultDict(Hashtable dict)
+	{
+		resultDict = dict;
+	}
+
+	// Owned toys keyed by toy id, each { sid = id, po = "x,y", isFlipped }; the live table.
+	public Hashtable getAllToys()
+	{
+		return toys;
+	}
+
+	public Hashtable addToy(string toyId, Vector3 position, bool isFlip)
+	{
+		Hashtable toy = new Hashtable();
+		toy["sid"] = toyId;
+		toy["po"] = string.Format("{0},{1}", position.x, position.y);
+		toy["isFlipped"] = isFlip;
+		toys[toyId] = toy;
+		return toys;
+	}
+
+	public void saveAllToys(Hashtable allToys)
+	{
+		toys = allToys;
+		saveManager();
+	}
+
+	public void saveManager()
+	{
+		Hashtable record = new Hashtable();
+		record["currentLevel"] = currentLevel;
+		record["categoryStatus"] = categoryStatus;
+		record["resultDict"] = resultDict;
+		record["toys"] = toys;
+
+		StringBuilder plist = new StringBuilder();
+		plist.Append("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<plist version=\"1.0\">\n");
+		appendPListValue(plist, record);
+		plist.Append("</plist>\n");
+		PlayerPrefs.SetString(PREFS_PREFIX + category, plist.ToString());
+		PlayerPrefs.Save();
+	}
+
+	// The progression log of the parents' report: one line per level change.
+	public void LogProgressionData(int fromLevel, int toLevel, float threshold, int attempts, int corrects)
+	{
+		Debug.Log(string.Format("progression: category {0} level {1} -> {2} (threshold {3}, attempts {4}, corrects {5})",
+			category, fromLevel, toLevel, threshold, attempts, corrects));
+	}
+
+	static void appendPListValue(StringBuilder plist, object value)
+	{
+		if (value is Hashtable) {
+			plist.Append("<dict>\n");
+			foreach (DictionaryEntry entry in (Hashtable)value) {
+				plist.Append("<key>").Append(SecurityElement.Escape(entry.Key.ToString())).Append("</key>\n");
+				appendPListValue(plist, entry.Value);
+			}
+			plist.Append("</dict>\n");
+		} else if (value is IList) {
+			plist.Append("<array>\n");
+			foreach (object item in (IList)value)
+				appendPListValue(plist, item);
+			plist.Append("</array>\n");
+		} else if (value is bool) {
+			plist.Append((bool)value ? "<true/>\n" : "<false/>\n");
+		} else if (value is int || value is long || value is short || value is byte) {
+			plist.Append("<integer>").Append(System.Convert.ToInt64(value).ToString(CultureInfo.InvariantCulture)).Append("</integer>\n");
+		} else if (value is float) {
+			plist.Append("<real>").Append(((float)value).ToString("R", CultureInfo.InvariantCulture)).Append("</real>\n");
+		} else if (value is double) {
+			plist.Append("<real>").Append(((double)value).ToString("R", CultureInfo.InvariantCulture)).Append("</real>\n");
+		} else {
+			plist.Append("<string>").Append(SecurityElement.Escape(value == null ? string.Empty : value.ToString())).Append("</string>\n");
+		}
+	}
+}

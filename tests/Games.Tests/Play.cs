@@ -1,0 +1,64 @@
+// Test helper: plays a scene of the Player through the same action lines the Player reads.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	static bool registered;
+	static string dataDir;
+
+	// Fresh engine, fresh PlayerPrefs folder, the Player's scenes; loads SCENE and runs 2 frames (as the Player does).
+	public static void Start(string scene)
+	{
+		Host.Reset();
+		if (dataDir != null && Directory.Exists(dataDir))
+			Directory.Delete(dataDir, true);
+		dataDir = Path.Combine(Path.GetTempPath(), "games-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dataDir);
+		Environment.SetEnvironmentVariable("PLAYER_DATA_DIR", dataDir);
+		Host.Output.Clear();
+		if (!registered) {
+			Scenes.RegisterAll();
+			registered = true;
+		}
+		Host.LoadScene(scene);
+		Host.Step();
+		Host.Step();
+	}
+
+	// Runs action lines (tap NAME, drag NAME NAME2, drag NAME X Y, wait S, list, key K); returns everything printed so far.
+	public static List<string> Do(params string[] actions)
+	{
+		foreach (string line in actions)
+			Actions.Run(line);
+		return Host.Output;
+	}
+
+	// Start(scene) then Do(actions).
+	public static List<string> Scene(string scene, params string[] actions)
+	{
+		Start(scene);
+		return Do(actions);
+	}
+
+	// The active object of that name (null when none).
+	public static GameObject Find(string name)
+	{
+		return Host.AllObjects().FirstOrDefault(o => o != null && o.activeInHierarchy && o.name == name);
+	}
+
+	// The `list` line of an active object ("obj NAME (x, y, z) rot (x, y, z) [tap]"), from a fresh list.
+	public static string Listed(string name)
+	{
+		int from = Host.Output.Count;
+		Actions.List();
+		return Host.Output.Skip(from).FirstOrDefault(l => l.StartsWith("obj " + name + " ("));
+	}
+}
