@@ -1,18 +1,44 @@
 // The host's scene table: a short builder per scene name creating what the scene would hold in Unity.
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	// The scene the Player starts with when no scene is named.
 	public const string First = "Samples";
 
 	public static void RegisterAll()
 	{
+		RegisterShell();
+		RegisterStoryBooks();
+		RegisterCircusWorldBlending();
+		RegisterCircusWorldSorting();
+		RegisterCircusWorldTracing();
+		RegisterCircusWorldDerby();
+		RegisterIckyWorld();
+		RegisterFishWorld();
+		RegisterJungleWorld();
+		RegisterJungleWorldSling();
+		RegisterShapeWorld();
+		RegisterBeeWorld();
 		Host.RegisterScene("Samples", Samples);
 	}
 
+	// Each group's builders live in a Scenes.<Group>.cs file of their own.
+	static partial void RegisterShell();
+	static partial void RegisterStoryBooks();
+	static partial void RegisterCircusWorldBlending();
+	static partial void RegisterCircusWorldSorting();
+	static partial void RegisterCircusWorldTracing();
+	static partial void RegisterCircusWorldDerby();
+	static partial void RegisterIckyWorld();
+	static partial void RegisterFishWorld();
+	static partial void RegisterJungleWorld();
+	static partial void RegisterJungleWorldSling();
+	static partial void RegisterShapeWorld();
+	static partial void RegisterBeeWorld();
+
 	// A camera and the two iTween sample cubes.
-	static GameObject MainCamera()
+	internal static GameObject MainCamera()
 	{
 		GameObject go = new GameObject("Main Camera");
 		go.tag = "MainCamera";

@@ -123,6 +123,7 @@ namespace UnityEngine
 			Screen.Reset();
 			Application.m_LoadedLevelName = "";
 			Application.m_LoadedLevel = -1;
+			Resources.ClearCache();
 		}
 
 		public static void Step()

@@ -24,6 +24,7 @@ public static class Play
 		Directory.CreateDirectory(dataDir);
 		Environment.SetEnvironmentVariable("PLAYER_DATA_DIR", dataDir);
 		Host.Output.Clear();
+		UnityEngine.Random.seed = 1;
 		if (!registered) {
 			Scenes.RegisterAll();
 			registered = true;
