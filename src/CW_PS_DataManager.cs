@@ -42,7 +42,7 @@ public class CW_PS_DataManager
 			return ;
 		}
 
-		currentLevel = UnityEngine.Random.Range (1, allLevels.Count);
+		currentLevel = UnityEngine.Random.Range (1, allLevels.Count + 1);
 		string levelKey = string.Format ("Level{0}", currentLevel);
 		Hashtable allLevelData = (Hashtable)allLevels [levelKey];
 

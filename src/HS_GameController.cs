@@ -554,7 +554,7 @@
 			clip = LoadLocalGame.getAssetAccordingToAvailableResource(narrationTopcoWhere) as AudioClip ;
 			listOfClips.Add(clip);
 			
-			HS_SoundManager.playAudioList(listOfClips);
+			CW_SoundManager.playAudioList(listOfClips);
 			Invoke("playIdleVO",10f);
 		}
 		
@@ -569,7 +569,7 @@
 			clip = LoadLocalGame.getAssetAccordingToAvailableResource(narrationTopcoWhere) as AudioClip ;
 			listOfClips.Add(clip);
 			
-			HS_SoundManager.playAudioList(listOfClips);
+			CW_SoundManager.playAudioList(listOfClips);
 			Invoke("playIdleVO",10f);
 		}
 		
@@ -582,7 +582,7 @@
 			clip = LoadLocalGame.getAssetAccordingToAvailableResource(narrationTopcoWhere) as AudioClip ;
 			listOfClips.Add(clip);
 			
-			HS_SoundManager.playAudioList(listOfClips);
+			CW_SoundManager.playAudioList(listOfClips);
 			Invoke("playIntroAnimalsVO",3f);
 		}
 		
@@ -595,7 +595,7 @@
 			clip = LoadLocalGame.getAssetAccordingToAvailableResource(narrationTopcoWhere) as AudioClip ;
 			listOfClips.Add(clip);
 			
-			HS_SoundManager.playAudioList(listOfClips);
+			CW_SoundManager.playAudioList(listOfClips);
 		}
 		void narrateTappedAnimalName(string nameOfAnimal, int correctCount)
 		{
@@ -607,7 +607,7 @@
 			}
 			string narrationTopcoWhere = HS_Constants._farmAnimals_Audio+"word_"+nameOfAnimal;
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource(narrationTopcoWhere) as AudioClip);			
-			HS_SoundManager.playAudioList(listOfClips);
+			CW_SoundManager.playAudioList(listOfClips);
 		}
 		
 		void playWhereIsTheAnimalHiding(string nameOfAnimal)
@@ -618,7 +618,7 @@
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource(HS_Constants._narration_VO+"hideseek_todo_1a") as AudioClip);
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource(HS_Constants._farmAnimals_Audio+"word_"+nameOfAnimal) as AudioClip);
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource(HS_Constants._narration_VO+"hideseek_todo_1b") as AudioClip);
-			HS_SoundManager.playAudioList(listOfClips);
+			CW_SoundManager.playAudioList(listOfClips);
 		}
 		
 		
@@ -627,7 +627,7 @@
 			int randClip =	3;
 			listOfClips = new List<AudioClip>();
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource(HS_Constants._narration_VO+"wrong_"+randClip) as AudioClip);
-			HS_SoundManager.playAudioList(listOfClips);
+			CW_SoundManager.playAudioList(listOfClips);
 		}
 		
 		void playQuestionCompletedVO()
@@ -635,7 +635,7 @@
 			int randClip	=	UnityEngine.Random.Range(1,5);
 			listOfClips = new List<AudioClip>();
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource(HS_Constants._VO+"win_"+randClip) as AudioClip);
-			HS_SoundManager.playAudioList(listOfClips);
+			CW_SoundManager.playAudioList(listOfClips);
 		}
 		
 
@@ -643,7 +643,7 @@
 		{
 			listOfClips = new List<AudioClip>();
 			listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource(HS_Constants._narration_VO+"all_count_lastone_1") as AudioClip);
-			HS_SoundManager.playAudioList(listOfClips);
+			CW_SoundManager.playAudioList(listOfClips);
 		}
 		
 		void playIdleVO()// if player doesnt do anything
@@ -661,7 +661,7 @@
 					listOfClips = new List<AudioClip>();
 
 					listOfClips.Add(LoadLocalGame.getAssetAccordingToAvailableResource(HS_Constants._narration_VO+"exclaim_whats_that") as AudioClip)	;
-					HS_SoundManager.playAudioList(listOfClips);
+					CW_SoundManager.playAudioList(listOfClips);
 					if(myArr.Length>0)
 					{
 						DictionaryEntry arrEl = myArr[0];

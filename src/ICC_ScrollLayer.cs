@@ -159,9 +159,9 @@ public class ICC_ScrollLayer : ICC_Layer {
 	}
 
 	//adjusting sprites
-	void AdjustPagesForNewIndex(int index) {
+	void AdjustPagesForNewIndex(float index) {
 		//Don't remove this line. Required.(adjust physical layers)
-		int newIndex = index;
+		int newIndex = (int)index;
 
 		//adjusting physical layers
 		int scrollIndex = newIndex - lastPageIndex;
@@ -575,7 +575,7 @@ public class ICC_ScrollLayer : ICC_Layer {
 		return CreateScrollLayer("ICC_ScrollLayer");
 	}
 	
-	public static ICC_ScrollLayer CreateScrollLayer(string name, ICC_Page[] pages, int layerWidth, int layerheight, Vector3 position, ICCScrollType type, int offSet) {
+	public static ICC_ScrollLayer CreateScrollLayer(string name, ICC_Page[] pages, int layerWidth, int layerheight, Vector3 position, ICCScrollType type, int offSet = 0) {
 		GameObject scroll = new GameObject(name);
 		ICC_ScrollLayer scrollLayer = scroll.AddComponent<ICC_ScrollLayer>();
 

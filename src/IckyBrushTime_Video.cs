@@ -160,7 +160,7 @@ public class IckyBrushTime_Video : MonoBehaviour {
 			updateAndManageAnimationStates(currentState);
 		}
 		
-		if(currentState == AnimationStates_IckyBrushTime.gargle_MouthFilled_On)
+		else if(currentState == AnimationStates_IckyBrushTime.gargle_MouthFilled_On)
 		{
 			updateAndManageAnimationStates(state);
 		}
@@ -177,7 +177,7 @@ public class IckyBrushTime_Video : MonoBehaviour {
 			updateAndManageAnimationStates(currentState);
 		}
 		
-		if(currentState == AnimationStates_IckyBrushTime.toothPaste_Idle_On)
+		else if(currentState == AnimationStates_IckyBrushTime.toothPaste_Idle_On)
 		{
 			updateAndManageAnimationStates(state);
 		}

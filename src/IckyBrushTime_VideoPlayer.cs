@@ -134,6 +134,7 @@ public class IckyBrushTime_VideoPlayer : MonoBehaviour
 	public void pauseClip()
 	{
 		isPaused = true;
+		isSeekToPosDone = false;
 		mediaPlayer.PauseVideo();		
 		RaiseOnPause();
 	}

@@ -1,6 +1,6 @@
 // The example host's entry: `dotnet run --project examples/Player -- [SCENE] < actions`.
 // Loads SCENE (default: the program's first scene), prints every line the code prints, plays the action lines of stdin,
-// then runs one more second.
+// then runs 4 more seconds (the splash screen's logo video, 3.2 s, reaches the home screen with no input).
 using System;
 using UnityEngine;
 
@@ -16,7 +16,7 @@ public static class Program
 		string line;
 		while ((line = Console.In.ReadLine()) != null)
 			Actions.Run(line);
-		Host.Run(1f);
+		Host.Run(4f);
 		return 0;
 	}
 }

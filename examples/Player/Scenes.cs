@@ -4,7 +4,7 @@ using UnityEngine;
 public static partial class Scenes
 {
 	// The scene the Player starts with when no scene is named.
-	public const string First = "Samples";
+	public const string First = "SplashScreen";
 
 	public static void RegisterAll()
 	{

@@ -106,6 +106,7 @@ public class ICC_DataParser
 			{
 				ICC_Character_Comp_Info character = new ICC_Character_Comp_Info();
 				character.characterName = characterName;
+				character.accessoriesTags = new ArrayList();
 				ArrayList arrTags = null;
 				
 				if(dictCompletionInfo["display_name"] != null)

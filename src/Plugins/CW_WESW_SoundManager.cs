@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public class CW_WESW_SoundManager : MonoBehaviour {
 
-	private List<AudioClip>  currentClips;
+	private List<AudioClip>  currentClips = new List<AudioClip>();
 	private AudioSource voiceOverSource;
 	private AudioSource soundEffects;
 	private AudioSource bgMusicSource;

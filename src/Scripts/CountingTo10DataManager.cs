@@ -96,9 +96,9 @@ public class CountingTo10DataManager
 			typeOfFishes = busesAtOneTime;
 		}
 		
-		if(typeOfFishes < busesAtOneTime)
+		if(typeOfFishes < busesAtOneTime * wavesPerQuestion)
 		{
-			typeOfFishes = busesAtOneTime;
+			typeOfFishes = busesAtOneTime * wavesPerQuestion;
 		}
 	}
 	

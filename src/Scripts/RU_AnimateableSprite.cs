@@ -165,7 +165,7 @@ public class RU_AnimateableSprite : RU_Sprite
 	public static RU_AnimateableSprite CreateSpriteWithTextureName(string gameObjectName, string texturePath, float width, float height, bool isHD = true, bool collider = true)
     {
 		GameObject gameObject = null;
-		gameObject = gameObject.CreateSpriteWithTextureName(gameObjectName, texturePath, isHD, collider);
+		gameObject = gameObject.CreateSpriteWithTextureName(gameObjectName, texturePath, collider, isHD);
         gameObject.SetShader("Transparent/Unlit");
 		
         gameObject.renderer.material.color = new Color(1f, 1f, 1f, 1f);

@@ -42,7 +42,7 @@ public class RU_Sprite : MonoBehaviour
 	public static RU_Sprite CreateSpriteWithTextureName(string gameObjectName, string texturePath, float width, float height, bool isHD = true, bool collider = true)
     {
 		GameObject gameObject = null;
-		gameObject = gameObject.CreateSpriteWithTextureName(gameObjectName, texturePath, isHD, collider);
+		gameObject = gameObject.CreateSpriteWithTextureName(gameObjectName, texturePath, collider, isHD);
         gameObject.SetShader("Transparent/Unlit");
 		
         gameObject.renderer.material.color = new Color(1f, 1f, 1f, 1f);

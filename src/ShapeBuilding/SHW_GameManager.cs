@@ -71,6 +71,13 @@ public class SHW_GameManager : MonoBehaviour
 		
 		_InterfaceObjects = _interfaceGameObject.GetComponent<SHW_InterfaceObjects>();
 		_InterfaceObjects.SetGameManager(this);
+		if(PlayerPrefs.GetInt("ShapeBuildingFromMenu") == 1)
+		{
+			PlayerPrefs.SetInt("ShapeBuildingFromMenu", 0);
+			_MenuObject.SetActive(true);
+			showMenu();
+			return;
+		}
 		LoadLevel();
 	}
 	
@@ -183,6 +190,7 @@ public class SHW_GameManager : MonoBehaviour
 		
 		audioqueue.AddToQueue(_levelHandler.getClipList());
 		audioqueue.Invoke("PlayQueue",1.5f);
+		StartCoroutine(FlyingObjects());
 	}
 	
 	private int getLevelNumberToLoad ()

@@ -551,7 +551,7 @@ public class CW_PS_GameScene : MonoBehaviour {
 		CancelInvoke();
 
 		unloadQuestion();        // 2 seconds for unload question
-		Invoke ("LoadNewQuestion", 2f);
+		Invoke (iterationsPlayed >= AGGameState.TeacherTabFrequencyForSkillID (dataManager.currentCategoryID) ? "changeGame" : "LoadNewQuestion", 2f);
 		
 	}
 
@@ -659,7 +659,7 @@ public class CW_PS_GameScene : MonoBehaviour {
 				poleSequence.Add("SOL_PoleWire_" + frame + ".png");
 			}
 			
-			poleWire.AnimateWithFrames(poleSequence, fps);
+			poleWire.AnimateWithFrames(poleSequence, fps, true);
 
 		for (int i=0; i<allCharactersList.Count; i++) {
 			

@@ -200,17 +200,21 @@ namespace UnityEngine
 		{
 			string[] parts = path.ToLowerInvariant().Split('/');
 			bool art = false, audio = false, material = false, animation = false, prefab = false, font = false;
+			// a game's folder named after sound ("CW_WordSoundBlending/Sprites/...") gives way to a deeper folder saying what it holds
+			int audioAt = -1, otherAt = -1;
 			for (int i = 0; i < parts.Length - 1; i++)
 			{
 				string p = parts[i];
-				if (p.Contains("sound") || p.Contains("audio") || p.Contains("sfx") || p.Contains("music") || p.Contains("voice") || p == "vo" || p == "clips") audio = true;
+				if (p.Contains("sound") || p.Contains("audio") || p.Contains("sfx") || p.Contains("music") || p.Contains("voice") || p == "vo" || p == "clips") { audio = true; audioAt = i; continue; }
 				else if (p.Contains("sprite") || p.Contains("texture") || p.Contains("image") || p.Contains("icon")) art = true;
 				else if (p.Contains("material")) material = true;
 				else if (p.Contains("anim")) animation = true;
 				else if (p.Contains("prefab")) prefab = true;
 				else if (p.Contains("font")) font = true;
+				else continue;
+				otherAt = i;
 			}
-			if (audio) return Kind.Audio;
+			if (audio && audioAt > otherAt) return Kind.Audio;
 			if (material) return Kind.Material;
 			if (art) return Kind.Texture;
 			if (animation) return Kind.Animation;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.WWW (engine not available here): file:// and jar:// URLs read local files; http(s) URLs are served from the folder named by the PLAYER_WEB_ROOT setting (URL path, host ignored; missing file: error "404 Not Found"), and with no setting there is no network (error "offline"). The answer is ready one frame after the request.
+// Stand-in for Unity's UnityEngine.WWW (engine not available here): file:// and jar:// URLs read local files; http(s) URLs are served from the folder named by the PLAYER_WEB_ROOT setting (URL path, host ignored; a path ending in / serves its index.html; missing file: error "404 Not Found"), and with no setting there is no network (error "offline"). The answer is ready one frame after the request.
 using System;
 using System.Collections;
 using System.IO;
@@ -108,6 +108,7 @@ namespace UnityEngine
 				Uri uri;
 				if (!Uri.TryCreate(u, UriKind.Absolute, out uri)) { m_Error = "404 Not Found"; return; }
 				string rel = Uri.UnescapeDataString(uri.AbsolutePath).TrimStart('/');
+				if (rel.EndsWith("/")) rel += "index.html";
 				string file = Path.GetFullPath(Path.Combine(root, rel));
 				if (rel.Length == 0 || !File.Exists(file)) { m_Error = "404 Not Found"; return; }
 				m_Bytes = File.ReadAllBytes(file);

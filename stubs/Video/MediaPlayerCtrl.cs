@@ -1,5 +1,5 @@
 // Stand-in for MediaPlayerCtrl (EasyMovieTexture's Android video player component, not shipped here): no file is decoded;
-// after Load, Play starts the play position, which advances with Time.deltaTime while playing (milliseconds), so frame-synced code runs.
+// after Load, Play starts the play position (and prints "video: FILE"), which advances with Time.deltaTime while playing (milliseconds), so frame-synced code runs.
 using UnityEngine;
 
 public class MediaPlayerCtrl : MonoBehaviour
@@ -20,6 +20,7 @@ public class MediaPlayerCtrl : MonoBehaviour
 	public void Play ()
 	{
 		playing = true;
+		Host.Print ("video: " + fileName);
 	}
 
 	public void Pause ()

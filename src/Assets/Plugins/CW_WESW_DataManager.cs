@@ -357,7 +357,7 @@ public class CW_WESW_DataManager
         categoryData["hasMastered"]             = hasMastered;
         
         //send level progression data
-        coreManager.LogProgressionData(currentLevel,currentLevel++, 0f, curTotalAttempts, curTotalCorrect);
+        coreManager.LogProgressionData(currentLevel,currentLevel + 1, 0f, curTotalAttempts, curTotalCorrect);
         
         //send reporting information...
         if(correctAttempts >= correctAnswers)

@@ -43,7 +43,7 @@ public class CWTLDataManager
 			return;
 		}
 
-		currentLevel = Random.Range(MinLevel, MaxLevel);
+		currentLevel = Random.Range(1, allLevels.Count + 1);
 
 		if(currentLevel<= 0)
 			currentLevel = 1;

@@ -39,6 +39,7 @@ public class SHW_Earth : SampleBase {
 	
 	void playEarthSound()
 	{
+		isAnimating = false;
 		audio.Play();
 	}
 	

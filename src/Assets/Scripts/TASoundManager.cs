@@ -212,7 +212,7 @@ public class TASoundManager : MonoBehaviour {
              StartCoroutine(soundCoroutineVO(new string[] { "Tracing_VO_sounding_whistle" }, delay));
 			break;
 		case "X":
-             StartCoroutine(soundCoroutineVO(new string[] { "Tracing_VO_sounding_xmark.mp3" }, delay));
+             StartCoroutine(soundCoroutineVO(new string[] { "Tracing_VO_sounding_xmark" }, delay));
 			break;
 		case "Y":
              StartCoroutine(soundCoroutineVO(new string[] { "Tracing_VO_sounding_yak" }, delay));

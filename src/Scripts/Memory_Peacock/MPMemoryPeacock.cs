@@ -52,6 +52,8 @@ public class MPMemoryPeacock : MonoBehaviour {
 		FingerGestures.OnFingerTap += FingerGestures_OnFingerTap;
 		FingerGestures.OnFingerMove += FingerGestures_OnFingerMove;
 		
+		dataManager = new MPDataManager(AGGameIndex.k_MemoryPeacock, 0, null);
+		
 		Boolean allOk = PListManager.ParsePListFile (gameData.text, ref gameDataTable); 
 		
 		if (allOk) 
@@ -63,8 +65,6 @@ public class MPMemoryPeacock : MonoBehaviour {
 			AGGameState.TeacherTabFrequencyForSkillID(dataManager.currentCategoryID);
 			AGGameState.loadNextGameInLoop(AGGameIndex.k_MemoryPeacock);
 		}
-		
-		dataManager = new MPDataManager(AGGameIndex.k_MemoryPeacock, 0, null);
 		
 		nextQuestion ();
 		
@@ -394,6 +394,8 @@ public class MPMemoryPeacock : MonoBehaviour {
 				peacocks.Remove(currentAwesome);
 				Destroy(currentAwesome);
 			}
+			currentSelection = null;
+			tempSelections = null;
 				
 			questionsPlayed++;
 			if(dataManager.calculateResult(attempts,corrects))
@@ -431,6 +433,8 @@ public class MPMemoryPeacock : MonoBehaviour {
 		
 		if(peacocks.Count == 0)
 		{
+			currentSelection = null;
+			tempSelections = null;
 			questionsPlayed++;
 			if(dataManager.calculateResult(attempts,corrects))
 			{

@@ -24,7 +24,7 @@ public class HS_CharacterAnim_3 : HS_CharacterScriptMain
     }
     void Start()
     {
-        noError = PListManager.ParsePListFile(AnimationList.text, out gameDataTable);
+        noError = PListManager.ParsePListFile(AnimationList.text, ref gameDataTable);
         if (noError)
         {
             animationSheets=(Hashtable)gameDataTable["CharacterAnimationSheets"];
@@ -35,9 +35,9 @@ public class HS_CharacterAnim_3 : HS_CharacterScriptMain
 
     public void addCharacter()
     {
-        character = character.CreateSpriteWithFrameName("character", idleFrameBody, "CW_HideAndSeek/Sprites/AnimationImages" + "/Sleepy" + "/Sleepy" + "_Body", true);
-        eyes = eyes.CreateSpriteWithFrameName("eyes", idleFrameEyes, "CW_HideAndSeek/Sprites/AnimationImages" + "/Sleepy" + "/Sleepy" + "_Eyes", true);
-        eyeLid = eyeLid.CreateSpriteWithFrameName("eyeLid", idleFrameEyeLId, "CW_HideAndSeek/Sprites/AnimationImages" + "/Sleepy" + "/Sleepy" + "_EyeLids", true);
+        character = character.CreateSpriteWithFrameName("character", idleFrameBody, "CW_HideAndSeek/Sprites/AnimationImages" + "/Sleepy" + "/Sleepy" + "_Body", true, false);
+        eyes = eyes.CreateSpriteWithFrameName("eyes", idleFrameEyes, "CW_HideAndSeek/Sprites/AnimationImages" + "/Sleepy" + "/Sleepy" + "_Eyes", true, false);
+        eyeLid = eyeLid.CreateSpriteWithFrameName("eyeLid", idleFrameEyeLId, "CW_HideAndSeek/Sprites/AnimationImages" + "/Sleepy" + "/Sleepy" + "_EyeLids", true, false);
         character.SetShader("Unlit/ColorAdd");
         eyes.SetShader("Unlit/ColorAdd");
         eyeLid.SetShader("Unlit/ColorAdd");

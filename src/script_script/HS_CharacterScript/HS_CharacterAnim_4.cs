@@ -25,7 +25,7 @@ public class HS_CharacterAnim_4 : HS_CharacterScriptMain
     }
     void Start()
     {
-        noError = PListManager.ParsePListFile(AnimationList.text, out gameDataTable);
+        noError = PListManager.ParsePListFile(AnimationList.text, ref gameDataTable);
         if (noError)
         {
             animationSheets = (Hashtable)gameDataTable["CharacterAnimationSheets"];
@@ -36,9 +36,9 @@ public class HS_CharacterAnim_4 : HS_CharacterScriptMain
 
     public void addCharacter()
     {
-        character = character.CreateSpriteWithFrameName("character", idleFrameBody, "CW_HideAndSeek/Sprites/AnimationImages" + "/Dumbo" + "/Dumbo" + "_Body", true);
-        eyes = eyes.CreateSpriteWithFrameName("eyes", idleFrameEyes, "CW_HideAndSeek/Sprites/AnimationImages" + "/Dumbo" + "/Dumbo" + "_Eyes", true);
-        eyeLid = eyeLid.CreateSpriteWithFrameName("eyeLid", idleFrameEyeLId, "CW_HideAndSeek/Sprites/AnimationImages" + "/Dumbo" + "/Dumbo" + "_EyeLids", true);
+        character = character.CreateSpriteWithFrameName("character", idleFrameBody, "CW_HideAndSeek/Sprites/AnimationImages" + "/Dumbo" + "/Dumbo" + "_Body", true, false);
+        eyes = eyes.CreateSpriteWithFrameName("eyes", idleFrameEyes, "CW_HideAndSeek/Sprites/AnimationImages" + "/Dumbo" + "/Dumbo" + "_Eyes", true, false);
+        eyeLid = eyeLid.CreateSpriteWithFrameName("eyeLid", idleFrameEyeLId, "CW_HideAndSeek/Sprites/AnimationImages" + "/Dumbo" + "/Dumbo" + "_EyeLids", true, false);
         character.SetShader("Unlit/ColorAdd");
         eyes.SetShader("Unlit/ColorAdd");
         eyeLid.SetShader("Unlit/ColorAdd");

@@ -104,10 +104,10 @@ public class CW_SG_MainGameScene : MonoBehaviour
 		GameObject bgf = (GameObject)GameObject.Find ("BackgroundFence").gameObject;
 		bgf.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/BGs_K1/Letter-Shooting-Gallery-2_Back_Masking");
 
-		GameObject mgrPole = (GameObject)((GameObject)GameObject.Find ("MerryGoRound").transform.FindChild ("MerryGoRoundPole")).gameObject;
+		GameObject mgrPole = (GameObject)(GameObject.Find ("MerryGoRound").transform.FindChild ("MerryGoRoundPole")).gameObject;
 		mgrPole.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/MerryGoRound_K1/ShootingGallery_New_Mid_iPad-hd");
 
-		GameObject mgrSt = (GameObject)((GameObject)GameObject.Find ("MerryGoRound").transform.FindChild ("Stripes")).gameObject;
+		GameObject mgrSt = (GameObject)(GameObject.Find ("MerryGoRound").transform.FindChild ("Stripes")).gameObject;
 		mgrSt.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/MerryGoRound_K1/CW_SG_Stripes_K1");
 	}
 
@@ -246,7 +246,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 		for (int i = 0; i < allTargetsList.Count; i++) {
 			GameObject target = allTargetsList [i].gameObject;
 			CW_SG_ShootingTarget targetScript = target.GetComponent<CW_SG_ShootingTarget> ();
-			if (targetScript.state == TargetStates.hidden && !targetScript.isOutOfScreen) {
+			if (targetScript.state == TargetStates.collapsed && !targetScript.isOutOfScreen) {
 				freeTargets.Add (allTargetsList [i]);
 			}
 		}
@@ -255,7 +255,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 			for (int i = 0; i < allTargetsList.Count; i++) {
 				GameObject target = allTargetsList [i].gameObject;
 				CW_SG_ShootingTarget targetScript = target.GetComponent<CW_SG_ShootingTarget> ();
-				if (targetScript.state == TargetStates.hidden && targetScript.isOutOfScreen) {
+				if (targetScript.state == TargetStates.collapsed && targetScript.isOutOfScreen) {
 					freeTargets.Add (allTargetsList [i]);
 				}
 			}
@@ -437,6 +437,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 			scheduleOllyBlinkAnim ();
 			ollyScript.playYesAnimation ();
 			playRightSound ();
+			checkIfQuestionCompleted ();
 		} else {
 			consecutiveCorrectsCounter = 0;
 			scheduleOllyIdleAnim ();
@@ -455,11 +456,12 @@ public class CW_SG_MainGameScene : MonoBehaviour
 
 	private void checkIfQuestionCompleted ()
 	{
-		if (corrects == dataManager.noOfTargetsToHit - 1 || (ballNumberToHit == allShootingBallsList.Count)) {
+		if (corrects == dataManager.noOfTargetsToHit || (ballNumberToHit == allShootingBallsList.Count)) {
 			questionTransitionState = true;
 			CancelInvoke ("playIdleSound");
+			CancelInvoke ("changeQuestion");
 			Invoke ("changeQuestion", 1);
-			if (corrects == dataManager.noOfTargetsToHit - 1) {
+			if (corrects == dataManager.noOfTargetsToHit) {
 				AGGameState.AnimateStarFromPosition (olly.transform.position);
 			}
 		}
@@ -524,7 +526,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 		for (int i = 0; i < allTargetsList.Count; i++) {
 			GameObject target = allTargetsList [i].gameObject;
 			CW_SG_ShootingTarget targetScript = target.GetComponent<CW_SG_ShootingTarget> ();
-			if (targetScript.state == TargetStates.hidden && !targetScript.isOutOfScreen) {
+			if (targetScript.state == TargetStates.collapsed && !targetScript.isOutOfScreen) {
 				targetScript.growBonusBallBoard ();
 				bonusBallsDisplayedOnScreen = true;
 				return;

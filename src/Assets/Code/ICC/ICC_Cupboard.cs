@@ -191,7 +191,7 @@ public class ICC_Cupboard : MonoBehaviour
 		if (onObject != null) 
 		{		
 			accessory = onObject.GetComponent(typeof(ICC_Accessory)) as ICC_Accessory;
-			if(!accessory.isDragged)
+			if(accessory != null && !accessory.isDragged)
 			{
 				SetupAccessory(accessory);	
 			}
@@ -225,7 +225,7 @@ public class ICC_Cupboard : MonoBehaviour
 		if(onObject != null)
 		{
 			var accessory = onObject.GetComponent(typeof(ICC_Accessory)) as ICC_Accessory;
-			if(!accessory.isDragged)
+			if(accessory != null && !accessory.isDragged)
 			{
 				var accessoryCopy = SetupAccessory(accessory);
 				gameLayer.icky.accessoriesHandler.accessoryToAdd = null;

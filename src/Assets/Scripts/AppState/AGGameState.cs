@@ -210,6 +210,7 @@ public static class AGGameState
 	public static void incrementStarCount()
 	{
 		PlayerPrefs.SetInt("StarCount", getStarCount() + 1);
+		Debug.Log("star: " + getStarCount());
 	}
 
 	// Study time in minutes.

@@ -1,5 +1,5 @@
 // Plays a storybook's voice-over while its video runs muted (SB_GameController): one AudioSource, played for one phrase at a time
-// and paused between phrases; a phrase lasts from SB_DataManager's StartFrame to its EndFrame.
+// from the phrase's StartFrame (SB_DataManager) and paused between phrases; a phrase lasts from its StartFrame to its EndFrame.
 using UnityEngine;
 
 public class AGAudioController : MonoBehaviour
@@ -35,6 +35,7 @@ public class AGAudioController : MonoBehaviour
 
 	public void Play()
 	{
+		audioSource.time = dataManager.StartFrame * AGAllMediaPlayerUtils.FPS / 1000f;
 		audioSource.Play();
 	}
 

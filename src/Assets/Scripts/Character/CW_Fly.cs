@@ -38,7 +38,7 @@ using UnityEngine;
 		{	
 			GameObject alphabetObject=transform.FindChild("Alphabet").gameObject;
 			float alphabetBaseScale=alphabetScaleFactor;
-			float frameTime=1/fps;
+			float frameTime=1f/fps;
 
 			float delay=0;
 

@@ -41,7 +41,7 @@ using UnityEngine;
 
 			GameObject alphabetObject=transform.FindChild("Alphabet").gameObject;
 			float alphabetBaseScale=alphabetScaleFactor;
-			float frameTime=1/fps;
+			float frameTime=1f/fps;
 			
 			float delay=0;
 			
@@ -64,7 +64,7 @@ using UnityEngine;
 		{	
 			GameObject alphabetObject=transform.FindChild("Alphabet").gameObject;
 			float alphabetBaseScale=alphabetScaleFactor;
-			float frameTime=1/fps;
+			float frameTime=1f/fps;
 			
 			float delay=0;
 			iTween.ScaleTo(alphabetObject,iTween.Hash ("delay", delay,"scale",new Vector3(0.85f*alphabetBaseScale, 0.85f*alphabetBaseScale, 1f),"time", frameTime*4));

@@ -37,7 +37,7 @@ using UnityEngine;
 			idle();
 			GameObject alphabetObject=transform.FindChild("Alphabet").gameObject;
 			float alphabetBaseScale=alphabetScaleFactor;
-			float frameTime=1/fps;
+			float frameTime=1f/fps;
 
 			float delay=0;
 			iTween.ScaleTo(alphabetObject,iTween.Hash("scale",new Vector3(0.9f*alphabetBaseScale, 1.2f*alphabetBaseScale, 1f),"time", frameTime*20));
@@ -53,7 +53,7 @@ using UnityEngine;
 		{	
 			GameObject alphabetObject=transform.FindChild("Alphabet").gameObject;
 			float alphabetBaseScale=alphabetScaleFactor;
-			float frameTime=1/fps;
+			float frameTime=1f/fps;
 			
 			float delay=0;
 			

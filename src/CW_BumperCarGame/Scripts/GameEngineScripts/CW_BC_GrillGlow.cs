@@ -64,7 +64,7 @@ public class CW_BC_GrillGlow : MonoBehaviour {
 		}
 	}
 
-	void CollisionExit()
+	void OnCollisionExit(Collision col)
 	{
 		glowGrill.SetActive(false);
 	}

@@ -35,6 +35,7 @@ public class CW_BC_Pole : MonoBehaviour {
 		if (col.gameObject.tag == "CW_BumperCar")
 		{
 			poleHitSFX();
+			StopCoroutine("animateTextBaseTextures");
 			StartCoroutine("animateTextBaseTextures");
 		}
 	}

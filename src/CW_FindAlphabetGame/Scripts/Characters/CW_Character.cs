@@ -142,9 +142,9 @@ public class CW_Character : MonoBehaviour
         mainSceneScript = Camera.main.GetComponent<CW_FA_MainSceneScript>();
 		animations = (Hashtable)mainSceneScript.animationPlist[characterName];
 
-		body = body.CreateSpriteWithFrameName("body", bodyFrame, spriteSheetsPath + characterName + "_Body", true);
-		eyes = eyes.CreateSpriteWithFrameName("eyes", eyeFrame, spriteSheetsPath + characterName + "_Eyes", true);
-		eyeLid = eyeLid.CreateSpriteWithFrameName("eyeLid", eyeLidFrame, spriteSheetsPath + characterName + "_EyeLids", true);
+		body = body.CreateSpriteWithFrameName("body", bodyFrame, spriteSheetsPath + characterName + "_Body", true, false);
+		eyes = eyes.CreateSpriteWithFrameName("eyes", eyeFrame, spriteSheetsPath + characterName + "_Eyes", true, false);
+		eyeLid = eyeLid.CreateSpriteWithFrameName("eyeLid", eyeLidFrame, spriteSheetsPath + characterName + "_EyeLids", true, false);
 
 		eyes.transform.parent = transform;
 		eyes.transform.localPosition = Vector3.zero;

@@ -24,3 +24,48 @@ public enum MPMatchingType
 	MPMatchingBoth,
 	MPMatchingCapitalToSmall
 }
+
+public static class MPConstants
+{
+	const string ALPHABET = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+	
+	// A random capital letter.
+	public static string GetLetter()
+	{
+		return ALPHABET[UnityEngine.Random.Range(0, ALPHABET.Length)].ToString();
+	}
+	
+	public static bool arrayContainsString(System.Collections.ArrayList array, string text)
+	{
+		foreach(object each in array)
+		{
+			if(text.Equals(each as string))
+				return true;
+		}
+		return false;
+	}
+	
+	public static System.Collections.ArrayList ShuffleList(System.Collections.ArrayList myArray)
+	{
+		System.Collections.ArrayList result = new System.Collections.ArrayList();
+		while (myArray.Count > 0){
+			int i = UnityEngine.Random.Range(0, myArray.Count);
+			result.Add(myArray[i]);
+			myArray.RemoveAt(i);
+		}
+		return result;
+	}
+	
+	public static float GetAsFloat(object theObject)
+	{
+		if( theObject == null )
+			return 0f;
+		if( theObject.GetType() == typeof(int) )
+			return (int)theObject;
+		else if( theObject.GetType() == typeof(long) )
+			return (long)theObject;
+		else if( theObject.GetType() == typeof(double) )
+			return (float)((double)theObject);
+		return (float)theObject;
+	}
+}

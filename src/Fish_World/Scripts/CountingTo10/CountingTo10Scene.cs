@@ -699,7 +699,7 @@ public class CountingTo10Scene : MonoBehaviour
 		consectuiveWrongAttemptsForQuestionChange = 0;
 
 		iterationsPlayed++;
-		if (iterationsPlayed == 5) { // changing skill after 5 iterations
+		if (iterationsPlayed >= AGGameState.TeacherTabFrequencyForSkillID(dataManager.currentCategoryID)) { // changing skill after 5 iterations
 			iterationsPlayed = 0;
 			AGGameState.TeacherTabFrequencyForSkillID(dataManager.currentCategoryID);
 			AGGameState.loadNextGameInLoop(AGGameIndex.k_FishWorld_CountingUpto10);

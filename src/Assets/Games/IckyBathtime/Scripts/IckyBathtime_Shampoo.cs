@@ -220,7 +220,7 @@ public class IckyBathtime_Shampoo : MonoBehaviour {
 		//shampoo button
 		if(pickedObject == ShampooButton)
 		{
-			if(mainSceneScript.gameState == IckyBathtime_GameStates.idle || 
+			if(mainSceneScript.gameState == IckyBathtime_GameStates.showerOnIdle || 
 				mainSceneScript.gameState == IckyBathtime_GameStates.showerOffIdle)
 			{
 				slideInShampooTray();

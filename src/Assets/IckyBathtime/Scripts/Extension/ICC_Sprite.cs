@@ -32,7 +32,7 @@ public class ICC_Sprite : MonoBehaviour {
 	public static ICC_Sprite CreateSpriteWithTextureName(string gameObjectName, string texturePath, float width, float height, bool isHD = true, bool collider = true) 
 	{
 		GameObject sprite = null;
-		sprite = sprite.CreateSpriteWithTextureName(gameObjectName, texturePath, isHD, collider);
+		sprite = sprite.CreateSpriteWithTextureName(gameObjectName, texturePath, collider, isHD);
 		sprite.SetShader("Transparent/Unlit");
 		sprite.renderer.material.color = new Color(1f, 1f, 1f, 1f);
 		sprite.ChangeVerticesSizeTo(width, height);

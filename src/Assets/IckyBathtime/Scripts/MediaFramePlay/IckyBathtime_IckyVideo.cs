@@ -62,7 +62,7 @@ public class IckyBathtime_IckyVideo : MonoBehaviour
 	
 	private void playAnimationState()
 	{
-		if(state == IckyBathtime_AnimationStates.showerOn)
+		if(state == IckyBathtime_AnimationStates.turnShowerOn)
 		{
 			runAnimation("petShowerOn");
 		}
@@ -295,7 +295,7 @@ public class IckyBathtime_IckyVideo : MonoBehaviour
 		
 		if(obj == this.gameObject)
 		{
-			if((mainSceneScript.gameState == IckyBathtime_GameStates.showerOn) || (mainSceneScript.gameState == IckyBathtime_GameStates.showerOffIdle))
+			if((mainSceneScript.gameState == IckyBathtime_GameStates.showerOnIdle) || (mainSceneScript.gameState == IckyBathtime_GameStates.showerOffIdle))
 			{
 				updateAndManageAnimationStates(IckyBathtime_AnimationStates.tickle);
 			}
@@ -309,7 +309,7 @@ public class IckyBathtime_IckyVideo : MonoBehaviour
 		
 		if(obj == this.gameObject)
 		{
-			if(mainSceneScript.gameState == IckyBathtime_GameStates.showerOn)
+			if(mainSceneScript.gameState == IckyBathtime_GameStates.showerOnIdle)
 			{
 				updateAndManageAnimationStates(IckyBathtime_AnimationStates.swipped);
 				playSlipVO();

@@ -82,7 +82,7 @@ public class LoadingScreenStoryBooks : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (copyingCompleted && isBookReady && Application.GetStreamProgressForLevel("StoryBooks") == 1)
+        if (copyingCompleted && isBookReady && Application.GetStreamProgressForLevel("AGMediaPlayerScene") == 1)
         {
             Application.LoadLevel("AGMediaPlayerScene");
         }

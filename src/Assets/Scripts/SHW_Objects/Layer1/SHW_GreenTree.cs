@@ -60,6 +60,7 @@ public class SHW_GreenTree : SampleBase {
 	}
 	
 	void playTreeSound(){
+		isAnimating=false;
 		this.audio.Play();
 	}
 	

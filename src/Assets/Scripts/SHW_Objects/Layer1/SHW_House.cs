@@ -53,6 +53,7 @@ public class SHW_House : SampleBase {
 	}
 	
 	void playHouseSound(){
+		isAnimating=false;
 		this.audio.Play();
 	}
 	

@@ -94,6 +94,7 @@ public class TAGameController : MonoBehaviour {
 	
 	private int attempts = 0;
 	private int questionsPlayed = 0;
+	private static int questionsBeforeReload = 0;
 
 	private int shapesTracedCount = 0;
 	
@@ -729,7 +730,7 @@ public class TAGameController : MonoBehaviour {
 			nextQuestion();
 		}
 		else{
-			AGGameState.loadNextGameInLoop(AGGameIndex.k_CircusWorld_TracingLines);
+			AGGameState.loadNextGameInLoop(AGGameIndex.k_CircusWorld_TracingUpperCase);
 		}
 		touchEnabled = true;
 		
@@ -781,7 +782,7 @@ public class TAGameController : MonoBehaviour {
 		
 		int noOfIterations = AGGameState.TeacherTabFrequencyForSkillID (TAConstants.CATEGORY_ID);
 
-		if(questionsPlayed >= noOfIterations){
+		if(questionsBeforeReload + questionsPlayed >= noOfIterations){
 			LoadNextGame();
 		}else{
 			totalWrongAttemptsForCurrentAlphabet = 0;
@@ -1176,6 +1177,7 @@ public class TAGameController : MonoBehaviour {
 		}
 	}
 	private void LoadLevelToRefMemory(){
+		questionsBeforeReload += questionsPlayed;
 		UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevelName);
 	}
 	
@@ -1203,9 +1205,7 @@ public class TAGameController : MonoBehaviour {
 			alphabetLetterStandsFor.SetActive(true);
 			alphabetLetterStandsFor.GetComponent<TextMesh>().text = word;
 			
-			iTween.Hash(alphabetLetterStandsFor, iTween.Hash("time", 1f, 
-				"oncompletetarget", gameObject, "oncomplete", "TracedAlphabetNameDisplayEnd",
-				"easetype", iTween.EaseType.linear));
+			Invoke("TracedAlphabetNameDisplayEnd", 1f);
 		}
 		
 		// Tracing object shifts to the holder
@@ -1245,6 +1245,7 @@ public class TAGameController : MonoBehaviour {
 	/// Loads the next game from the game list
 	/// </summary>
 	private void LoadNextGame() {
+		questionsBeforeReload = 0;
 		AGGameState.loadNextGameInLoop(AGGameIndex.k_CircusWorld_TracingUpperCase);
 	}
 	

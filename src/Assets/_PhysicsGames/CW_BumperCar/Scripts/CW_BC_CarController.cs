@@ -283,6 +283,7 @@ public class CW_BC_CarController : MonoBehaviour {
     void invokeBumperIdleSound()
     {
         gameCtrl = Camera.main.camera.GetComponent<CW_BC_GameController>();
+        remLetterCount = gameCtrl.letterNeedToWinObj - correctAttempts;
         gameCtrl.playBumperIdleSound(remLetterCount, alphabetText);
     }
 

@@ -141,7 +141,7 @@ public class MQMatchingFishes : MonoBehaviour {
 				numberBody.transform.parent = numberContainer.transform;
 				numberBody.name = randomNumsArray [i].ToString ();
 				positioningArray.Add (numberBody);
-				if (mode == MQMatchingType.MQMatchingNumberToNumber) {
+				if (mode == MQMatchingType.MQMatchingNumberToNumber || mode == MQMatchingType.MQMatchingNumbers) {
 
 					numberBody = Instantiate (LoadLocalGame.getAssetAccordingToAvailableResource ("JWMatchingQuantities/Prefabs/Number")) as GameObject;
 					MQNumbers num1 = numberBody.GetComponent<MQNumbers> ();

@@ -262,7 +262,7 @@ public class CW_PS_Character : MonoBehaviour {
 		
 		string firstFrame = characterName +"_EyeLid_Blink_1.png";
 		
-		eyeLid = Cocos2DExtensions.CreateSpriteWithFrameName(eyeLid, "eyeLid", firstFrame, spriteSheetPath + characterName + "_EyeLids");
+		eyeLid = Cocos2DExtensions.CreateSpriteWithFrameName(eyeLid, "eyeLid", firstFrame, spriteSheetPath + characterName + "_EyeLids", true, false);
 		eyeLid.transform.parent = transform;
 		eyeLid.transform.localPosition = new Vector3(0, 100, -1);
 		eyeLid.SetShader("Unlit/ColorAddSign");
@@ -272,7 +272,7 @@ public class CW_PS_Character : MonoBehaviour {
 		
 		if(isWingedCharacter)
 		{
-			wings = Cocos2DExtensions.CreateSpriteWithFrameName(wings, "wings", firstFrame, spriteSheetPath + characterName + "_Wings");
+			wings = Cocos2DExtensions.CreateSpriteWithFrameName(wings, "wings", firstFrame, spriteSheetPath + characterName + "_Wings", true, false);
 			wings.transform.parent = transform;
 			wings.transform.localPosition = new Vector3(0, 100,-1);
 			wings.SetShader("Unlit/ColorAddSign");

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 public class HomeScreenNew : MonoBehaviour
@@ -36,6 +37,8 @@ public class HomeScreenNew : MonoBehaviour
         FingerGestures.OnFingerMove += new FingerGestures.FingerMoveEventHandler(this.FingerGesturesOnFingerMove);
 
         this.setupUI();
+        this.updateChild();
+        this.loadWorldRows();
         this.studyTime.text = Mathf.Round(AGGameState.getChildTotalTime()) + " mins";
         base.Invoke("playIntroSound", 1f);
 
@@ -43,6 +46,21 @@ public class HomeScreenNew : MonoBehaviour
         {
             AGAdBanner.ShowAdMobBanner(AGAdBannerPosition.AGAdBannerPositionBottom);
             AGAdBanner.ShowAdMobInterstitial();
+        }
+    }
+
+    // The worlds' rows of game/book/video icons, from the shipped results file, the current world's row first.
+    private void loadWorldRows()
+    {
+        Hashtable results = (Resources.Load("HomeScreenNew/WorldRows") as TextAsset).text.hashtableFromJson();
+        ArrayList rows = AGGameSeparate.sortAllWorldRows((ArrayList)results["worldRows"]);
+        for (int i = 0; i < rows.Count; i++)
+        {
+            Hashtable table = (Hashtable)rows[i];
+            GameObject row = Instantiate(Resources.Load("HomeScreenNew/Prefabs/AGWorldRow")) as GameObject;
+            row.name = (string)table["worldName"];
+            row.transform.position = new Vector3(-412f + AGUtility.DeviceWidthOffset(), 284f - i * (AGHSContants.ICON_HEIGHT + 40f), 0f);
+            row.GetComponent<AGHSWorldRow>().InitializeWithWorldTable(table);
         }
     }
 

@@ -19,7 +19,7 @@ public class CW_Constants {
 	
 	public static string assetsPathAccordingToIndex (string myPath) {
 		string mPath;
-		if(AGGameState.currentGameIndex == AGGameIndex.k_CircusWorld_StackSortingII) {
+		if((AGGameIndex)AGGameState.currentGameIndex == AGGameIndex.k_CircusWorld_StackSortingII) {
 			mPath = myPath.Replace ("CW_StackSorting", "CW_StackSortingII");
 		} else {
 			mPath = myPath;

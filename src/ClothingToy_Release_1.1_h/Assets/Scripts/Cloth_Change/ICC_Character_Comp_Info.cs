@@ -55,6 +55,7 @@ public class ICC_Character_Comp_Info {
 			bool everyReferenceMatched = true;
 			if( everyReferenceMatched ) {
 				if( accessoriesTags.Count == characterInfo.accessoriesTags.Count ) {
+					isCharacterEqual = true;
 					foreach( int i in characterInfo.accessoriesTags ) {
 							if( accessoriesTags.Contains( i ) ) {
 								isCharacterEqual = true;

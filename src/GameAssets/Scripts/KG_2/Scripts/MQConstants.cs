@@ -15,6 +15,8 @@ public class MQConstants : MonoBehaviour {
 			return (float)theObject;
 		} else if(theObject.GetType() == typeof(int)) {
 			return (int)theObject;
+		} else if(theObject.GetType() == typeof(double)) {
+			return (float)(double)theObject;
 		} else {
 			return (float)theObject;
 		}

@@ -146,7 +146,7 @@ public class AGTopMenu_Physics_BumperCar : MonoBehaviour {
 			
 			ChildImage childImageScript = childImage.GetComponent<ChildImage>();
 
-            if (AGGameState.currentGameIndex == AGGameIndex.k_BubbleButler)
+            if (AGGameState.currentGameIndex == (int)AGGameIndex.k_BubbleButler)
             {
 				childImageScript.disableStarCountAndImage();
 			}

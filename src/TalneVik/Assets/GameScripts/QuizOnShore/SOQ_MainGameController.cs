@@ -185,6 +185,7 @@ public class SOQ_MainGameController : MonoBehaviour
     							seaBus.moveBus (new Vector3(-1600,seaBus.getBusDriver().transform.position.y,seaBus.getBusDriver().transform.position.z ), gameObject, "mode1WrongAtt", 1, seaBus.getBusSeatsCount ());
     							scoreController.calculateLevelResult();
     							Reset ();
+    							return;
     					
     					}
     				}
@@ -193,6 +194,7 @@ public class SOQ_MainGameController : MonoBehaviour
                 ResetFingerIndex();
 			}
 			selectedBubble = new SOQ_Bubble ();
+			ResetFingerIndex ();
 		} else {
             if (selectedBubble.getBubble () != null) {
 				bool isPlacedInHome = false;
@@ -242,9 +244,11 @@ public class SOQ_MainGameController : MonoBehaviour
 								SOQ_SeaBus.TotalBussesDestroyed++;
 								LoadNewBusAfterCalculation (selectedBus.getBusNo ());
                                 ResetFingerIndex();
+                                isPlacedInHome = true;
                             }
                             
                             CheckForQuestionEnded();
+                            break;
 						}
 					}
 				}
@@ -385,6 +389,7 @@ public class SOQ_MainGameController : MonoBehaviour
 	{
         Debug.Log("resetCurrentLevelDatat() ");
         CancelInvoke("playIdleVO");
+        CancelInvoke("createHome");
         
         noOfAttempts = 0;
 		noOfCorrects = 0;

@@ -699,6 +699,7 @@ public class CW_WSBCharacter1 : CW_WSBCharacterMainScript
 			
 			endingSpotlight.Add(spotlight);
 			spotlightHolder.Add(ff);
+			countLength++;
 		}
 		
 		spotlightOn = true;

@@ -66,7 +66,7 @@ public class TLCDataManager
         }
 
         //Create a random level in the level range
-        currentLevel = UnityEngine.Random.Range(MinLevel, MaxLevel);
+        currentLevel = UnityEngine.Random.Range(1, allLevels.Count + 1);
 
         if (currentLevel <= 0)
         {

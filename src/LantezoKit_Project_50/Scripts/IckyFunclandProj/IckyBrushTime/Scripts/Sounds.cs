@@ -94,7 +94,7 @@ public class IckyBrushTime_Sounds : MonoBehaviour
 
     public void stopSfx()
     {
-        sfx_Source.Stop();
+        if (sfx_Source != null) sfx_Source.Stop();
     }
 
 

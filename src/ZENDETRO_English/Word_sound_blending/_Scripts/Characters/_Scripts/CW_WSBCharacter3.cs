@@ -56,7 +56,7 @@ public class CW_WSBCharacter3 : CW_WSBCharacterMainScript
 		CharPosition.y = -100.0f;
 		gameObject.transform.position = CharPosition;
 
-        noError = PListManager.ParsePListFile(AnimationList.text,out gameDataTable);
+        noError = PListManager.ParsePListFile(AnimationList.text,ref gameDataTable);
 		if(noError){
 		character3 = (Hashtable)gameDataTable["WSB_Character3"];
 		}
@@ -76,12 +76,12 @@ public class CW_WSBCharacter3 : CW_WSBCharacterMainScript
 		animationPlaying = false;
 		watchingEyes = false;
 
-		character = this.CreateSpriteWithFrameName (character, "character", idleFrameBody, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_idle",true,false);
-		eyes = this.CreateSpriteWithFrameName (eyes, "eyes", idleFrameEyes, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_Select",true,false);
-		arms = this.CreateSpriteWithFrameName (arms, "arms", idleFrameArms, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_Select",true,false);
-		mouth = this.CreateSpriteWithFrameName (mouth, "mouth", idleFrameMouth, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_Select",true,false);
-		hair = this.CreateSpriteWithFrameName (hair, "hair", idleFrameHair, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_Select",true,false);
-		eyeLid = this.CreateSpriteWithFrameName (eyeLid, "eyeLid", idleFrameeyeLid, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_Select",true,false);
+		character = Cocos2DExtensions.CreateSpriteWithFrameName (character, "character", idleFrameBody, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_idle",true,false);
+		eyes = Cocos2DExtensions.CreateSpriteWithFrameName (eyes, "eyes", idleFrameEyes, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_Select",true,false);
+		arms = Cocos2DExtensions.CreateSpriteWithFrameName (arms, "arms", idleFrameArms, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_Select",true,false);
+		mouth = Cocos2DExtensions.CreateSpriteWithFrameName (mouth, "mouth", idleFrameMouth, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_Select",true,false);
+		hair = Cocos2DExtensions.CreateSpriteWithFrameName (hair, "hair", idleFrameHair, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_Select",true,false);
+		eyeLid = Cocos2DExtensions.CreateSpriteWithFrameName (eyeLid, "eyeLid", idleFrameeyeLid, "CW_WordSoundBlending/Sprites/Characters/Character3/Character3_Select",true,false);
 		
 		character.SetShader("Unlit/ColorAdd");
 		arms.SetShader("Unlit/ColorAdd");

@@ -58,6 +58,7 @@ public class TLCGameController : MonoBehaviour
     bool isPinkOblooTouchedEachLine = false;
 
     float olleyIdleFrameCount = 0.0f;
+    static int questionsBeforeReload = 0;
 
     void RegisterFingerGestures()
     {
@@ -509,7 +510,7 @@ public class TLCGameController : MonoBehaviour
                 lastIndexMatched = indexOfPointMatched;
                 _returnVal = 1;
                 
-				if (lastIndexMatched > (tracingPoints.Count - 1)  && lastIndexMatched > halfIndexPointForAlphabet)
+				if (lastIndexMatched > (tracingPoints.Count - 3)  && lastIndexMatched > halfIndexPointForAlphabet)
                 {
                     _returnVal = -1;
                 }
@@ -625,7 +626,7 @@ public class TLCGameController : MonoBehaviour
         }
         else
         {
-            AGGameState.loadNextGameInLoop(AGGameIndex.k_CircusWorld_TracingLines);
+            AGGameState.loadNextGameInLoop(AGGameIndex.k_CircusWorld_TracingLowerCase);
         }
     }
 
@@ -662,6 +663,7 @@ public class TLCGameController : MonoBehaviour
         //load questions until we have played count of questions in a set
         if (questionsPlayed >= 7)
         {
+            questionsBeforeReload += questionsPlayed - 1;
             questionsPlayed = 0;
             Application.LoadLevel(Application.loadedLevelName); //  reload the same game
             return;
@@ -669,7 +671,7 @@ public class TLCGameController : MonoBehaviour
 
         int levelUpFrequency = AGGameState.TeacherTabFrequencyForSkillID(TLCConstants.CAT_ID);
 
-        if (questionsPlayed > levelUpFrequency)
+        if (questionsBeforeReload + questionsPlayed > levelUpFrequency)
         {
             LoadNextGame();
         }
@@ -1019,7 +1021,6 @@ public class TLCGameController : MonoBehaviour
                 Utils.SetTexture(tracedAlphabet, emptyCanvas);
             }
 
-            Utils.SetLocalPosition(selectedGameObject, nickNackPosition);
             Utils.Enable(nickNack);
             Utils.Enable(star);
 
@@ -1425,6 +1426,7 @@ public class TLCGameController : MonoBehaviour
 
     void LoadNextGame()
     {
+        questionsBeforeReload = 0;
         AGGameState.loadNextGameInLoop(AGGameIndex.k_CircusWorld_TracingLowerCase);
     }
 

@@ -385,7 +385,7 @@ public class CW_BC_GameController : MonoBehaviour {
 			CancelInvoke("invokePreBumperIdleSound");
 			playPreBumperFinaleSFX();
 			Destroy(pb_Boundaries);
-			for(int i =0; i < objectsOnConveyerBelt.Count; i++){
+			for(int i = objectsOnConveyerBelt.Count - 1; i >= 0; i--){
 				iTween.Stop(objectsOnConveyerBelt[i]);
 				Destroy(objectsOnConveyerBelt[i]);
 				objectsOnConveyerBelt.RemoveAt(i);
@@ -795,11 +795,12 @@ public class CW_BC_GameController : MonoBehaviour {
 		textBaseLetters = ShuffleList(textBaseLetters);
 		GameObject textRef = null;
 		GameObject firstTextRef = null;
-		int rIndex = Random.Range(1, textBaseLetters.Count);
+		int rIndex = Random.Range(0, textBaseLetters.Count);
+		int tries = 0;
 		firstTextRef = (GameObject)textBaseLetters[0];
 		if(temp_activeLettersCount < 3){
 			textRef = (GameObject)textBaseLetters[rIndex];
-			while(textRef.activeSelf && textRef != null){
+			while(textRef.activeSelf && textRef != null && tries++ < textBaseLetters.Count){
 				rIndex = Random.Range(0, textBaseLetters.Count);
 				textRef = (GameObject)textBaseLetters[rIndex];
 			}
@@ -1222,7 +1223,7 @@ public class CW_BC_GameController : MonoBehaviour {
 		if(tappedObj.tag == "CW_Objects"){
 			playCharacterName(tappedObj.name);
 		}else if(tappedObj.name == "BumperCar(Clone)" || tappedObj.name == "ObjectWithPivot(Clone)"){
-			CW_BC_CarController carController = tappedObj.GetComponent<CW_BC_CarController>();
+			CW_BC_CarController carController = tappedObj.name == "ObjectWithPivot(Clone)" ? tappedObj.transform.parent.GetComponent<CW_BC_CarController>() : tappedObj.GetComponent<CW_BC_CarController>();
 			carController.changeColorOfLights();
 			carTapSFX();
 			bubbleSFX();

@@ -1,0 +1,200 @@
+// The Shape World scenes: Shape Building (SHW_Scene), Customising by Stickers, Drawing Shapes, Sense of Space and the world menu.
+// Shape Building, the stickers and the drawing lay out a 1024x768 screen one world unit a pixel around the origin.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static partial void RegisterShapeWorld()
+	{
+		Host.RegisterScene("ShapeWorldMenu", ShapeWorldMenuScene);
+		Host.RegisterScene("SHW_Scene", ShapeBuilding);
+	}
+
+	// A camera of the 1024x768 design, far back: the games put their objects down to z -500.
+	static GameObject ShapeWorldCamera()
+	{
+		GameObject camera = MainCamera();
+		camera.transform.position = new Vector3(0f, 0f, -1000f);
+		camera.camera.orthographicSize = 384f;
+		return camera;
+	}
+
+	// A Cocos-style sprite: a unit quad mesh the code resizes to its sprite frame (with a box collider when tapped).
+	static GameObject ShapeWorldSprite(string name, Transform parent, bool collider)
+	{
+		GameObject go = Cocos2DExtensions.CreateSpriteWithSize(null, name, 1f, 1f, 0.5f, 0.5f, collider);
+		if (parent != null)
+			go.transform.parent = parent;
+		return go;
+	}
+
+	static AudioClip ShapeWorldClip(string path)
+	{
+		return Resources.Load<AudioClip>(path);
+	}
+
+	// The world menu: Icon1 Shape Building, Icon2 Drawing Shapes, Icon3 Sense of Balance, Icon4 (no game yet).
+	static void ShapeWorldMenuScene()
+	{
+		GameObject camera = ShapeWorldCamera();
+		for (int i = 1; i <= 4; i++)
+			Part("Icon" + i, null, -390f + 260f * (i - 1), 0f, new Vector2(200f, 200f));
+		camera.AddComponent<ShapeWorldMenu>();
+	}
+
+	static void ShapeBuilding()
+	{
+		RegisterCommonPrefabs();
+		RegisterShapeBuildingPrefabs();
+		GameObject camera = ShapeWorldCamera();
+		camera.AddComponent<AGTopMenu>();
+
+		GameObject sky = new GameObject("Backgrounds");
+		sky.transform.position = new Vector3(0f, 0f, 900f);
+		SHW_Sky skyScript = sky.AddComponent<SHW_Sky>();
+		skyScript.bg1 = ShapeWorldSprite("bg1", sky.transform, false);
+		skyScript.bg2 = ShapeWorldSprite("bg2", sky.transform, false);
+		skyScript.backgroundTextures = new Texture2D[4];
+		for (int i = 0; i < 4; i++)
+			skyScript.backgroundTextures[i] = Resources.Load<Texture2D>("ShapeBuilding/Background/bg" + (i + 1));
+		skyScript.backgroundSound = ShapeWorldClip("ShapeBuilding/Sounds/ShapeWorld_Tangram_background");
+		sky.AddComponent<AudioSource>();
+
+		GameObject globe = ShapeWorldSprite("globeGround", null, false);
+		globe.transform.position = new Vector3(0f, -900f, 50f);
+		new GameObject("FrontLayerElements").transform.position = new Vector3(0f, 0f, 20f);
+		new GameObject("TextureShapes");
+		GameObject shadow = ShapeWorldSprite("WireframeShadow", null, false);
+		GameObject wireFrame = new GameObject("WireFrame");
+		wireFrame.AddComponent<Animation>();
+		wireFrame.AddComponent<AudioSource>();
+		wireFrame.AddComponent<SHW_WireFrame>().wireFrameShadow = shadow;
+
+		GameObject text = ShapeWorldSprite("SHW_ShapeTEXTName", null, false);
+		GameObject tray = new GameObject("InterfaceObjects");
+		tray.transform.position = new Vector3(0f, 0f, -50f);
+		tray.AddComponent<AudioSource>();
+		SHW_InterfaceObjects interfaceObjects = tray.AddComponent<SHW_InterfaceObjects>();
+		interfaceObjects.SHAPE_TEXT = text;
+		interfaceObjects.CorrectShapePlacementSound = ShapeWorldClip("ShapeBuilding/Sounds/ShapeWorld_Tangram_shapePlaced");
+		interfaceObjects.LevelCompletion = ShapeWorldClip("ShapeBuilding/Sounds/ShapeWorld_Tangram_levelComplete");
+
+		GameObject menu = new GameObject("ShapesMenu");
+		menu.transform.position = new Vector3(0f, 0f, -600f);
+		menu.AddComponent<SHW_Menu>();
+		GameObject menuButton = Part("ShapeMenuButton", null, 440f, -320f, new Vector2(80f, 80f));
+		menuButton.transform.position = new Vector3(440f, -320f, -100f);
+		menuButton.AddComponent<SHW_ShapeMenuButton>();
+
+		GameObject managerObject = new GameObject("GameManager");
+		AudioQueue queue = managerObject.AddComponent<AudioQueue>();
+		SHW_GameManager manager = managerObject.AddComponent<SHW_GameManager>();
+		manager.LevelsDataPlist = Resources.Load<TextAsset>("ShapeBuilding/SHW_LevelsData");
+		manager._interfaceGameObject = tray;
+		manager._MenuObject = menu;
+		manager.frontLayerParent = GameObject.Find("FrontLayerElements");
+		manager.audioqueue = queue;
+		manager.menuButton = menuButton;
+	}
+
+	// The scenery (front layer, far layer, flying objects) and the menu's paging indicator.
+	static void RegisterShapeBuildingPrefabs()
+	{
+		GameObject tree = Host.Prefab("ShapeBuilding/Layer1/Tree/TreePrefab", "TreePrefab");
+		GameObject tree1 = ShapeWorldSprite("tree1", tree.transform, true);
+		GameObject tree2 = ShapeWorldSprite("tree2", tree.transform, true);
+		GameObject grass = ShapeWorldSprite("grass", tree.transform, true);
+		tree.AddComponent<AudioSource>();
+		SHW_Tree treeScript = tree.AddComponent<SHW_Tree>();
+		treeScript.tree1 = tree1;
+		treeScript.tree2 = tree2;
+		treeScript.grass = grass;
+
+		GameObject snowTree = Host.Prefab("ShapeBuilding/Layer1/SnowTree/SnowTreePrefab", "SnowTreePrefab");
+		GameObject snowTreeSprite = ShapeWorldSprite("SnowTree", snowTree.transform, true);
+		GameObject snow = ShapeWorldSprite("Snow", snowTree.transform, true);
+		snowTree.AddComponent<AudioSource>();
+		SHW_SnowTree snowTreeScript = snowTree.AddComponent<SHW_SnowTree>();
+		snowTreeScript.SnowTree = snowTreeSprite;
+		snowTreeScript.Snow = snow;
+
+		GameObject greenTree = Host.Prefab("ShapeBuilding/Layer1/GreenTree/GreenTreePrefab", "GreenTreePrefab");
+		greenTree.AddComponent<MeshFilter>().sharedMesh = ShapeWorldSprite("quad", null, false).GetComponent<MeshFilter>().sharedMesh;
+		greenTree.AddComponent<MeshRenderer>();
+		greenTree.AddComponent<BoxCollider>();
+		greenTree.AddComponent<Animation>();
+		greenTree.AddComponent<AudioSource>();
+		greenTree.AddComponent<SHW_GreenTree>();
+
+		GameObject house = Host.Prefab("ShapeBuilding/Layer1/House/HouseMainPrefab", "HouseMainPrefab");
+		GameObject houseSprite = ShapeWorldSprite("house", house.transform, true);
+		GameObject houseLight = ShapeWorldSprite("house_light", house.transform, false);
+		house.AddComponent<Animation>();
+		house.AddComponent<AudioSource>();
+		SHW_House houseScript = house.AddComponent<SHW_House>();
+		houseScript.house = houseSprite;
+		houseScript.house_light = houseLight;
+
+		GameObject candyland = Host.Prefab("ShapeBuilding/Layer3/CandyLand/CandylandPrefab", "CandylandPrefab");
+		GameObject candyMain = ShapeWorldSprite("candyLand", candyland.transform, true);
+		GameObject apple = ShapeWorldSprite("candyLandApple", candyland.transform, true);
+		candyland.AddComponent<AudioSource>();
+		SHW_Candyland candylandScript = candyland.AddComponent<SHW_Candyland>();
+		candylandScript.candyLandMainObject = candyMain;
+		candylandScript.candyLandApple = apple;
+
+		GameObject rainbow = Host.Prefab("ShapeBuilding/Layer3/Rainbow/RainbowPrefab", "RainbowPrefab");
+		rainbow.transform.localPosition = new Vector3(371f, -58f, 591f);
+		GameObject rainbow1 = ShapeWorldSprite("rainBow1", rainbow.transform, true);
+		GameObject rainbow2 = ShapeWorldSprite("rainBow2", rainbow.transform, true);
+		rainbow.AddComponent<AudioSource>();
+		SHW_Rainbow rainbowScript = rainbow.AddComponent<SHW_Rainbow>();
+		rainbowScript.rainBow1 = rainbow1;
+		rainbowScript.rainBow2 = rainbow2;
+		rainbowScript.rainbowDown = ShapeWorldClip("ShapeBuilding/Sounds/ShapeWorld_Tangram_rainbowDown");
+		rainbowScript.rainbowUp = ShapeWorldClip("ShapeBuilding/Sounds/ShapeWorld_Tangram_rainbowUp");
+
+		GameObject earth = Host.Prefab("ShapeBuilding/Layer3/Earth/EarthPrefab", "EarthPrefab");
+		earth.AddComponent<MeshRenderer>();
+		earth.AddComponent<BoxCollider>().size = new Vector3(300f, 300f, 1f);
+		earth.AddComponent<Animation>();
+		earth.AddComponent<AudioSource>();
+		earth.AddComponent<SHW_Earth>();
+
+		GameObject plane = Host.Prefab("ShapeBuilding/FlyingObjects/Plane/SHW_PlanePrefab", "SHW_PlanePrefab");
+		plane.transform.position = new Vector3(-700f, 300f, 700f);
+		GameObject planeMain = ShapeWorldSprite("planeMain", plane.transform, false);
+		GameObject planeFire = ShapeWorldSprite("planeFire", plane.transform, false);
+		plane.AddComponent<AudioSource>();
+		SHW_Plane planeScript = plane.AddComponent<SHW_Plane>();
+		planeScript.planeMain = planeMain;
+		planeScript.planeFire = planeFire;
+
+		GameObject satellite = Host.Prefab("ShapeBuilding/FlyingObjects/Satellite/SatellitePrefab", "SatellitePrefab");
+		GameObject satelliteMain = ShapeWorldSprite("mainObject", satellite.transform, false);
+		GameObject signal = ShapeWorldSprite("signal", satellite.transform, false);
+		satellite.AddComponent<Animation>();
+		satellite.AddComponent<AudioSource>();
+		SHW_Satellite satelliteScript = satellite.AddComponent<SHW_Satellite>();
+		satelliteScript.mainObject = satelliteMain;
+		satelliteScript.signal = signal;
+
+		GameObject alien = Host.Prefab("ShapeBuilding/FlyingObjects/AlienShip/AlienshipPrefab", "AlienshipPrefab");
+		alien.AddComponent<Animation>();
+		alien.AddComponent<AudioSource>();
+		alien.AddComponent<SHW_Alien>();
+
+		GameObject rocket = Host.Prefab("ShapeBuilding/FlyingObjects/Rocket/RocketPrefab", "RocketPrefab");
+		GameObject rocketSprite = ShapeWorldSprite("rocket", rocket.transform, false);
+		GameObject rocketFire = ShapeWorldSprite("rocketFire", rocket.transform, false);
+		rocket.AddComponent<Animation>();
+		rocket.AddComponent<AudioSource>();
+		SHW_Rocket rocketScript = rocket.AddComponent<SHW_Rocket>();
+		rocketScript.rocket = rocketSprite;
+		rocketScript.rocketFire = rocketFire;
+
+		GameObject indicator = Host.Prefab("HomeScreenNew/PagingIndicators/PagingIndicator", "PagingIndicator");
+		Part("Active", indicator.transform, 0f, 0f, Vector2.zero);
+		Part("InActive", indicator.transform, 0f, 0f, Vector2.zero);
+	}
+}

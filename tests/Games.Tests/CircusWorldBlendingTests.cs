@@ -1,0 +1,94 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CircusWorldBlendingTests
+{
+	// Word Sound Blending: joining s+u then n to the pair blends the chunks, says the word, earns the star, next word follows.
+	[Fact]
+	public void WordSoundBlendingJoinsTheWordAndEarnsTheStar()
+	{
+		var output = Play.Scene("CW_WordSoundBlending", "wait 4", "drag char1 char2", "wait 2");
+		Assert.Contains("sound: sun_su", output);
+		Assert.Equal("char2", Play.Find("char51").transform.parent.name);
+
+		Play.Do("drag char3 char2", "wait 12");
+
+		Assert.Contains("sound: word_sun", output);
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Equal(2, output.Count(l => l == "sound: blending_intro_1"));
+		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
+	}
+
+	// A character dropped where there is no neighbour goes back home and nothing is joined.
+	[Fact]
+	public void WordSoundBlendingDropInEmptySpaceSendsTheCharacterHome()
+	{
+		Play.Scene("CW_WordSoundBlending", "wait 4", "drag char1 -300 -320", "wait 2");
+
+		Assert.InRange(Play.Find("char1").transform.position.x, -401f, -399f);
+		Assert.Null(Play.Find("char51"));
+		Assert.Equal(3, Camera.main.GetComponent<CW_WSBGameController>().stagesNeeded);
+	}
+
+	// After the teacher's count of words the next game of the loop is loaded.
+	[Fact]
+	public void WordSoundBlendingHandsOverAfterTheTeachersCount()
+	{
+		Play.Start("CW_WordSoundBlending");
+		PlayerPrefs.SetInt("TeacherTabFrequency_110", 1);
+		var output = Play.Do("wait 4", "drag char1 char2", "wait 2", "drag char3 char2", "wait 12");
+
+		Assert.Contains(output, l => l.StartsWith("scene: "));
+		Assert.DoesNotContain("sound: blending_intro_1", output.Skip(output.IndexOf("sound: word_sun")));
+	}
+
+	// Puzzle Spelling ("pig" on chicken, dumbo, sleepy): a wrong letter and a right one give their sounds; the finished
+	// phrase earns the star and the next phrase follows.
+	[Fact]
+	public void PuzzleSpellingRightAndWrongLettersThenTheNextPhrase()
+	{
+		var output = Play.Scene("CW_PuzzleSpelling", "wait 6");
+		Assert.Equal("pig", Camera.main.GetComponent<CW_PS_GameScene>().dataManager.currentPhraseToFind);
+
+		Play.Do("drag FloatingAlphabet(Clone) dumbo(Clone)", "wait 1");
+		Assert.Equal(new[] { "sound: p", "sound: phonics_spelling_wrong_1" }, output.Where(l => l.StartsWith("sound: ")).Skip(2).Take(2));
+
+		Play.Do("drag FloatingAlphabet(Clone) chicken(Clone)", "wait 1", "drag FloatingAlphabet(Clone) dumbo(Clone)", "wait 1",
+			"drag FloatingAlphabet(Clone) sleepy(Clone)", "wait 10");
+
+		Assert.Contains("sound: word_pig", output);
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Equal(2, output.Count(l => l.StartsWith("currentPhraseToFind")));
+		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
+	}
+
+	// Five wrong letters in a row skip the phrase: the next one follows with no star.
+	[Fact]
+	public void PuzzleSpellingFiveWrongLettersSkipThePhrase()
+	{
+		Play.Start("CW_PuzzleSpelling");
+		var output = Play.Do("wait 6");
+		for (int i = 0; i < 5; i++)
+			Play.Do("drag FloatingAlphabet(Clone) dumbo(Clone)", "wait 0.5");
+		Play.Do("wait 4");
+
+		Assert.Equal(5, output.Count(l => l == "sound: p"));
+		Assert.Equal(2, output.Count(l => l.StartsWith("currentPhraseToFind")));
+		Assert.Equal(0, AGGameState.getStarCount());
+	}
+
+	// After the teacher's count of phrases Puzzle Spelling hands over to the next game of the loop.
+	[Fact]
+	public void PuzzleSpellingHandsOverAfterTheTeachersCount()
+	{
+		Play.Start("CW_PuzzleSpelling");
+		PlayerPrefs.SetInt("TeacherTabFrequency_184", 1);
+		var output = Play.Do("wait 6");
+		for (int i = 0; i < 5; i++)
+			Play.Do("drag FloatingAlphabet(Clone) dumbo(Clone)", "wait 0.5");
+		Play.Do("wait 4");
+
+		Assert.Contains(output, l => l.StartsWith("scene: "));
+	}
+}

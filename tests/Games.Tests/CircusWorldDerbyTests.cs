@@ -1,0 +1,99 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CircusWorldDerbyTests
+{
+	static void NoExceptions(List<string> output)
+	{
+		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
+	}
+
+	static string At(string name, Vector3 to)
+	{
+		return string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2}", name, to.x, to.y);
+	}
+
+	// Drops the object on the car of that letter (the dragged object rides 1.5 above the finger).
+	static string DropOnCar(string objectName, string letter)
+	{
+		CW_BC_CarController car = Host.AllObjects().Select(o => o.GetComponent<CW_BC_CarController>()).First(c => c != null && c.alphabetText == letter);
+		return At(objectName, car.transform.position - new Vector3(0f, 1.5f, 0f));
+	}
+
+	// Drives the bumper car onto a shown text base of that letter.
+	static string DriveTo(string letter)
+	{
+		GameObject textBase = Host.AllObjects().First(t => t.activeInHierarchy && t.GetComponent<CW_BC_TextBaseController>() != null && t.name == letter && t.collider.enabled);
+		return At("BumperCar(Clone)", textBase.transform.position);
+	}
+
+	[Fact]
+	public void DerbyWrongCarSendsBackRightCarsFillThenBasesWinTheObjectAndTheNextLetter()
+	{
+		Play.Scene("CW_BumperCar", "wait 3");
+		List<string> output = Play.Do(DropOnCar("ball", "m"), "wait 1");
+		Assert.Contains(output, l => l == "sound: alien_wrong_1_1" || l == "sound: alien_wrong_3" || l == "sound: phonics_initial_wrong_1");
+		Assert.Null(Play.Find("ball").transform.parent);
+
+		Play.Do(DropOnCar("ball", "b"), DropOnCar("moon", "m"), "wait 4");
+		Assert.Contains("sound: alien_win_1", output);
+		string letter = Camera.main.GetComponent<CW_BC_GameController>().playingLetter;
+		Play.Do(DriveTo(letter), "wait 1.5");
+		Assert.Contains("sound: BumperCar_SFX_letterPick", output);
+		output = Play.Do(DriveTo(letter), "wait 3");
+		Assert.NotEqual(letter, Camera.main.GetComponent<CW_BC_GameController>().playingLetter);
+		NoExceptions(output);
+	}
+
+	[Fact]
+	public void TopMenuHomeResetsTheQuestionCountAndLoadsHome()
+	{
+		Play.Start("CW_BumperCar");
+		PlayerPrefs.SetInt("BC_QuestionCount", 2);
+		List<string> output = Play.Do("tap HomeButton");
+		Assert.Contains("scene: HomeScreen", output);
+		Assert.Equal(0, PlayerPrefs.GetInt("BC_QuestionCount"));
+		NoExceptions(output);
+	}
+
+	[Fact]
+	public void WhatElseStartsWithWrongGetsACrossRightOnesPopAndTheNextLevelLoads()
+	{
+		Play.Scene("WhatElseStartWith", "wait 2");
+		CW_WESW_DataManager data = Camera.main.GetComponent<GameplayLayer>().dataManager;
+		string[] objects = data.objectsToPlay.Cast<string>().ToArray();
+		string wrong = objects.First(o => !o.StartsWith(data.letterToPlay));
+		List<string> output = Play.Do("tap " + wrong, "wait 0.5");
+		Assert.NotNull(Play.Find("crossMark"));
+		Assert.Contains(output, l => l == "sound: alien_wrong_3" || l == "sound: phonics_initial_wrong_1");
+
+		foreach (string right in objects.Where(o => o.StartsWith(data.letterToPlay)))
+			Play.Do("tap " + right, "wait 1.5");
+		Assert.Equal(2, PlayerPrefs.GetInt("CurrentGameLevel"));
+		Play.Do("wait 3");
+		Assert.Contains("sound: celebration", output);
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Equal("scene: WhatElseStartWith", output.Last(l => l.StartsWith("scene: ")));
+		NoExceptions(output);
+	}
+
+	[Fact]
+	public void DerbyClockRunningOutEndsTheQuestionAndTheTeachersCountMovesToTheNextGame()
+	{
+		Play.Start("CW_BumperCar");
+		PlayerPrefs.SetInt("TeacherTabFrequency_193", 1);
+		Play.Do("wait 3");
+		Play.Do(DropOnCar("ball", "b"), DropOnCar("moon", "m"), "wait 50");
+		List<string> output = Play.Do();
+		Assert.DoesNotContain(output, l => l.StartsWith("scene: "));
+		Play.Do("wait 20");
+		Assert.Contains("sound: all_getting_better_3", output);
+		Assert.Contains("scene: LoadingScreen", output);
+		Assert.NotEqual((int)AGGameIndex.k_CircusWorld_StartingSoundDerby, AGGameState.currentGameIndex);
+		Assert.Equal(0, PlayerPrefs.GetInt("BC_QuestionCount"));
+		NoExceptions(output);
+	}
+}

@@ -1,0 +1,149 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CircusWorldTracingTests
+{
+	static int Count(string line)
+	{
+		return Host.Output.Count(l => l == line);
+	}
+
+	static void NoExceptions()
+	{
+		Assert.DoesNotContain(Host.Output, l => l.StartsWith("exception:"));
+	}
+
+	// Tracing Lines: NickNack dragged along the line to the star completes the shape: star, level-complete sound, next shape.
+	[Fact]
+	public void TracingLinesDragAlongThePathCompletesTheShape()
+	{
+		Play.Scene("CWTracingLines", "drag NickNack Star", "wait 3");
+
+		Assert.Contains(Host.Output, l => l.StartsWith("sound: PreTracing_SFX_level_complete_0"));
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Equal(2, Count("sound: Alphabet_appear_01"));
+		NoExceptions();
+	}
+
+	// Leaving the path is the harmless mistake (no-no, Olly's no); the fifth ends the question with no star.
+	[Fact]
+	public void TracingLinesFiveDragsOffThePathEndTheQuestion()
+	{
+		Play.Scene("CWTracingLines", "drag NickNack 300 -300", "wait 0.3");
+		Assert.Equal(1, Count("sound: nono"));
+		Assert.Equal(1, Count("sound: Wrong_08"));
+		Assert.Equal(CWOlleyStates.CWOlleyNo, Play.Find("Olly").GetComponent<CWOlley>().animationState);
+
+		Play.Do("wait 1", "drag NickNack 300 -300", "wait 1", "drag NickNack 300 -300", "wait 1", "drag NickNack 300 -300", "wait 1");
+		Assert.Equal(1, Count("sound: Alphabet_appear_01"));
+		Play.Do("drag NickNack 300 -300", "wait 1");
+		Assert.Equal(2, Count("sound: Alphabet_appear_01"));
+		Assert.Equal(0, AGGameState.getStarCount());
+		NoExceptions();
+	}
+
+	// When the teacher's count of questions is played, the next question hands over to the next game.
+	[Fact]
+	public void TracingLinesHandsOverAfterTheTeachersCount()
+	{
+		Play.Start("CWTracingLines");
+		PlayerPrefs.SetInt("TeacherTabFrequency_174", 1);
+		Play.Do("drag NickNack Star", "wait 3");
+
+		Assert.Contains(Host.Output, l => l.StartsWith("scene: "));
+		Assert.Equal(1, Count("sound: Alphabet_appear_01"));
+	}
+
+	// The letter games: tap the pink Obloo on each stroke, then drag NickNack along each stroke to the star.
+	static void TraceLetter()
+	{
+		for (int i = 0; i < 4 && Play.Find("PinkObloo") != null; i++)
+			Play.Do("tap PinkObloo", "wait 1");
+		for (int i = 0; i < 4 && Play.Find("NickNack") != null; i++)
+			Play.Do("drag NickNack Star", "wait 1");
+	}
+
+	static void DragOffThePath(int times)
+	{
+		for (int i = 0; i < 4 && Play.Find("PinkObloo") != null; i++)
+			Play.Do("tap PinkObloo", "wait 1");
+		for (int i = 0; i < times; i++)
+			Play.Do("drag NickNack 400 -300", "wait 0.5");
+	}
+
+	// Tracing Uppercase: each letter traced earns a star and its feedback; after the set (two letters) Olly's wand
+	// brings out the reward object with its word; the traced word goes away after a second.
+	[Fact]
+	public void TracingUppercaseASetOfLettersShowsTheRewardObject()
+	{
+		Play.Scene("CWTracingABC", "wait 3");
+		TraceLetter();
+		Assert.Contains(Host.Output, l => l.StartsWith("sound: Tracing_VO_uppercase_") && l.EndsWith("_feedback_1"));
+		Assert.Null(Play.Find("LetterStandsFor"));
+
+		Play.Do("wait 4");
+		TraceLetter();
+		Play.Do("wait 3");
+		Assert.Equal(2, AGGameState.getStarCount());
+		Assert.Contains("sound: Tracing_VO_word_abracadabra", Host.Output);
+		Assert.Contains(Host.Output, l => l.StartsWith("sound: Tracing_VO_sounding_"));
+		Assert.NotNull(Play.Find("AlphabetObject"));
+		NoExceptions();
+	}
+
+	// Tracing Lowercase: a traced letter earns a star, and the reward image comes with the letter's sound and word.
+	[Fact]
+	public void TracingLowercaseATracedLetterShowsTheRewardImageAndWord()
+	{
+		Play.Scene("CWTracingLowerCase", "wait 3");
+		TraceLetter();
+		Play.Do("wait 2");
+
+		Assert.Equal(1, AGGameState.getStarCount());
+		string word = Play.Find("LetterStandsFor").GetComponent<TextMesh>().text;
+		Assert.Contains("sound: word_" + word, Host.Output);
+		Assert.Contains(Host.Output, l => l.StartsWith("sound: sound_"));
+		Assert.NotNull(Play.Find("RewardImage"));
+		NoExceptions();
+	}
+
+	// In both letter games leaving the stroke is the harmless mistake; five in a row move on to the next letter, with no star.
+	[Theory]
+	[InlineData("CWTracingABC")]
+	[InlineData("CWTracingLowerCase")]
+	public void LetterGamesFiveDragsOffTheStrokeMoveOn(string scene)
+	{
+		Play.Scene(scene, "wait 3");
+		DragOffThePath(1);
+		Assert.Equal(1, Count("sound: nono"));
+		Assert.Equal(1, Count("sound: Wrong_08"));
+
+		DragOffThePath(4);
+		Play.Do("wait 2");
+		Assert.Equal(2, Count("sound: Tracing_SFX_alphabet_appear_01"));
+		Assert.Equal(0, AGGameState.getStarCount());
+		NoExceptions();
+	}
+
+	// Both letter games reload themselves after seven letters; the letters before the reload still count towards
+	// the teacher's number, so a count of eight hands over to the next game.
+	[Theory]
+	[InlineData("CWTracingABC", 172)]
+	[InlineData("CWTracingLowerCase", 173)]
+	public void LetterGamesHandOverAfterAHighTeachersCount(string scene, int category)
+	{
+		Play.Start(scene);
+		PlayerPrefs.SetInt("TeacherTabFrequency_" + category, 8);
+		for (int i = 0; i < 12 && !Host.Output.Any(l => l.StartsWith("scene: ") && l != "scene: " + scene); i++) {
+			Play.Do("wait 3");
+			TraceLetter();
+			Play.Do("wait 4");
+		}
+
+		Assert.Equal(1, Count("scene: " + scene));
+		Assert.Equal(8, AGGameState.getStarCount());
+		Assert.Contains(Host.Output, l => l.StartsWith("scene: ") && l != "scene: " + scene);
+		NoExceptions();
+	}
+}

@@ -1,0 +1,257 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ShellTests
+{
+	const string FishWorldFirstIcon = "\"Fish World/ScrollView/IconContainer/AGGameIconTab(Clone)\"";
+	const string JungleWorldFirstIcon = "\"Jungle World/ScrollView/IconContainer/AGGameIconTab(Clone)\"";
+
+	// A local folder the web stand-in serves (PLAYER_WEB_ROOT) with one file in it.
+	static string Serve(string path, string content)
+	{
+		string root = Path.Combine(Path.GetTempPath(), "shell-web-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, path)));
+		File.WriteAllText(Path.Combine(root, path), content);
+		Environment.SetEnvironmentVariable("PLAYER_WEB_ROOT", root);
+		return root;
+	}
+
+	static void Offline()
+	{
+		Environment.SetEnvironmentVariable("PLAYER_WEB_ROOT", null);
+	}
+
+	static void NoExceptions(System.Collections.Generic.List<string> output)
+	{
+		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
+	}
+
+	// Job 1: offline, the splash checks expiry (first run: start date saved), plays the logo video, then the home screen.
+	[Fact]
+	public void SplashChecksExpiryPlaysLogoAndGoesHome()
+	{
+		var output = Play.Scene("SplashScreen", "wait 4");
+
+		Assert.Equal(DateTime.Now.Year, PlayerPrefs.GetInt("AGStartYear"));
+		int video = output.FindIndex(l => l.StartsWith("video: ") && l.EndsWith("logo_animation.mp4"));
+		Assert.True(video >= 0);
+		Assert.True(output.IndexOf("scene: HomeScreen") > video);
+		NoExceptions(output);
+	}
+
+	// The splash reads the server's config first: home screen disabled -> straight into the app's own game.
+	[Fact]
+	public void SplashConfigWithoutHomeScreenStartsCurrentGame()
+	{
+		Serve("IndividualAppConfig.txt", "{\"lockDays\": 30, \"disableHomeScreen\": true}");
+		try {
+			var output = Play.Scene("SplashScreen", "wait 4");
+
+			Assert.Equal(30, AGGameSeparate.LockAppDays);
+			Assert.DoesNotContain("scene: HomeScreen", output);
+			Assert.True(output.IndexOf("scene: FW_SOQ") > output.IndexOf("scene: LoadingScreen"));
+		} finally {
+			Offline();
+			AGGameSeparate.DisableHomeScreen = false;
+			AGGameSeparate.LockAppDays = 300;
+		}
+	}
+
+	// Expired trial: the app's own game is no longer free, so its icon opens the subscription popup.
+	[Fact]
+	public void ExpiredAppLocksCurrentGame()
+	{
+		Play.Start("HomeScreen");
+		AGGameSeparate.SaveStartingDate();
+		PlayerPrefs.SetInt("AGStartYear", DateTime.Now.Year - 2);
+		try {
+			Host.LoadScene("SplashScreen");
+			var output = Play.Do("wait 4", "tap " + FishWorldFirstIcon);
+
+			Assert.Equal(AGGameIndex.k_None, AGGameSeparate.currentGameIndex);
+			Assert.Contains("Subscription popup: subscribe to play game k_FishWorld_CountingUpto10", output);
+			Assert.DoesNotContain("scene: LoadingScreen", output);
+		} finally {
+			AGGameSeparate.currentGameIndex = AGGameIndex.k_FishWorld_SenseofQuantity;
+			AGGameSeparate.currentWorldRow = AGWorldRow.k_FishWorld;
+			AGGameState.currentGameIndex = (int)AGGameIndex.k_FishWorld_SenseofQuantity;
+		}
+	}
+
+	// Job 2: the satellite start screen posts its config request, applies the answer, then starts the app's game.
+	[Fact]
+	public void InitialScreenAppliesServerConfigAndStartsGame()
+	{
+		Serve("webrequest/index.html", "{\"com.dorvoria.recognizinguppercase\": {\"free_days\": 60, \"home_screen\": 0, \"admob\": 1,"
+			+ " \"banner_network\": \"AdMob\", \"interstitial_network\": \"Vungle\", \"home_banner\": {\"show\": 1, \"banner\": \"home.png\"},"
+			+ " \"game_banners\": {\"show\": 0, \"parental_check\": 1}}}");
+		try {
+			var output = Play.Scene("InitialScreen", "wait 1");
+
+			Assert.Equal(60, AGGameSeparate.LockAppDays);
+			Assert.True(AGGameSeparate.DisableHomeScreen);
+			Assert.Equal(AGAdNetwork.AGAdNetworkAdMob, AGGameSeparate.bannerNetwork);
+			Assert.Equal(AGAdNetwork.AGAdNetworkVungle, AGGameSeparate.interstitialNetwork);
+			Assert.Equal("home.png", AGGameSeparate.homeBannerImage);
+			Assert.True(output.IndexOf("scene: FW_SOQ") > output.IndexOf("scene: LoadingScreen"));
+		} finally {
+			Offline();
+			AGGameSeparate.DisableHomeScreen = false;
+			AGGameSeparate.LockAppDays = 300;
+			AGGameSeparate.bannerNetwork = AGAdNetwork.None;
+			AGGameSeparate.interstitialNetwork = AGAdNetwork.None;
+			AGGameSeparate.homeBannerImage = null;
+		}
+	}
+
+	// Job 3: the home screen shows the world rows (current world first after the books) and the current game starts
+	// through the loading screen.
+	[Fact]
+	public void HomeScreenStartsCurrentGameThroughLoadingScreen()
+	{
+		Play.Start("HomeScreen");
+		GameObject icon = GameObject.Find(FishWorldFirstIcon.Trim('"'));
+		Assert.Equal("Sense of Quantity", icon.GetComponent<AGHSGameIcon>().gameNameLabel.text);
+		Assert.True(Play.Find("Fish World").transform.position.y > Play.Find("Jungle World").transform.position.y);
+
+		var output = Play.Do("tap " + FishWorldFirstIcon, "wait 1");
+
+		Assert.Contains("analytics: FishWorld_SenseofQuantity / Started Force Fully / Game started / 1", output);
+		Assert.True(output.IndexOf("scene: FW_SOQ") > output.IndexOf("scene: LoadingScreen"));
+		NoExceptions(output);
+	}
+
+	[Fact]
+	public void HomeScreenUnpaidGameOpensSubscriptionPopup()
+	{
+		var output = Play.Scene("HomeScreen", "tap " + JungleWorldFirstIcon, "tap SubButton");
+
+		Assert.NotNull(Play.Find("AGSubscriptionPopup"));
+		Assert.Contains("Subscription popup: subscribe to play game k_NamingFruits", output);
+		Assert.Contains("billing: subscription offered (store stand-in: not bought)", output);
+		Assert.DoesNotContain(output, l => l.StartsWith("scene: "));
+	}
+
+	[Fact]
+	public void HomeScreenHoldingHomeButtonOpensDashboard()
+	{
+		Play.Start("HomeScreen");
+		Host.PointerDown(Camera.main.WorldToScreenPoint(Play.Find("HomeButton").transform.position));
+		Play.Do("wait 2");
+		Assert.DoesNotContain("scene: Dashboard", Host.Output);
+
+		Play.Do("wait 1.2");
+
+		Assert.Contains("scene: Dashboard", Host.Output);
+	}
+
+	// Ads: with a banner network set, the home screen shows the banner through the Android ad plugin.
+	[Fact]
+	public void HomeScreenShowsAdBanner()
+	{
+		Play.Fresh();
+		AGGameSeparate.bannerNetwork = AGAdNetwork.AGAdNetworkAdMob;
+		try {
+			var output = Play.Scene("HomeScreen");
+
+			Assert.Contains(output, l => l.StartsWith("android: new com.dorvoria.plugin.model.Credentials(0"));
+			Assert.Contains(output, l => l.EndsWith(".ShowBannerAd()"));
+		} finally {
+			AGGameSeparate.bannerNetwork = AGAdNetwork.None;
+		}
+	}
+
+	// Job 4: the loading screen passes by a game not downloaded and the games not purchased, to the next purchased one.
+	[Fact]
+	public void LoadingScreenSkipsGamesNotDownloadedOrPurchased()
+	{
+		Play.Start("HomeScreen");
+		Billing.SetPurchased("k_FishWorld_SenseofQuantity");
+		try {
+			AGGameState.startGame(AGGameIndex.k_Video_Intro);
+			var output = Play.Do("wait 0.5");
+
+			Assert.Equal((int)AGGameIndex.k_FishWorld_SenseofQuantity, AGGameState.currentGameIndex);
+			Assert.Contains("scene: FW_SOQ", output);
+		} finally {
+			AGGameSeparate.currentGameIndex = AGGameIndex.k_FishWorld_SenseofQuantity;
+			AGGameState.currentGameIndex = (int)AGGameIndex.k_FishWorld_SenseofQuantity;
+		}
+	}
+
+	// Job 5: the storybook loading screen copies the built-in book videos to persistentDataPath, then opens the reader.
+	[Fact]
+	public void StoryBookLoadingCopiesVideosAndOpensReader()
+	{
+		AGGameState.currentBookIndex = AGBookIndex.k_Book_ItsyBitsySpider;
+		var output = Play.Scene("LoadingScreenStoryBooks", "wait 0.5");
+
+		Assert.True(DownloadUtility.doesFileExist("intro_storybooks.mp4"));
+		Assert.True(DownloadUtility.doesFileExist("itsy_bitsy_spider.mp4"));
+		Assert.Contains("scene: AGMediaPlayerScene", output);
+	}
+
+	[Fact]
+	public void StoryBookDownloadFetchesBookThenOpensReader()
+	{
+		Play.Fresh();
+		Serve("downloads/icky_had_a_lamb.mp4", "video");
+		AGGameState.currentBookName = "icky_had_a_lamb";
+		try {
+			var output = Play.Scene("StoryBookDownload", "wait 0.5");
+
+			Assert.True(DownloadUtility.isBookDownloaded(AGBookIndex.k_Book_IckysLamb));
+			Assert.Contains("scene: AGMediaPlayerScene", output);
+		} finally {
+			Offline();
+		}
+	}
+
+	[Fact]
+	public void StoryBookDownloadOfflineStaysAndSavesNothing()
+	{
+		Play.Fresh();
+		AGGameState.currentBookName = "icky_had_a_lamb";
+		var output = Play.Scene("StoryBookDownload", "wait 0.5");
+
+		Assert.Contains("Download failed: icky_had_a_lamb.mp4 (offline)", output);
+		Assert.False(DownloadUtility.isBookDownloaded(AGBookIndex.k_Book_IckysLamb));
+		Assert.DoesNotContain("scene: AGMediaPlayerScene", output);
+	}
+
+	// Job 6: the star reward flies to "StarCount", adds one star and is gone.
+	[Fact]
+	public void StarRewardFliesToStarCountAndCountsStar()
+	{
+		Play.Start("HomeScreen");
+		AGGameState.AnimateStarFromPosition(new Vector3(200f, -100f, 0f));
+		Play.Do("wait 0.5");
+		Assert.Equal(0, AGGameState.getStarCount());
+		Assert.NotNull(Play.Find("StarAnimation(Clone)"));
+
+		Play.Do("wait 2");
+
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Null(Play.Find("StarAnimation(Clone)"));
+	}
+
+	// Progress saved by CoreDataManager is read back by a new one for the same category.
+	[Fact]
+	public void CoreDataManagerReadsBackSavedProgress()
+	{
+		Play.Start("HomeScreen");
+		CoreDataManager saved = new CoreDataManager(192);
+		saved.setCurrentLevel(4);
+		saved.getResultDict()["Aa"] = 3;
+		saved.saveManager();
+
+		CoreDataManager read = new CoreDataManager(192);
+
+		Assert.Equal(4, read.getCurrentLevel());
+		Assert.Equal(3, AGGameState.GetAsInt(read.getResultDict()["Aa"]));
+		Assert.Equal(1, new CoreDataManager(193).getCurrentLevel());
+	}
+}
