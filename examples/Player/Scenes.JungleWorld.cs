@@ -19,7 +19,7 @@ public static partial class Scenes
 		camera.transform.position = new Vector3(0f, 0f, -1000f);
 		camera.GetComponent<Camera>().orthographicSize = 384f;
 		AGTopMenu topMenu = camera.AddComponent<AGTopMenu>();
-		topMenu.homeButton = JungleWorldPart("HomeButton", null, new Vector3(-462f, 334f, -300f), new Vector2(80f, 80f));
+		topMenu.homeButton = JungleWorldPart("HomeButton", null, new Vector3(-462f, 334f, -300f), Vector2.one);
 		return camera;
 	}
 

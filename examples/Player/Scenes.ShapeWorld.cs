@@ -22,10 +22,23 @@ public static partial class Scenes
 	// A Cocos-style sprite: a unit quad mesh the code resizes to its sprite frame (with a box collider when tapped).
 	static GameObject ShapeWorldSprite(string name, Transform parent, bool collider)
 	{
-		GameObject go = Cocos2DExtensions.CreateSpriteWithSize(null, name, 1f, 1f, 0.5f, 0.5f, collider);
+		GameObject go = new GameObject(name);
 		if (parent != null)
 			go.transform.parent = parent;
+		ShapeWorldQuad(go);
+		if (collider)
+			go.AddComponent<BoxCollider>();
 		return go;
+	}
+
+	static void ShapeWorldQuad(GameObject go)
+	{
+		Mesh mesh = new Mesh();
+		mesh.vertices = new Vector3[] { new Vector3(-0.5f, -0.5f, 0f), new Vector3(0.5f, -0.5f, 0f), new Vector3(-0.5f, 0.5f, 0f), new Vector3(0.5f, 0.5f, 0f) };
+		mesh.uv = new Vector2[] { new Vector2(0f, 0f), new Vector2(1f, 0f), new Vector2(0f, 1f), new Vector2(1f, 1f) };
+		mesh.triangles = new int[] { 3, 1, 2, 2, 1, 0 };
+		go.AddComponent<MeshFilter>().sharedMesh = mesh;
+		go.AddComponent<MeshRenderer>();
 	}
 
 	static AudioClip ShapeWorldClip(string path)
@@ -82,6 +95,7 @@ public static partial class Scenes
 		GameObject menu = new GameObject("ShapesMenu");
 		menu.transform.position = new Vector3(0f, 0f, -600f);
 		menu.AddComponent<SHW_Menu>();
+		menu.SetActive(false);
 		GameObject menuButton = Part("ShapeMenuButton", null, 440f, -320f, new Vector2(80f, 80f));
 		menuButton.transform.position = new Vector3(440f, -320f, -100f);
 		menuButton.AddComponent<SHW_ShapeMenuButton>();
@@ -119,8 +133,7 @@ public static partial class Scenes
 		snowTreeScript.Snow = snow;
 
 		GameObject greenTree = Host.Prefab("ShapeBuilding/Layer1/GreenTree/GreenTreePrefab", "GreenTreePrefab");
-		greenTree.AddComponent<MeshFilter>().sharedMesh = ShapeWorldSprite("quad", null, false).GetComponent<MeshFilter>().sharedMesh;
-		greenTree.AddComponent<MeshRenderer>();
+		ShapeWorldQuad(greenTree);
 		greenTree.AddComponent<BoxCollider>();
 		greenTree.AddComponent<Animation>();
 		greenTree.AddComponent<AudioSource>();

@@ -81,6 +81,20 @@ public class ShellTests
 		}
 	}
 
+	// Expired satellite start: its own game is gone and nothing else is paid, so the loading screen goes home.
+	[Fact]
+	public void ExpiredInitialScreenFindsNoGameAndGoesHome()
+	{
+		Play.Start("HomeScreen");
+		AGGameSeparate.SaveStartingDate();
+		PlayerPrefs.SetInt("AGStartYear", DateTime.Now.Year - 2);
+		Host.LoadScene("InitialScreen");
+		var output = Play.Do("wait 2");
+
+		Assert.Contains("scene: LoadingScreen", output);
+		Assert.Equal("HomeScreen", Application.loadedLevelName);
+	}
+
 	// Job 2: the satellite start screen posts its config request, applies the answer, then starts the app's game.
 	[Fact]
 	public void InitialScreenAppliesServerConfigAndStartsGame()

@@ -414,7 +414,7 @@ public class SK_Monster : MonoBehaviour
 		List<AudioClip> vo = new List<AudioClip>();
 		vo.Add (voAudio);
 		
-		SK_SoundManager.playAudioList(vo);
+		BELLERO_SoundManager.playAudioList(vo);
 	}
 	
 	private void screenWellDone()

@@ -47,6 +47,6 @@ public class SK_MonsterController : MonoBehaviour {
 		AudioClip sfxAudio = null;
 		sfxAudio = LoadLocalGame.getAssetAccordingToAvailableResource(sfx) as AudioClip;
 
-		SK_SoundManager.playSFX(sfxAudio);
+		BELLERO_SoundManager.playSFX(sfxAudio);
 	}
 }

@@ -184,7 +184,7 @@ public class SK_Narratives : MonoBehaviour
 		sfxAudio = LoadLocalGame.getAssetAccordingToAvailableResource(sfx) as AudioClip;
 
 
-		SK_SoundManager.playSFX(sfxAudio);
+		BELLERO_SoundManager.playSFX(sfxAudio);
 	}
 	
 	private void playVO()
@@ -197,5 +197,5 @@ public class SK_Narratives : MonoBehaviour
 		List<AudioClip> audioClipList = new List<AudioClip> () { vo1, vo2 };
 		
 		
-		SK_SoundManager.playAudioList(audioClipList);
+		BELLERO_SoundManager.playAudioList(audioClipList);
 	}}

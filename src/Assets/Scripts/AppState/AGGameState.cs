@@ -50,7 +50,8 @@ public static class AGGameState
 	}
 
 	// The next game after this one, as the loading screen picks it: the next index, past 40 back to the first game,
-	// skipping activities and games not purchased or not downloaded; after a whole round with none, this game again.
+	// skipping activities and games not purchased or not downloaded (a whole round comes back to this game);
+	// with none at all, the home screen.
 	public static void loadNextGameInLoop(AGGameIndex gameIndex)
 	{
 		AGGameIndex nextGame = gameIndex;
@@ -59,10 +60,12 @@ public static class AGGameState
 			if ((int)nextGame >= (int)AGGameIndex.K_GamesEnd || (int)nextGame < 0)
 				nextGame = AGGameIndex.k_NamingFruits;
 
-			if (!isActivityGame(nextGame) && isGamePurchased(nextGame) && DownloadUtility.isGameDownloaded(nextGame))
-				break;
+			if (!isActivityGame(nextGame) && isGamePurchased(nextGame) && DownloadUtility.isGameDownloaded(nextGame)) {
+				startGame(nextGame);
+				return;
+			}
 		}
-		startGame(nextGame);
+		gotoHomeScreen();
 	}
 
 	public static void gotoHomeScreen()

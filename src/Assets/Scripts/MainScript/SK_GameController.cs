@@ -310,6 +310,6 @@ public class SK_GameController : MonoBehaviour
 		{
 				AudioClip slideSFX = null;
 				slideSFX = LoadLocalGame.getAssetAccordingToAvailableResource (SK_Constants._NEWSOUNDS + "swiiish") as AudioClip;
-				SK_SoundManager.playSFX (slideSFX);
+				BELLERO_SoundManager.playSFX (slideSFX);
 		}
 }

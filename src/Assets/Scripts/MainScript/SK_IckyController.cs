@@ -199,12 +199,12 @@ public class SK_IckyController : MonoBehaviour
 				skippingSFX = LoadLocalGame.getAssetAccordingToAvailableResource (SK_Constants._VO + "rock") as AudioClip;
 				skippingClipList.Add (skippingSFX);
 				
-				SK_SoundManager.playAudioList (skippingClipList);
+				BELLERO_SoundManager.playAudioList (skippingClipList);
 		}
 
 		private void playColorMonsterVO ()
 		{
-				SK_SoundManager.playAudioList (new List<AudioClip> () {
+				BELLERO_SoundManager.playAudioList (new List<AudioClip> () {
 						LoadLocalGame.getAssetAccordingToAvailableResource (SK_Constants._VO + "projectile_ammo_all_todo_1a") as AudioClip,
 						LoadLocalGame.getAssetAccordingToAvailableResource (SK_Constants._VO + "word_color") as AudioClip,
 						LoadLocalGame.getAssetAccordingToAvailableResource (SK_Constants._VO + "projectile_ammo_all_todo_1b") as AudioClip

@@ -11,7 +11,7 @@ public class AGTopMenu : MonoBehaviour
 	public GameObject worldButton;
 	public GameObject childImage;
 
-	void Awake()
+	protected virtual void Awake()
 	{
 		if (childImage == null)
 		{
@@ -101,11 +101,17 @@ public class AGTopMenu : MonoBehaviour
 		}
 	}
 
-	// Home button at the top right, world button and child picture at the top left of the 1024x768 camera.
+	// Where the buttons' row sits: the top right corner of the 1024x768 camera, less half a button.
+	protected virtual Vector2 MenuCorner()
+	{
+		return new Vector2(512f - 42f, 342f);
+	}
+
+	// Home button at the top right, world button and child picture at the top left.
 	void setupUI()
 	{
-		float x = 512f - 42f;
-		float y = 342f;
+		float x = MenuCorner().x;
+		float y = MenuCorner().y;
 
 		if (homeButton != null)
 		{
@@ -121,6 +127,9 @@ public class AGTopMenu : MonoBehaviour
 			worldButton.transform.localScale = new Vector3(84, 84, 1);
 			worldButton.transform.position = new Vector3(-x, y, worldButton.transform.position.z);
 		}
-		childImage.transform.position = new Vector3(-x + 120f, y, childImage.transform.position.z);
+		if (childImage != null)
+		{
+			childImage.transform.position = new Vector3(-x + 120f, y, childImage.transform.position.z);
+		}
 	}
 }

@@ -1,114 +1,15 @@
-// The in-game top menu of portrait games (on the Main Camera): the home button (tap: home screen, hold: parents' dashboard)
-// and the world button (tap: back to the world's menu).
+// The in-game top menu of portrait games (on the Main Camera): AGTopMenu's home button (tap: home screen, hold: parents'
+// dashboard) and world button at the top of the 768x1024 camera, without the child's picture.
 using UnityEngine;
 
-public class AGTopMenuPortrait : MonoBehaviour
+public class AGTopMenuPortrait : AGTopMenu
 {
-	public AGWorldIndex currentWorldIndex = AGWorldIndex.k_None;
-	public GameObject homeButton;
-	public GameObject worldButton;
-
-	void OnDisable()
+	protected override void Awake()
 	{
-		FingerGestures.OnFingerLongPress -= FingerGestures_OnFingerLongPress;
-		FingerGestures.OnFingerTap -= FingerGestures_OnFingerTap;
 	}
 
-	void Start()
+	protected override Vector2 MenuCorner()
 	{
-		FingerGestures.Defaults.Fingers[0].LongPress.Duration = AGUtility.HomeButtonPressDuration;
-		FingerGestures.OnFingerTap += FingerGestures_OnFingerTap;
-		FingerGestures.OnFingerLongPress += FingerGestures_OnFingerLongPress;
-		setupUI();
-
-		if (homeButton != null)
-		{
-			homeButton.renderer.material.mainTexture = (Texture2D)Resources.Load(AGTopMenu.TopMenuImage);
-			AGButtonStateImage button = homeButton.AddComponent<AGButtonStateImage>();
-			button.imagePath = "HomeScreen/Sprites/Game-ModeSwith-button_Selected-hd";
-			button.hasCollider = true;
-		}
-	}
-
-	void FingerGestures_OnFingerLongPress(int fingerIndex, Vector2 fingerPos)
-	{
-		GameObject go = PickObject(fingerPos);
-		if (go != null && homeButton != null && go.name.Equals(homeButton.name))
-		{
-			AGGameState.gotoDashboard();
-		}
-	}
-
-	void FingerGestures_OnFingerTap(int fingerIndex, Vector2 fingerPos, int tapCount)
-	{
-		GameObject go = PickObject(fingerPos);
-		if (go == null)
-		{
-			return;
-		}
-		if (homeButton != null && go.name.Equals(homeButton.name))
-		{
-			AGGameState.gotoHomeScreen();
-		}
-		else if (worldButton != null && go.name.Equals(worldButton.name))
-		{
-			AGGameState.switchWorlds(currentWorldIndex);
-		}
-	}
-
-	GameObject PickObject(Vector2 screenPos)
-	{
-		Ray ray = Camera.main.ScreenPointToRay(screenPos);
-		RaycastHit hit;
-		if (Physics.Raycast(ray, out hit))
-		{
-			return hit.collider.gameObject;
-		}
-		return null;
-	}
-
-	void Update()
-	{
-		if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
-		{
-			if (homeButton != null)
-			{
-				AGGameState.gotoHomeScreen();
-			}
-			else
-			{
-				AGGameState.exitAll();
-			}
-		}
-	}
-
-	void OnApplicationPause(bool pause)
-	{
-		if (pause)
-		{
-			AGGameState.saveStudyTime();
-		}
-	}
-
-	// Home button at the top right, world button at the top left of the 768x1024 camera.
-	void setupUI()
-	{
-		float x = 384f - 42f;
-		float y = 512f - 42f;
-
-		if (homeButton != null)
-		{
-			homeButton.transform.localScale = new Vector3(84, 84, 1);
-			homeButton.transform.position = new Vector3(x, y, homeButton.transform.position.z);
-			if (AGGameSeparate.DisableHomeScreen)
-			{
-				homeButton.SetActive(false);
-			}
-		}
-		if (worldButton != null)
-		{
-			worldButton.transform.localScale = new Vector3(84, 84, 1);
-			worldButton.transform.position = new Vector3(-x, y, worldButton.transform.position.z);
-		}
+		return new Vector2(384f - 42f, 512f - 42f);
 	}
 }

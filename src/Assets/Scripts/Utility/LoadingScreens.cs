@@ -6,6 +6,7 @@ using System.IO;
 public class LoadingScreens : MonoBehaviour
 {
     private string sceneToLoad;
+    private int gamesTried;
     public GameObject loadingScreen;
     public GameObject topBar;
     private CW_ProgressionManager cwProgressionManager;
@@ -185,7 +186,7 @@ public class LoadingScreens : MonoBehaviour
         if ((!AGGameState.isGamePurchased(_gameIndex))
             || (!DownloadUtility.isGameDownloaded(_gameIndex)))
         {
-            return loadNextGame(_gameIndex);
+            return ++gamesTried > 41 ? null : loadNextGame(_gameIndex);
         }
 
         switch (_gameIndex)

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// The sling's right band: the quadrant it is pulled into and whether it is drawn.
+public class SK_SRightHandController : MonoBehaviour
+{
+	public static int slingDrawingQuadrant;
+	public static bool isToDraw;
+	public static bool touchesEnabled;
+}
