@@ -27,6 +27,8 @@ public class CW_PS_DataManager
 		CategoriesData categoryData = CategoriesData.getSharedData (null);
 		Hashtable categoriesGameData = categoryData.getGameDataForIndex (gameIndex);
 		allLevels = (Hashtable)categoriesGameData ["SenseOfLettersGameData"];
+		coreManager = new CoreDataManager(currentCategoryID);
+		allCategoriesCoreData = coreManager.getResultDict();
 
 		initiateDataMgr ();
 	}

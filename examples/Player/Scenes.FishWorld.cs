@@ -8,6 +8,7 @@ public static partial class Scenes
 	{
 		Host.RegisterScene("FW_SOQ", FishWorldSenseOfQuantity);
 		Host.RegisterScene("FW_CountingUpto10", FishWorldCountingUpto10);
+		Host.RegisterScene("FW_ObjectBasedMaths", FishWorldObjectBasedMath);
 	}
 
 	// Main Camera far back (the games place things down to z -100) with a pixel-sized view, and the star's target.
@@ -104,5 +105,35 @@ public static partial class Scenes
 		camera.GetComponent<Camera>().orthographicSize = 512f;
 		camera.AddComponent<CW_SoundManager>();
 		camera.AddComponent<CountingTo10Scene>().backgroundImage = background;
+	}
+
+	static void FishWorldObjectBasedMath()
+	{
+		string path = "FW_ObjectBasedMath/Prefabs";
+		FishWorldPrefab(path, "FWOBM_whale_bubblesPrefab").AddComponent<ParticleSystem>();
+		FishWorldPrefab(path, "FWOBM_whale_steamPrefab").AddComponent<ParticleSystem>();
+		// a bubble parent (dragged, its collider sized by the code) holding the bubble art and the fish
+		GameObject bubbleParent = FishWorldPrefab(path, "FWOBM_BubbleParent");
+		bubbleParent.AddComponent<SphereCollider>();
+		bubbleParent.AddComponent<FWOBM_Bubble>();
+		FishWorldPrefab(path, "FWOBM_BubblePrefab").AddComponent<MeshRenderer>();
+		GameObject fish = FishWorldPrefab(path, "FWOBM_FishPrefab");
+		fish.AddComponent<MeshRenderer>();
+		fish.AddComponent<FWOBM_Fish>();
+
+		GameObject trail = new GameObject("FWOBM_DragTrail");
+		trail.AddComponent<MeshRenderer>();
+		trail.AddComponent<FWOBM_DragTrail>();
+		new GameObject("FWOBM_BubbleSplitChecker").AddComponent<FWOBM_BubbleSplitChecker>();
+		// the game's design screen is 1280x800 around the origin
+		GameObject camera = FishWorldCamera();
+		camera.GetComponent<Camera>().orthographicSize = 400f;
+		camera.AddComponent<FWOBM_SoundManager>();
+		camera.AddComponent<FWOBM_TutorialHandAnimation>();
+		camera.AddComponent<FWOBM_BackGroundCountroller>();
+		camera.AddComponent<FWOBM_Whale>();
+		camera.AddComponent<FWOBM_QuestionBubbles>();
+		camera.AddComponent<FWOBM_BubbleSizes>();
+		camera.AddComponent<FWOBM_MainLayer>().DragTrailObj = trail;
 	}
 }

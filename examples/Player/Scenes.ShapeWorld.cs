@@ -8,6 +8,7 @@ public static partial class Scenes
 	{
 		Host.RegisterScene("ShapeWorldMenu", ShapeWorldMenuScene);
 		Host.RegisterScene("SHW_Scene", ShapeBuilding);
+		Host.RegisterScene("SHW_DrawingShapes", DrawingShapes);
 	}
 
 	// A camera of the 1024x768 design, far back: the games put their objects down to z -500.
@@ -209,5 +210,73 @@ public static partial class Scenes
 		GameObject indicator = Host.Prefab("HomeScreenNew/PagingIndicators/PagingIndicator", "PagingIndicator");
 		Part("Active", indicator.transform, 0f, 0f, Vector2.zero);
 		Part("InActive", indicator.transform, 0f, 0f, Vector2.zero);
+	}
+
+	// A named object with a quad, a tag and (when tapped) a box collider of that size.
+	static GameObject ShapeWorldButton(string name, string tag, float x, float y, float z, Vector2 size)
+	{
+		GameObject go = ShapeWorldSprite(name, null, false);
+		go.transform.position = new Vector3(x, y, z);
+		if (tag != null)
+			go.tag = tag;
+		if (size != Vector2.zero)
+			go.AddComponent<BoxCollider>().size = new Vector3(size.x, size.y, 1f);
+		return go;
+	}
+
+	static void DrawingShapes()
+	{
+		RegisterCommonPrefabs();
+		RegisterDrawingShapesPrefabs();
+		GameObject camera = ShapeWorldCamera();
+		camera.AddComponent<BELLERO_SoundManager>();
+		AGTopMenu topMenu = camera.AddComponent<AGTopMenu>();
+		topMenu.homeButton = ShapeWorldButton("dorvoriaHomeButton", null, 470f, 342f, -100f, Vector2.zero);
+		ShapeWorldButton("ShapeMenuIconPrefab", null, -470f, 342f, -100f, Vector2.zero);
+
+		GameObject menu = new GameObject("ShapesMenu");
+		menu.transform.position = new Vector3(0f, 800f, -475f);
+		menu.AddComponent<SHW_DS_MainMenu>();
+
+		SHW_DS_GameController game = camera.AddComponent<SHW_DS_GameController>();
+		game.deck = ShapeWorldButton("Deck", null, 578f, 60f, -40f, Vector2.zero);
+		game.colors_Parent = new GameObject("Colors");
+		game.ui_PaintBrush = ShapeWorldButton("UI_Brush", "DS_Interface", -440f, 100f, -50f, new Vector2(90f, 90f));
+		game.ui_BucketFill = ShapeWorldButton("UI_Bucket", "DS_Interface", -440f, -20f, -50f, new Vector2(90f, 90f));
+		game.ui_Camera = ShapeWorldButton("UI_Camera", "DS_Interface", 240f, -370f, -50f, new Vector2(90f, 90f));
+		game.ui_shapesMenu = ShapeWorldButton("UI_MenuButton", "DS_Interface", 370f, -370f, -50f, new Vector2(1f, 1f));
+		game.ui_backButton = ShapeWorldButton("UI_BackButton", "DS_Interface", 370f, -370f, -50f, new Vector2(1f, 1f));
+		game.ui_backButton.SetActive(false);
+		game._MenuObject = menu;
+		game.drawingObj = ShapeWorldButton("DrawingObject", null, 0f, 0f, 100f, Vector2.zero);
+	}
+
+	// The drawing's prefabs (SHW_DS_Constants._prefabsPath): the shape with one material a part, its parts, the colour buttons and
+	// their marks, the screenshot frame and the child's picture.
+	static void RegisterDrawingShapesPrefabs()
+	{
+		string path = SHW_DS_Constants._prefabsPath;
+		GameObject shapeObject = Host.Prefab(path + "ShapeObject", "ShapeObject");
+		shapeObject.AddComponent<MeshRenderer>().sharedMaterials = new Material[] { new Material(Shader.Find("Unlit/Transparent")), new Material(Shader.Find("Unlit/Transparent")), new Material(Shader.Find("Unlit/Transparent")) };
+		shapeObject.AddComponent<SHW_DS_CreateMeshes>();
+		Host.Prefab(path + "Shape", "Shape");
+		Host.Prefab(path + "Indicator", "Indicator").AddComponent<MeshRenderer>();
+		Host.Prefab(path + "ColorSelState", "ColorSelState").AddComponent<MeshRenderer>();
+		GameObject color = Host.Prefab(SHW_DS_Constants._newColorObjPath, "NewColor");
+		color.tag = "DS_Color_Button";
+		color.AddComponent<MeshRenderer>();
+		color.AddComponent<BoxCollider>().size = new Vector3(60f, 60f, 1f);
+		GameObject label = Host.Prefab(path + "colorsLabel", "colorsLabel");
+		label.AddComponent<MeshRenderer>();
+		Label("colorText", label.transform, 0f, 0f);
+
+		GameObject frame = Host.Prefab(path + "Frame", "Frame");
+		frame.AddComponent<MeshRenderer>();
+		Part("ScreenShot", frame.transform, 0f, 0f, Vector2.zero);
+		Part("Text", frame.transform, 0f, -0.4f, Vector2.zero);
+
+		GameObject childInfo = Host.Prefab(path + "ChildInfo", "ChildInfo");
+		Part("ChildImage", childInfo.transform, 0f, 0f, Vector2.zero);
+		Label("ChildName", childInfo.transform, 0f, -0.1f);
 	}
 }

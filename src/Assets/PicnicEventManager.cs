@@ -288,7 +288,7 @@ public class PicnicEventHandler  {
 						}
 					}				
 				}
-				for(int i=0;i<mainLayer.plates.Count;i++){
+				for(int i=0;i<mainLayer.plates.Length;i++){
 					PlateLayerScript plate = mainLayer.plates[i];
 					
 					notFoundContainer = true;
@@ -333,7 +333,7 @@ public class PicnicEventHandler  {
 			mContainer = mainLayer.gameObject;
 		}
 		else if((string)questionDict["askedBy"] == "plate"){
-			if(mContainer.name != "Plate"){
+			if(mContainer == null || mContainer.name != "Plate"){
 				int randIndexPlate = UnityEngine.Random.Range(1, 1000) % mainLayer.plates.Count();
 				PlateLayerScript plate = mainLayer.plates[randIndexPlate];
 				mContainer = plate.gameObject;
@@ -347,7 +347,7 @@ public class PicnicEventHandler  {
 			}
 		}
 		else if((string)questionDict["askedBy"] == "tray"){
-			if(mContainer.name != "tray"){
+			if(mContainer == null || mContainer.name != "tray"){
 				int randIndexTray = UnityEngine.Random.Range(1, 1000) % mainLayer.trays.Count();
 				mContainer = mainLayer.trays[randIndexTray].gameObject;
 			}

@@ -63,6 +63,8 @@ public class CW_SG_DataManager {
 		if (isPreK_Grade && showLetterReference == false) {
 			changeCurrentLevelSkill();
 		}
+		coreManager = new CoreDataManager(currentCategoryID);
+		allCategoriesCoreData = coreManager.getResultDict();
 		fetchQuestionData();
 		
 	}

@@ -43,6 +43,8 @@ public class CountingTo10DataManager
 		CategoriesData catData = CategoriesData.getSharedData(progressionFile);
 		Hashtable temp = catData.getGameDataForIndex(gameIndex);
 		allLevels = (Hashtable)temp["SeaSchoolGameData"];		
+		coreManager = new CoreDataManager(currentCategoryID);
+		allCategoriesCoreData = coreManager.getResultDict();
 		currentLevel = Random.Range (1, allLevels.Count);
 		fetchLevelData();		
 		fetchNextQuestionData();

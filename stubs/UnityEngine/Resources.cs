@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Resources and TextAsset (engine not available here): data files shipped under <AppContext.BaseDirectory>/Resources load as TextAssets; a GameObject is the prefab the host registered under the path (Host.Prefab); other art is a blank placeholder named after the path's last part.
+// Stand-in for Unity's UnityEngine.Resources and TextAsset (engine not available here): data files shipped under <AppContext.BaseDirectory>/Resources load as TextAssets; a GameObject is the prefab the host registered under the path (Host.Prefab); other art is a blank placeholder named after the path's last part (a shipped PNG gives it its size).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -235,7 +235,7 @@ namespace UnityEngine
 					asset = new TextAsset(name, File.ReadAllBytes(file));
 					break;
 				case Kind.Texture:
-					asset = Placeholders.Texture(name);
+					asset = Placeholders.Texture(name, file);
 					break;
 				case Kind.Sprite:
 					asset = Placeholders.Sprite(name);
@@ -264,6 +264,22 @@ namespace UnityEngine
 		internal static Texture2D Texture(string name)
 		{
 			Texture2D t = new Texture2D(2, 2);
+			t.name = name;
+			return t;
+		}
+
+		// A shipped PNG gives its size (from its header), so code that works in the picture's pixels has them; its pixels stay blank.
+		internal static Texture2D Texture(string name, string file)
+		{
+			byte[] head = new byte[24];
+			if (file == null || !file.EndsWith(".png", StringComparison.OrdinalIgnoreCase))
+				return Texture(name);
+			using (FileStream stream = File.OpenRead(file))
+				if (stream.Read(head, 0, 24) < 24)
+					return Texture(name);
+			int width = (head[16] << 24) | (head[17] << 16) | (head[18] << 8) | head[19];
+			int height = (head[20] << 24) | (head[21] << 16) | (head[22] << 8) | head[23];
+			Texture2D t = new Texture2D(width, height);
 			t.name = name;
 			return t;
 		}

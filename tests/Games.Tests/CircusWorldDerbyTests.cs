@@ -72,7 +72,7 @@ public class CircusWorldDerbyTests
 
 		foreach (string right in objects.Where(o => o.StartsWith(data.letterToPlay)))
 			Play.Do("tap " + right, "wait 1.5");
-		Assert.Equal(2, PlayerPrefs.GetInt("CurrentGameLevel"));
+		Assert.Equal(2, new CoreDataManager(193).getCurrentLevel());
 		Play.Do("wait 3");
 		Assert.Contains("sound: celebration", output);
 		Assert.Equal(1, AGGameState.getStarCount());

@@ -66,4 +66,66 @@ public class FishWorldTests
 		Assert.Single(Host.AllObjects(), o => o.name == "SeaBusDriver(Clone)");
 		Assert.DoesNotContain(output, l => l.Contains("Exception"));
 	}
+
+	static List<GameObject> WhaleGameBubbles()
+	{
+		return Host.AllObjects().Where(o => o != null && o.activeInHierarchy && o.name == "FWOBM_BubbleParent(Clone)").ToList();
+	}
+
+	// Object-Based Math (level 1: make 4 from two bubbles of 2): a bubble of 2 fed to the whale is the harmless mistake
+	// (wrong sound, it swims back); dragged onto the other bubble it joins it into a bubble of 4, which the whale takes:
+	// celebration, star, progress saved and the next question asked.
+	[Fact]
+	public void ObjectBasedMathWrongBubbleThenJoinedBubbleFedToTheWhale()
+	{
+		List<string> output = Play.Scene("FW_ObjectBasedMaths", "wait 2", "drag FWOBM_BubbleParent(Clone) 620 0", "wait 3");
+		Assert.Equal("sound: FW_Wrong", output.Last());
+
+		Vector3 other = WhaleGameBubbles()[1].transform.position;
+		Play.Do("drag FWOBM_BubbleParent(Clone) " + (int)other.x + " " + (int)other.y, "wait 1");
+		Assert.Contains("sound: FW_bubble_combine", output);
+		Assert.Equal(4, WhaleGameBubbles().Single().GetComponent<FWOBM_Bubble>().fishesInABubble.Count);
+
+		Play.Do("drag FWOBM_BubbleParent(Clone) 620 0", "wait 8");
+
+		Assert.Contains("sound: FW_Celebration1", output);
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Equal(2, Count(output, "sound: number_4"));
+		Assert.NotEqual("", PlayerPrefs.GetString("CoreData_63", ""));
+		Assert.DoesNotContain(output, l => l.Contains("xception"));
+	}
+
+	// A slash from open sea across a bubble splits it in two: the slash sound, and the fish are all still there.
+	[Fact]
+	public void ObjectBasedMathSlashSplitsABubble()
+	{
+		Play.Scene("FW_ObjectBasedMaths", "wait 2");
+		Vector3 whale = Play.Find("FWOBM_Whale").transform.position;
+		Vector3 bubble = WhaleGameBubbles()[0].transform.position;
+		Vector3 end = bubble + (bubble - whale) * 0.4f;
+
+		List<string> output = Play.Do("drag FWOBM_Whale " + (int)end.x + " " + (int)end.y, "wait 1");
+
+		Assert.Contains("sound: FW_bubble_slash", output);
+		Assert.Equal(3, WhaleGameBubbles().Count);
+		Assert.Equal(4, WhaleGameBubbles().Sum(b => b.GetComponent<FWOBM_Bubble>().fishesInABubble.Count));
+		Assert.DoesNotContain(output, l => l.Contains("xception"));
+	}
+
+	// Five wrong bubbles end the question without a star (the fifth without the wrong sound); the next question starts
+	// with its attempts counted afresh.
+	[Fact]
+	public void ObjectBasedMathFiveWrongBubblesEndTheQuestion()
+	{
+		Play.Start("FW_ObjectBasedMaths");
+		for (int i = 0; i < 5; i++)
+			Play.Do("wait 3", "drag FWOBM_BubbleParent(Clone) 620 0");
+		List<string> output = Play.Do("wait 3");
+
+		Assert.Equal(4, Count(output, "sound: FW_Wrong"));
+		Assert.Equal(2, Count(output, "sound: number_4"));
+		Assert.Equal(0, FWOBM_Bubble.wrongAttempts);
+		Assert.Equal(0, AGGameState.getStarCount());
+		Assert.DoesNotContain(output, l => l.Contains("xception"));
+	}
 }

@@ -44,6 +44,32 @@ public class ShapeWorldTests
 		NoExceptions();
 	}
 
+	static Color Pixel(int part, int x, int y)
+	{
+		return ((Texture2D)Play.Find("Circle").renderer.materials[part].mainTexture).GetPixel(x, y);
+	}
+
+	// Level 1 (Circle, two parts side by side): the red brush stroke that starts on part 0 paints it, and stops where it leaves
+	// the part (nothing on part 1); the blue bucket fills part 0; the camera saves the picture and the Square follows.
+	[Fact]
+	public void DrawingShapesBrushStaysInItsPartBucketFillsThenTheNextShape()
+	{
+		Play.Scene("SHW_DrawingShapes", "wait 3", "tap UI_Brush", "tap Red", "drag 0 250 0");
+		Assert.Contains("sound: word_Red", Host.Output);
+		Assert.True(Pixel(0, 281, 141).r > 0.8f && Pixel(0, 281, 141).b < 0.1f);
+		Assert.NotEqual(Pixel(0, 281, 141), Pixel(0, 356, 141));
+		Assert.NotEqual(Pixel(0, 281, 141), Pixel(1, 381, 141));
+
+		Play.Do("tap Blue", "tap UI_Bucket", "tap 0");
+		Assert.True(Pixel(0, 400, 50).b > 0.6f && Pixel(0, 400, 50).r < 0.2f);
+
+		Play.Do("tap UI_Camera", "wait 8");
+		Assert.Contains("gallery: saved DrawingShapes_Screenshot_1.png (Circle)", Host.Output);
+		Assert.Equal(2, PlayerPrefs.GetInt("currentLevel"));
+		Assert.Contains("sound: SHW_word_Square", Host.Output);
+		NoExceptions();
+	}
+
 	[Fact]
 	public void WorldMenuIconsStartShapeBuildingAndDrawingShapes()
 	{

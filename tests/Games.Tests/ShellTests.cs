@@ -268,4 +268,16 @@ public class ShellTests
 		Assert.Equal(3, AGGameState.GetAsInt(read.getResultDict()["Aa"]));
 		Assert.Equal(1, new CoreDataManager(193).getCurrentLevel());
 	}
+
+	// A game's answered question (Word Sound Blending: "sun" blended) is kept in its category's core data, which a new
+	// CoreDataManager for the category reads back; the category's other words start unplayed.
+	[Fact]
+	public void AnsweredQuestionIsReadBackByANewCoreDataManager()
+	{
+		Play.Scene("CW_WordSoundBlending", "wait 4", "drag char1 char2", "wait 2", "drag char3 char2", "wait 12");
+
+		System.Collections.Hashtable results = new CoreDataManager(110).getResultDict();
+		Assert.Equal(1, AGGameState.GetAsInt(((System.Collections.Hashtable)results["sun"])["solved"]));
+		Assert.False((bool)((System.Collections.Hashtable)results["cat"])["hasMastered"]);
+	}
 }

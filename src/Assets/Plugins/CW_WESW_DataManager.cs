@@ -49,6 +49,8 @@ public class CW_WESW_DataManager
         
         allLevels = (Hashtable)dataLoaded["WESW_Progression"];
         objectsScaleDic = (Hashtable)dataLoaded["WESW_ScaleList"];
+        coreManager = new CoreDataManager(currentCategoryID);
+        allCategoriesCoreData = coreManager.getResultDict();
         objectsScaleList = new ArrayList();
         
         ReadLevelNo();

@@ -32,6 +32,8 @@ public class CWTLDataManager
 		CategoriesData dataObj = CategoriesData.getSharedData(file);
 		Hashtable skillDataTable = (Hashtable)dataObj.getGameDataForIndex(gameIndex);
 		allLevels = (ArrayList)skillDataTable["allLevels"]; 
+		coreManager = new CoreDataManager(currentCategoryID);
+		allCategoriesCoreData = coreManager.getResultDict();
 		fetchLevelData();
 	}
 
@@ -70,7 +72,7 @@ public class CWTLDataManager
 		oneSymbolPerSet = (bool)currentLevelData["OneSymbolPerSet"];
 
 		ArrayList shapesForCurrentLevel = (ArrayList)currentLevelData["ShapesToBeTraced"];
-		shapesForLevel = shapesForCurrentLevel;
+		shapesForLevel = new ArrayList(shapesForCurrentLevel);
 	}
 
 	public void fetchNextQuestionData()

@@ -27,6 +27,8 @@ public class SHW_DS_DataManager {
 
 		allLevels = (Hashtable) games ["allShapes"];
 		currentLevel = PlayerPrefs.GetInt("currentLevel");	
+		coreManager = new CoreDataManager(currentCategoryID);
+		allCategoriesCoreData = coreManager.getResultDict();
 	}
 	
 	public void fetchLevelData()

@@ -310,7 +310,7 @@ public class PicnicGameManager : MonoBehaviour
 			GameObject go = (GameObject)touchesTable[fingerIndex];
 			print(go.name);
 		}
-		touchesTable.Add(fingerIndex, touchedObject);
+		touchesTable[fingerIndex] = touchedObject;
 
 	}
 

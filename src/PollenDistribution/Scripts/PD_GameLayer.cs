@@ -951,7 +951,7 @@ public class PD_GameLayer : MonoBehaviour
 	private void Awake ()
 	{
 		// Set the game index for estimation analysis.
-		AGGameState.currentGameIndex = (int)AGGameIndex.k_BeeWorld_PollenDistribution;
+		AGGameState.currentGameIndex = (int)AGGameIndex.k_BeeWorld_ObjectBaseDivision;
 
 		LoadSpriteSheets();
 	}

@@ -43,7 +43,7 @@ public class FWOBM_Bubble : MonoBehaviour
 	   if (motionCheck == false && bubblePositionCheck == false) {
 		   int fps=(int)(Time.time*this.fps);
 		   if (fps > currentFrame) {
-			   fps = currentFrame;
+			   currentFrame = fps;
 			   GameObjectMovemment();
 			} 
 		}
@@ -567,7 +567,7 @@ public class FWOBM_Bubble : MonoBehaviour
 					} 
 					else 
 					{
-						return;
+						break;
 					}
 				}		
 			}

@@ -68,14 +68,14 @@ public class JW_PP_ShopController : MonoBehaviour
         string iName                    = (string)tempToy["itemName"];
         Vector3 defaultPoint            = new Vector3(0, 0, -175);
         
-        localCoreManager.addToy(tid, defaultPoint, false);
+        allPurchasedItems = localCoreManager.addToy(tid, defaultPoint, false);
     }
     
     // This method is used to add all available
     // Shop items to ShopModel
     private void addShopItems()
     {
-        for(int i=1; i<=9; i++)
+        for(int i=1; i<=9 && i<originalDB.Count; i++)
         {
             Hashtable tempToy               = (Hashtable)originalDB[i];
             string fName                    = (string)tempToy["FileName"];
@@ -179,9 +179,10 @@ public class JW_PP_ShopController : MonoBehaviour
         toy.AddComponent("Animation");
         toy.tag = "PP_ToyItems";
         
-        shelf   = this.gameObject.transform.FindChild(ID).gameObject;
-        if(shelf != null)
+        Transform shelfTransform = this.gameObject.transform.FindChild(ID);
+        if(shelfTransform != null)
         {
+            shelf                       = shelfTransform.gameObject;
             toy.transform.parent        = shelf.transform;
             shelf.transform.localScale  = new Vector3(0.5f, 0.5f, 1f);
             toy.transform.localPosition = new Vector3(0f, 0f, 0f);

@@ -95,7 +95,7 @@ public class JWSK_Monster : MonoBehaviour {
             // Throw the Alphabet on the monster
             GameObject alphabet = new GameObject("Alphabet");
             alphabet.AddComponent<SpriteRenderer>();
-            Sprite alphabetSprite = LoadLocalGame.getAssetAccordingToAvailableResource<Sprite>("JWSK_SlingKing/Textures/ammo_big_" + monsterSymbol);
+            Sprite alphabetSprite = LoadLocalGame.getAssetAccordingToAvailableResource<Sprite>("JWSK_SlingKing/Textures/ammo_big_" + monsterSymbolList[0]);
             alphabet.GetComponent<SpriteRenderer>().sprite = alphabetSprite;
             alphabet.transform.parent = monsterChildren[1].transform;
             alphabet.transform.localPosition = new Vector3(-0.22f, -0.36f, -0.27f);
@@ -157,6 +157,7 @@ public class JWSK_Monster : MonoBehaviour {
     {
         // Get the reference of the colling body
         JW_AmmoController collidingBodyScript = collidingAmmo.gameObject.GetComponent<JW_AmmoController>();
+        if (collidingBodyScript == null) return;
         // Get the symbol of the colling ammo
         bool isTheSymbolCorrect = false;
         // Check the symbol against the list of target symbols

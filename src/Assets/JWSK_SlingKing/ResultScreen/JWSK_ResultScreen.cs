@@ -113,7 +113,7 @@ public class JWSK_ResultScreen : MonoBehaviour {
     void starScaleUp(float delay, Transform star)
     {
         GameObject goStar = star.gameObject;
-        iTween.ScaleTo(goStar, iTween.Hash("delay", delay, "time", 0.8f, "scale", new Vector3(1.1f,1.1f,1), "easeType", iTween.EaseType.easeInOutQuad, "oncomplete","starScaleDown" ,"oncompletetarget",gameObject,"oncompleteparams", gameObject));
+        iTween.ScaleTo(goStar, iTween.Hash("delay", delay, "time", 0.8f, "scale", new Vector3(1.1f,1.1f,1), "easeType", iTween.EaseType.easeInOutQuad, "oncomplete","starScaleDown" ,"oncompletetarget",gameObject,"oncompleteparams", goStar));
     }
 
     void starScaleDown(GameObject star)

@@ -25,7 +25,7 @@ public class JWSK_RetryButton : MonoBehaviour {
     void FingerGesture_OnFingerTap(int fingerIndex, Vector2 fingerPos, int tapCount)
     {
 
-        if (gameObject.name == "RetryButton")
+        if (gameObject.name == "RetryButton" && collider2D.OverlapPoint(Camera.main.ScreenToWorldPoint(fingerPos)))
         {
             rSreenInst.RetryButtonStatus(true);
             parentLayer.RetryButtonStatus(true);

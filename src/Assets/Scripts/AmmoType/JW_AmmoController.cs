@@ -142,6 +142,7 @@ public class JW_AmmoController : MonoBehaviour {
 		else
 		{
 			gameObject.transform.position = ammoPosition;
+			gameObject.collider2D.enabled = true;
 		}
 		gameObject.transform.rotation = Quaternion.Euler(Vector3.zero);
 		gameObject.rigidbody2D.isKinematic = true;
@@ -246,7 +247,7 @@ public class JW_AmmoController : MonoBehaviour {
 				}
 				tappedFingerIndex = fingerIndex;
 				
-				Vector3 launchPosition = new Vector3(-12.5f - AGUtility.DeviceWidthOffset()/40.0f,-65.8f,-0.27f);
+				Vector3 launchPosition = new Vector3(-12.5f - AGUtility.DeviceWidthOffset()/40.0f,-5.8f,-0.27f);
 				if(tappedSelection.transform.position == launchPosition)
 				{
 					Debug.Log("Launcher Ammo");
@@ -275,7 +276,7 @@ public class JW_AmmoController : MonoBehaviour {
 				if(DataInstance.LevelTypeForWaveID == "Alphabets" && tappedSelection == gameObject)
 				{
 					Debug.Log(string.Format("Symbol = {0}",symbol));
-					List<AudioClip> m_ClipList1 = new List<AudioClip>();
+					List<AudioClip> m_ClipList1 = JWSK_SoundsManager.getShareSoundManager().currentClips;
 					AudioClip m_Audio1 = LoadLocalGame.getAssetAccordingToAvailableResource((string)("JWSK_SlingKing/Sounds/VoiceOvers/sound_" + symbol)) as AudioClip;
 					m_ClipList1.Add(m_Audio1);
 					JWSK_SoundsManager.PlayAudioList(m_ClipList1);

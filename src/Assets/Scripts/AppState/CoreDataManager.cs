@@ -1,7 +1,8 @@
 // The child's progress in one skill category (or other saved area, e.g. "playPen"): current level, category status,
 // the per-question result dictionary and the owned toys. Kept in PlayerPrefs as one plist string per category
 // ("CoreData_<category>"), so a new CoreDataManager for the same category reads back what the last saveManager() wrote.
-// A category's number of levels ships in Resources as "Progression/Categories/<category>" (plist: { totalLevels = N }).
+// A category's number of levels ships in Resources as "Progression/Categories/<category>" (plist: { totalLevels = N;
+// resultDict = { item = { hasMastered = false }, ... } }: the items a new child starts with, keyed as the games read them).
 using System.Collections;
 using System.Globalization;
 using System.Security;
@@ -27,8 +28,17 @@ public class CoreDataManager
 	{
 		category = categoryKey;
 		string saved = PlayerPrefs.GetString(PREFS_PREFIX + category, string.Empty);
-		if (saved.Length == 0)
+		if (saved.Length == 0) {
+			// A new child's result dictionary: the category's items, none mastered yet.
+			TextAsset asset = Resources.Load(CATEGORIES_FOLDER + category) as TextAsset;
+			if (asset != null) {
+				Hashtable categoryData = new Hashtable();
+				PListManager.ParsePListFile(asset.text, ref categoryData);
+				if (categoryData["resultDict"] != null)
+					resultDict = (Hashtable)categoryData["resultDict"];
+			}
 			return;
+		}
 
 		Hashtable record = new Hashtable();
 		PListManager.ParsePListFile(saved, ref record);

@@ -221,7 +221,7 @@ public class BWTN_NumberTracing : MonoBehaviour
 
     private void FingerGestures_OnFingerDragMove(int fingerIndex, Vector2 fingerPos, Vector2 delta)
     {
-        if (!touchEnabled || dragFingerIndex != fingerIndex || tracingPoints.Count <= 2)
+        if (!touchEnabled || dragFingerIndex != fingerIndex || tracingPoints.Count <= 1)
         {
             return;
         }
@@ -289,7 +289,7 @@ public class BWTN_NumberTracing : MonoBehaviour
     }
     private void FingerGestures_OnFingerDragEnd(int fingerIndex, Vector2 fingerPos)
     {
-        if (!touchEnabled || dragFingerIndex != fingerIndex || tracingPoints.Count <= 2)
+        if (!touchEnabled || dragFingerIndex != fingerIndex || tracingPoints.Count <= 1)
         {
             return;
         }
@@ -861,7 +861,7 @@ public class BWTN_NumberTracing : MonoBehaviour
             ClearNumbersContainer();
             LoadNextLevelData_IfCurrentLevelCompleted();
             isNextQuestionCalled = true;
-            Invoke("LoadNumberData", 1.0f);
+            Invoke(questionsPlayed >= AGGameState.TeacherTabFrequencyForSkillID(dataManager.currentCategoryID) ? "LoadNextGame" : "LoadNumberData", 1.0f);
 		}
         wrongAttempts = 0;
     }

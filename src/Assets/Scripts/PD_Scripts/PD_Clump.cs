@@ -124,9 +124,9 @@ public class PD_Clump : RU_Sprite
 			if (pollensToCreate == 1) {
 				boxCollider.size = new Vector3 (60, 60, 1);
 			} else if (pollensToCreate == 2) {
-				boxCollider.size = new Vector3 (-134, 62, 1);
+				boxCollider.size = new Vector3 (134, 62, 1);
 			} else {
-				boxCollider.size = new Vector3 (-134, 90, 1);
+				boxCollider.size = new Vector3 (134, 90, 1);
 				boxCollider.center = new Vector3 (0, 20, 0);
 			}
 			clump.gameObject.UpdateLocalZ (-380);

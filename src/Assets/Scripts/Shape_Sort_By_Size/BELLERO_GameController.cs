@@ -394,6 +394,8 @@ public class BELLERO_GameController : MonoBehaviour
 		if(dataManager.currentLevel == 11)
 		{
 			dataManager.currentLevel = 0;
+			PlayerPrefs.SetInt("CurrentLevel", dataManager.currentLevel);
+			dataManager.fetchLevelData ();
 		}
 		else
 		{
@@ -1394,7 +1396,7 @@ public class BELLERO_GameController : MonoBehaviour
 										pillarWhichIsSelected.mySlotNumber = tempColObjSlotNumber;
 										
 										//Finding the positions and swapping for right position
-										for(int j=0;j <= slotList_2.Count;j++)
+										for(int j=0;j < slotList_2.Count;j++)
 										{
 											GameObject tempSlotObj = (GameObject)slotList_2[j];
 											
@@ -1407,7 +1409,7 @@ public class BELLERO_GameController : MonoBehaviour
 											}
 										}
 										
-										for(int j=0;j <= slotList_2.Count;j++)
+										for(int j=0;j < slotList_2.Count;j++)
 										{
 											
 											GameObject tempSlotObj = (GameObject)slotList_2[j];

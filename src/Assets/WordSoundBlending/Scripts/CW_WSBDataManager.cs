@@ -21,6 +21,8 @@ public class CW_WSBDataManager {
 		Hashtable dgameData = catData.getGameDataForIndex( gameIndex);
 
         allLevels = (Hashtable)dgameData["WordSoundBlendingProgression"];
+        coreManager = new CoreDataManager(currentCategoryID);
+        allCategoriesCoreData = coreManager.getResultDict();
         fetchLevelData();
     }
     

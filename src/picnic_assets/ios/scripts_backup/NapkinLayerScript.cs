@@ -314,7 +314,7 @@ public class NapkinLayerScript : MonoBehaviour {
 		if (shouldFloat) {
 			
 			gameObject.transform.Translate (2,0,-15);
-			MoveToActualPosition ();
+			StartCoroutine("MoveToActualPosition");
 		}
 
 		napkinSprite2.transform.localScale = new Vector3 (1.0f,1.0f,1);

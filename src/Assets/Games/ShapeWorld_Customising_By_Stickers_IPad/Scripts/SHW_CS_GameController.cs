@@ -386,6 +386,8 @@ public class SHW_CS_GameController : MonoBehaviour
 			stickersList.Remove (removeStickerObj);
 
 			Destroy (removeStickerObj);
+			Destroy (gameObject);
+			return createASticker (stickerName, stickerImage);
 		}
 
 		return gameObject;
@@ -1076,7 +1078,7 @@ public class SHW_CS_GameController : MonoBehaviour
 	void FingerGestures_OnFingerDragBegin (int fingerIndex, Vector2 fingerPos, Vector2 startPos)
 	{
 		
-		if (!isTouchEnabled && dragFingerIndex != -1) {
+		if (!isTouchEnabled || dragFingerIndex != -1) {
 			return ;	
 		}
 		draggedObj = PickObject (fingerPos);

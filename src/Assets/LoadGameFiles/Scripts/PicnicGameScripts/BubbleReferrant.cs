@@ -207,7 +207,7 @@ public class BubbleReferrant : MonoBehaviour
 						thankYouNumber = 0;
 				}
 		
-				PlayerPrefs.SetInt("biteNumber", thankYouNumber);
+				PlayerPrefs.SetInt("ThankYouNumber" + plate.plateIndexNumber, thankYouNumber);
 		
 				string tickCrossSpriteName = "CP_tick.png";
  				GameObject parent = null;

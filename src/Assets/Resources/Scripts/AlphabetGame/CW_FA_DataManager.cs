@@ -54,6 +54,8 @@ public class CW_FA_DataManager
 			
 			allLevels = (Hashtable)gameDict["k1AlphabetGameProgression"];
 		}
+		coreManager = new CoreDataManager(currentCategoryID);
+		allCategoriesCoreData = coreManager.getResultDict();
 		
 		currentLevel = UnityEngine.Random.Range(1,allLevels.Count);
 		
@@ -120,6 +122,7 @@ public class CW_FA_DataManager
 	public void fetchQuestionData(bool isPreK_Grade)
 	{
 		currentLetterToFind = availableAlphabets[UnityEngine.Random.Range(0,availableAlphabets.Count)].ToString();
+		currentLetterToFindResultObject = isPreK_Grade ? currentLetterToFind : getSoundStringForAlphabet(currentLetterToFind.ToLower());
 		
 		Debug.Log("letter to find = " + currentLetterToFind);
 		

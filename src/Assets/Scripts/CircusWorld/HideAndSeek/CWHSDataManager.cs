@@ -33,6 +33,8 @@ using UnityEngine;
 			CategoriesData catData=CategoriesData.getSharedData(null);
 			Hashtable inputDict=catData.getGameDataForIndex(gameIndex);
 			allLevels=((Hashtable)inputDict["ProgressionData"]);
+			coreManager = new CoreDataManager(currentCategoryID);
+			allCategoriesCoreData = coreManager.getResultDict();
 			fetchLevelData();
 		}
 

@@ -45,6 +45,8 @@ public class CW_DataManager : MonoBehaviour
 		CategoriesData dataObject = CategoriesData.getSharedData (file);
 		Hashtable data = dataObject.getGameDataForIndex (gameIndex); 
 		allLevels = (Hashtable) data ["sortObjectIntoGroupsProgression"];
+		coreManager = new CoreDataManager(currentCategoryID);
+		allCategoriesCoreData = coreManager.getResultDict();
 
 		if (gameIndex == AGGameIndex.k_CircusWorld_StackSortingII) {
 			totalLevels = 56;

@@ -46,7 +46,7 @@ public class SOA_LevelHandler
         foreach(Hashtable singleObject in objectsInfo)
         {
 
-            int numberOfObjects = int.Parse(singleObject["number"] as string);
+            int numberOfObjects = System.Convert.ToInt32(singleObject["number"]);
 
             string finalPrefabName = prefabNameString+objectCount;
             

@@ -177,6 +177,7 @@ public class SOA_Menu : MonoBehaviour
                     return;
                 }
             }
+            if (currentLevel == null) return;
             hideMenuBackgroundElements();
             _gameManager.LoadLevelFromMenu(currentLevel.LevelNumber);
             

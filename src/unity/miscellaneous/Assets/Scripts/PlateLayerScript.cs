@@ -110,7 +110,7 @@ public class PlateLayerScript : MonoBehaviour
 			string crumsType = getCrumNameWithType(food.crumsType, false);
 
 			GameObject spriteForCrums = null;
-			crums = Cocos2DExtensions.CreateSpriteWithFrameName(spriteForCrums, crumsType, crumsType, PicnicConstants.texturePath + "spriteSheet3", true, false);
+			crums = Cocos2DExtensions.CreateSpriteWithFrameName(spriteForCrums, crumsType, crumsType, PicnicConstants.texturePath + "SpriteSheet3", true, false);
 
 			crums.transform.parent = transform;
 			crums.transform.localPosition = new Vector3(0f,0f,-1f);
@@ -1254,7 +1254,7 @@ public class PlateLayerScript : MonoBehaviour
 
 	void OnTriggerEnter2D (Collider2D collider) {
 		Debug.Log("Trigger with" + collider.gameObject.name);
-		if(collider.gameObject.name == "Fish(Clone)"){
+		if(collider.gameObject.name == "fish(Clone)"){
 			foreach (GameObject fish in fishes) 
 			{
 				FishScript fishScript = fish.GetComponentInChildren<FishScript>();

@@ -64,7 +64,9 @@ public class SHW_DS_CreateMeshes : MonoBehaviour {
 	public void cloneTexturesForShape(int index, string getPath)
 	{
 		
-		renderer.materials[index] = new Material(Shader.Find("Unlit/Transparent"));
+		Material[] shapeMaterials = renderer.materials;
+		shapeMaterials[index] = new Material(Shader.Find("Unlit/Transparent"));
+		renderer.materials = shapeMaterials;
 		renderer.materials[index].shader = Shader.Find ("Unlit/Transparent");
 		renderer.materials[index].name  = "Mat_"+index;
 		Texture2D shapeTexture = Instantiate(LoadLocalGame.getAssetAccordingToAvailableResource(getPath)) as Texture2D;

@@ -47,9 +47,9 @@ public class FWOBM_MainLayer : MonoBehaviour
 		WhRenderInst = Camera.main.GetComponent<FWOBM_Whale>();
 
 		DataInstance.nextLevel();
-		InitializeRequiredData();
 		SetBG.RenderBackGround();
 		WhRenderInst.FWOBM_CreateWhale();
+		InitializeRequiredData();
 	}
 	void Update () 
 	{
@@ -65,6 +65,7 @@ public class FWOBM_MainLayer : MonoBehaviour
 	public void InitializeRequiredData()
 	{
 		questionsPlayed++;
+		FWOBM_Bubble.correctAttempts = FWOBM_Bubble.wrongAttempts = FWOBM_Bubble.totalAttempts = 0;
 
 		int _setType = DataInstance.MathOperation;
 

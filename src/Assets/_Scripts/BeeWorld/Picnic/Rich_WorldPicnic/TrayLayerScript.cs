@@ -64,7 +64,7 @@ public class TrayLayerScript : MonoBehaviour
 	
 	private void showQuestion()
 	{
-		if(question.type == QuestionType.GuessingNumber)
+		if(question.type == (int)BWPQuestion.BWQuestionType.BWQuestionTypeQuantity)
 		{
 			if(question.questionFoodType > 0)
 				PicnicEventHandler.sharedHandlre().mainLayer.addNumerDialler(this.gameObject, question.questionFoodType, question.number);
@@ -421,7 +421,7 @@ public class TrayLayerScript : MonoBehaviour
 				shouldPlayCountingVO = false;
 				animationFoods.Clear();
 				animationFoods = null;
-				if(question != null && question.type == QuestionType.GuessingNumber)
+				if(question != null && question.type == (int)BWPQuestion.BWQuestionType.BWQuestionTypeQuantity)
 				{
 					PicnicEventHandler.sharedHandlre().mainLayer.animteDiallerWithDigit(question.number);
 				}
@@ -431,7 +431,7 @@ public class TrayLayerScript : MonoBehaviour
 		{
 			shouldPlayCountingVO = false;
 			animationFoods = null;
-			if(question != null && question.type == QuestionType.GuessingNumber)
+			if(question != null && question.type == (int)BWPQuestion.BWQuestionType.BWQuestionTypeQuantity)
 			{
 				PicnicEventHandler.sharedHandlre().mainLayer.animteDiallerWithDigit(question.number);
 			}

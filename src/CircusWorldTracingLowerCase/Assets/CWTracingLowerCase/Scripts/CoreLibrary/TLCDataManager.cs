@@ -49,6 +49,8 @@ public class TLCDataManager
         Hashtable data = cd.getGameDataForIndex(AGGameIndex.k_CircusWorld_TracingLowerCase);
 
         allLevels = (ArrayList)data["TracingGameData"];
+        coreManager = new CoreDataManager(currentCategoryID);
+        allCategoriesCoreData = coreManager.getResultDict();
 
         // updates data for the gameloop start
 

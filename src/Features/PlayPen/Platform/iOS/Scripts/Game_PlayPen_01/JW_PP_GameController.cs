@@ -224,7 +224,6 @@ public class JW_PP_GameController : MonoBehaviour {
 			bool _isFlipped = (bool)toyData["isFlipped"];
 			string _itemName = (string)toyData["itemName"];
 			Vector3 _position = toyObj.transform.localPosition;
-			_position = Cocos2DExtensions.UnityToCocos2D(_position);
 			
 			foreach(DictionaryEntry obj in shopCtrl.allPurchasedItems){
 				Hashtable item = (Hashtable)obj.Value;
@@ -386,7 +385,7 @@ public class JW_PP_GameController : MonoBehaviour {
 		Vector3 position = getARandomPosForToy();
 	
 		float yScaleFactor = 0.0007142857f * (position.y + 350f);
-		iTween.RotateBy(toy, new Vector3(0f,0f,360f), 0.5f);
+		iTween.RotateBy(toy, new Vector3(0f,0f,1f), 0.5f);
 		
 		iTween.ScaleTo(toy,new Vector3(1 - yScaleFactor, 1 - yScaleFactor, 1), 0.5f);
 		iTween.MoveTo (toy,iTween.Hash("position",position,"time",0.5f,"onComplete","isOnSandOrWater","oncompletetarget",gameObject,"oncompleteparams",toy,"easetype",iTween.EaseType.linear));
@@ -455,11 +454,11 @@ public class JW_PP_GameController : MonoBehaviour {
 	
 	#region Bird Flying Animation
 	private void rotateBird360DegreeAgain(){
-		iTween.RotateBy(birdObj,new Vector3(0f,0f,360f), 0.5f);
+		iTween.RotateBy(birdObj,new Vector3(0f,0f,1f), 0.5f);
 	}
 	
 	private void rotateBird360Degree(){
-		iTween.RotateBy(birdObj, iTween.Hash("position", new Vector3(0f,0f,360f), "time", 0.5f, "oncomplete", "rotateBird360DegreeAgain", "oncompletetarget", gameObject, "easetype", iTween.EaseType.linear));
+		iTween.RotateBy(birdObj, iTween.Hash("amount", new Vector3(0f,0f,1f), "time", 0.5f, "oncomplete", "rotateBird360DegreeAgain", "oncompletetarget", gameObject, "easetype", iTween.EaseType.linear));
 	}
 	
 	private void startBirdFlyingAnim(){
