@@ -8,6 +8,7 @@ public static partial class Scenes
 	{
 		Host.RegisterScene("JW_ShapeSortingBySize", ShapeSortBySize);
 		Host.RegisterScene("BW_NumberTracing", NumberTracing);
+		Host.RegisterScene("BeeWorldMenu", BeeWorldMenu);
 	}
 
 	// Main Camera far back with a pixel-sized view (size given), and the star's target.
@@ -109,5 +110,28 @@ public static partial class Scenes
 		game.bee.AddComponent<BWTN_Bee>();
 		game.nickNackTemp = Resources.Load<Texture2D>(BWTN_Constants._sprites + "nickNackTemp");
 		game.numberTracingData = Resources.Load<TextAsset>("BW_NumberTracing/Data/NumberTracingPaths");
+	}
+
+	// The Bee World menu: a game icon per game (tapped), each with its download parts.
+	static void BeeWorldMenu()
+	{
+		BeeWorldCamera(384f).AddComponent<BeeWorldMenu>();
+		BeeWorldMenuIcon("TracingIcon", AGGameIndex.k_Beeworld_NumberTracing, -200f);
+		BeeWorldMenuIcon("PollenIcon", AGGameIndex.k_BeeWorld_ObjectBaseDivision, 200f);
+	}
+
+	static void BeeWorldMenuIcon(string name, AGGameIndex gameIndex, float x)
+	{
+		GameObject go = BeeWorldPart(name, null, new Vector3(x, 0f, 0f), new Vector3(200f, 200f, 1f), true);
+		BWMenuGameIcon icon = go.AddComponent<BWMenuGameIcon>();
+		icon.gameIndex = gameIndex;
+		icon.gameIconMain = BeeWorldPart("GameIconMain", go.transform, Vector3.zero, Vector3.one, false);
+		icon.gameIconProgress = BeeWorldPart("GameIconProgress", go.transform, Vector3.zero, Vector3.one, false);
+		icon.gameNameLabel = BeeWorldPart("GameNameLabel", go.transform, new Vector3(0f, -0.6f, 0f), Vector3.one, false);
+		icon.downloadBubble = BeeWorldPart("DownloadBubble", go.transform, Vector3.zero, Vector3.one, false);
+		icon.downloadText = BeeWorldPart("DownloadText", go.transform, Vector3.zero, Vector3.one, false);
+		icon.downloadBand = BeeWorldPart("DownloadBand", go.transform, Vector3.zero, Vector3.one, false);
+		icon.progressBarBg = BeeWorldPart("ProgressBarBg", go.transform, Vector3.zero, Vector3.one, false);
+		icon.progressBar = BeeWorldPart("ProgressBar", go.transform, Vector3.zero, Vector3.one, false);
 	}
 }

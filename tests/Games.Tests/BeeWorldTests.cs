@@ -24,6 +24,33 @@ public class BeeWorldTests
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
+	// Number Tracing (seed 1: the 7, two strokes): leaving the path is the bee's "no" and the stroke starts again; tracing
+	// both strokes earns the star and the next number (the 1) is asked.
+	[Fact]
+	public void NumberTracingOffThePathThenTracedSeven()
+	{
+		List<string> output = Play.Scene("BW_NumberTracing", "wait 4", "drag nicknack -80 -200", "wait 2");
+		Assert.Contains("sound: Bee_negative_new_01cut", output);
+		Assert.Equal("obj nicknack (-70.00, 150.00, -200.00) rot (0.00, 0.00, 0.00) tap", Play.Listed("nicknack"));
+
+		Play.Do("drag nicknack Star", "wait 2", "drag nicknack Star", "wait 3");
+		Assert.Equal(2, output.Count(l => l == "sound: Bee_positive_new_01cut"));
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Contains("sound: number_1", output);
+		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
+	}
+
+	// With the teacher's count of numbers reached, a finished number hands over to the next game of the loop.
+	[Fact]
+	public void NumberTracingTeacherCountReachedLoadsNextGame()
+	{
+		Play.Start("BW_NumberTracing");
+		PlayerPrefs.SetInt("TeacherTabFrequency_65", 1);
+		List<string> output = Play.Do("wait 4", "drag nicknack Star", "wait 2", "drag nicknack Star", "wait 3");
+		Assert.Contains("scene: LoadingScreen", output);
+		Assert.DoesNotContain("sound: number_1", output);
+	}
+
 	[Fact]
 	public void Scratch()
 	{

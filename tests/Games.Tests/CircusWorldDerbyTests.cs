@@ -77,6 +77,7 @@ public class CircusWorldDerbyTests
 		Assert.Contains("sound: celebration", output);
 		Assert.Equal(1, AGGameState.getStarCount());
 		Assert.Equal("scene: WhatElseStartWith", output.Last(l => l.StartsWith("scene: ")));
+		Assert.Equal(2, Camera.main.GetComponent<GameplayLayer>().dataManager.currentLevel);
 		NoExceptions(output);
 	}
 

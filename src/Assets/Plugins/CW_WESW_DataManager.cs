@@ -60,7 +60,7 @@ public class CW_WESW_DataManager
 
 	private	void	ReadLevelNo()
 	{
-		currentLevel = PlayerPrefs.GetInt("CurrentGameLevel");
+		currentLevel = coreManager.getCurrentLevel();
 	}
 
 	public void fetchLevelObjectsScaleValues()

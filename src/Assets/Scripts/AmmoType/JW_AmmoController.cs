@@ -231,7 +231,7 @@ public class JW_AmmoController : MonoBehaviour {
 			}
 			
 			JW_AmmoController ammo_ref = tappedSelection.GetComponent<JW_AmmoController>();
-			if(ammo_ref != null)
+			if(ammo_ref == this)
 			{
 				if(tappedSelection == null)
 				{
