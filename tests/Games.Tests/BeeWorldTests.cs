@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -51,12 +50,13 @@ public class BeeWorldTests
 		Assert.DoesNotContain("sound: number_1", output);
 	}
 
+	// Bee World menu: tapping a game's icon (a game that needs no download) starts that game through the loading screen.
 	[Fact]
-	public void Scratch()
+	public void BeeWorldMenuIconStartsItsGame()
 	{
-		string[] actions = File.ReadAllLines("/tmp/bw-actions.txt");
-		string scene = actions[0];
-		List<string> output = Play.Scene(scene, actions.Skip(1).ToArray());
-		File.WriteAllLines("/tmp/bw-out.txt", output);
+		List<string> output = Play.Scene("BeeWorldMenu", "wait 1", "tap TracingIcon", "wait 2");
+		Assert.Contains("scene: LoadingScreen", output);
+		Assert.Contains("scene: BW_NumberTracing", output);
+		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 }
