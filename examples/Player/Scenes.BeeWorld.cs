@@ -8,6 +8,8 @@ public static partial class Scenes
 	{
 		Host.RegisterScene("JW_ShapeSortingBySize", ShapeSortBySize);
 		Host.RegisterScene("BW_NumberTracing", NumberTracing);
+		Host.RegisterScene("BW_Picnic", BeeWorldPicnic);
+		Host.RegisterScene("PD_Scene", BeeWorldPollen);
 		Host.RegisterScene("BeeWorldMenu", BeeWorldMenu);
 	}
 

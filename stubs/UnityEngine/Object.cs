@@ -138,7 +138,10 @@ namespace UnityEngine
 					found.Add(c);
 				}
 			}
-			return found.ToArray();
+			// as Unity's: an array of the asked type, so `FindObjectsOfType(typeof(T)) as T[]` holds them
+			Object[] typed = typeof(Object).IsAssignableFrom(type) ? (Object[])Array.CreateInstance(type, found.Count) : new Object[found.Count];
+			found.CopyTo(typed);
+			return typed;
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's 3D physics queries and messages (UnityEngine.Physics, RaycastHit, Collision, LayerMask; engine not available here): colliders are world boxes; rays test them, bodies move once per frame, overlaps raise OnTrigger*/OnCollision* and the pointer raises OnMouseDown/Drag/Up.
+// Stand-in for Unity's 3D physics queries and messages (UnityEngine.Physics, RaycastHit, Collision, LayerMask; engine not available here): colliders are world boxes; rays test them, bodies move once per frame, overlaps raise OnTrigger*/OnCollision* (a collision needs a body that is not kinematic) and the pointer raises OnMouseDown/Drag/Up.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -310,9 +310,21 @@ namespace UnityEngine
 					p.a = all[i];
 					p.b = all[j];
 					p.trigger = trigger[i] || trigger[j];
+					// as in Unity, a collision (not a trigger) needs a body that is not kinematic
+					if (!p.trigger && !Dynamic(body[i]) && !Dynamic(body[j]))
+						continue;
 					now.Add(p);
 				}
 			}
+		}
+
+		static bool Dynamic(Component body)
+		{
+			Rigidbody b3 = body as Rigidbody;
+			if (b3 != null)
+				return !b3.isKinematic;
+			Rigidbody2D b2 = body as Rigidbody2D;
+			return b2 != null && !b2.isKinematic;
 		}
 
 		static Vector3 VelocityOf(Component body)

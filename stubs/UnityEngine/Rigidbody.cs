@@ -1,4 +1,4 @@
-// Stand-in for Unity's rigidbodies and joints (UnityEngine.Rigidbody, Rigidbody2D, Joint, HingeJoint, FixedJoint, CharacterJoint, ConfigurableJoint, HingeJoint2D and their enums; engine not available here): bodies move by velocity, forces and gravity in Physics.FrameStep; no collision response; joints keep their settings, a FixedJoint carries its connected body along.
+// Stand-in for Unity's rigidbodies and joints (UnityEngine.Rigidbody, Rigidbody2D, Joint, HingeJoint, FixedJoint, CharacterJoint, ConfigurableJoint, HingeJoint2D and their enums; engine not available here): bodies move by velocity, forces and gravity in Physics.FrameStep; no collision response but one: a falling 2D body comes to rest on the top of a 2D collider below it; joints keep their settings, a FixedJoint carries its connected body along.
 using System;
 
 namespace UnityEngine
@@ -102,7 +102,37 @@ namespace UnityEngine
 			accel += Physics2D.gravity * gravityScale;
 			velocity += accel * dt;
 			Vector3 p = transform.position;
-			transform.position = new Vector3(p.x + velocity.x * dt, p.y + velocity.y * dt, p.z);
+			Vector3 moved = new Vector3(p.x + velocity.x * dt, p.y + velocity.y * dt, p.z);
+			if (velocity.y < 0f)
+				moved = Land(moved);
+			transform.position = moved;
+		}
+
+		// The one collision response of the stand-in: a falling body whose (non-trigger) box would sink into the top of a
+		// non-trigger 2D collider below it stops on that top, its velocity zeroed.
+		Vector3 Land(Vector3 moved)
+		{
+			Collider2D own = GetComponent<Collider2D>();
+			if (own == null || own.isTrigger || !own.enabled)
+				return moved;
+			Bounds box = own.bounds;
+			float drop = transform.position.y - moved.y;
+			float shift = moved.x - transform.position.x;
+			float bottom = box.min.y;
+			float top = float.NegativeInfinity;
+			foreach (Collider2D other in Physics.SceneColliders<Collider2D>()) {
+				if (other.isTrigger || other.attachedRigidbody == this)
+					continue;
+				Bounds b = other.bounds;
+				if (b.max.x <= box.min.x + shift || b.min.x >= box.max.x + shift)
+					continue;
+				if (bottom >= b.max.y - 0.001f && bottom - drop < b.max.y && b.max.y > top)
+					top = b.max.y;
+			}
+			if (float.IsNegativeInfinity(top))
+				return moved;
+			velocity = Vector2.zero;
+			return new Vector3(moved.x, moved.y + top - (bottom - drop), moved.z);
 		}
 	}
 

@@ -81,4 +81,91 @@ public class ShapeWorldTests
 		Assert.Equal((int)AGGameIndex.k_ShapeWorld_DrawingShapes, AGGameState.currentGameIndex);
 		Assert.Contains("scene: SHW_DrawingShapes", Host.Output);
 	}
+
+	// Level 1 (two blocks): a block dragged along the pier stays out of the tug (a move, no end); both dragged down into the
+	// tug rest on its floor, the star flies, the tug sails, 3 moves for 2 blocks give 3 stars (Great Job), level 2 is saved and follows.
+	[Fact]
+	public void SenseOfSpaceBlocksInTheTugSailItOffThenTheNextLevel()
+	{
+		Play.Scene("SOA_Scene", "wait 8", "drag Level1_1(Clone) 2 -4", "wait 1");
+		Assert.DoesNotContain("check for level completion", Host.Output);
+		Assert.Equal("1", Play.Find("NumberOfMoves").GetComponent<TextMesh>().text);
+
+		Play.Do("drag Level1_1(Clone) -9 -6", "drag Level1_2(Clone) -9 -6", "wait 1");
+		Assert.Equal(-5f, Play.Find("Level1_2(Clone)").transform.position.y, 2);
+		Play.Do("wait 4");
+
+		Assert.Contains("check for level completion", Host.Output);
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.NotNull(Play.Find("GreatJob(Clone)"));
+		Assert.Equal(2, PlayerPrefs.GetInt("currentLevel"));
+		Play.Do("wait 6");
+		Assert.Contains("sound: SHW_number_3", Host.Output);
+		Assert.NotNull(Play.Find("Level2_1(Clone)"));
+		NoExceptions();
+	}
+
+	// Two moves more than the blocks' count and a quarter: one star (Well Done), without the celebration.
+	[Fact]
+	public void SenseOfSpaceExtraMovesGiveFewerStars()
+	{
+		Play.Scene("SOA_Scene", "wait 8", "drag Level1_1(Clone) 2 -4", "drag Level1_1(Clone) 4.7 -4",
+			"drag Level1_1(Clone) -9 -6", "drag Level1_2(Clone) -9 -6", "wait 4");
+		Assert.NotNull(Play.Find("WellDone(Clone)"));
+		Play.Do("wait 4");
+		Assert.Contains("sound: SHW_number_4", Host.Output);
+		Assert.DoesNotContain("sound: SOA_celebration", Host.Output);
+		NoExceptions();
+	}
+
+	// The level menu: a level past the child's is locked, the played one loads.
+	[Fact]
+	public void SenseOfSpaceMenuOpensPlayedLevelsOnly()
+	{
+		Play.Scene("SOA_Scene", "wait 8", "tap MenuButton", "wait 1");
+		Host.AllObjects().Where(o => o.name == "Level_Object(Clone)").ElementAt(1).name = "Level2Icon";
+		Play.Do("tap Level2Icon", "wait 1");
+		Assert.NotNull(Play.Find("MenuBackButton"));
+
+		Play.Do("tap Level_Object(Clone)", "wait 1");
+		Assert.Null(Play.Find("MenuBackButton"));
+		Assert.Equal(2, Host.Output.Count(l => l == "SOA_Level: 1"));
+		Assert.NotNull(Play.Find("Level1_1(Clone)"));
+		NoExceptions();
+	}
+
+	// Barn: the menu handle opens the slider menu, a tapped icon puts its sticker on the scene (its name said), the handle
+	// closes the menu, a tap on the sticker says its name again; the camera saves the picture; next clears it for the City.
+	[Fact]
+	public void StickersFromTheMenuOntoTheScenePictureSavedThenTheNextScene()
+	{
+		Play.Scene("SHW_CustomisingByStickers", "wait 4", "tap StickerMenuHandle", "wait 2",
+			"tap ShapeWorld_Customising_Dog_stickericon", "wait 2", "tap StickerMenuHandle", "wait 2", "tap Dog/Dog");
+		Assert.Equal(2, Host.Output.Count(l => l == "sound: ShapeWorld_Customising_Dog_sticker_iPad"));
+
+		Play.Do("tap CameraButton", "wait 5");
+		Assert.Contains("gallery: saved CustomisingByStickers_Screenshot_1.png (Barn)", Host.Output);
+
+		Play.Do("tap NextButton", "wait 2");
+		Assert.Contains("sound: sticker_next_scene", Host.Output);
+		Assert.Contains("ShapeName:City", Host.Output);
+		Assert.Equal(2, PlayerPrefs.GetInt("CS_currentLevel"));
+		Assert.Null(Play.Find("Dog"));
+		NoExceptions();
+	}
+
+	// While the menu is open a sticker stays put (a drag onto the bin is refused); with the menu closed the bin swallows it, once.
+	[Fact]
+	public void StickersGoInTheBinOnlyWithTheMenuClosed()
+	{
+		Play.Scene("SHW_CustomisingByStickers", "wait 4", "tap StickerMenuHandle", "wait 2",
+			"tap ShapeWorld_Customising_Dog_stickericon", "wait 2", "drag Dog/Dog DustBin", "wait 1");
+		Assert.Equal(-68f, Play.Find("Dog").transform.position.x, 1);
+		Assert.DoesNotContain("sound: sticker_delete_c", Host.Output);
+
+		Play.Do("tap StickerMenuHandle", "wait 2", "drag Dog/Dog DustBin", "wait 2");
+		Assert.Single(Host.Output, "sound: sticker_delete_c");
+		Assert.Null(Play.Find("Dog"));
+		NoExceptions();
+	}
 }

@@ -85,6 +85,8 @@ public class PD_DataManager
 		mainLayer = gLayer;
 		availableSkills = new ArrayList();
 		LoadPlistData();
+		coreManager = new CoreDataManager(PD_Category_Multiples);
+		totalLevels = coreManager.getTotalLevels();
 		currentSkillIndex = -1;
 		LoadQuestionDataForLevel();
 	}
