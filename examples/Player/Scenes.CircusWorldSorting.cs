@@ -45,7 +45,8 @@ public static partial class Scenes
 		if (AGGameState.currentGameIndex != (int)AGGameIndex.k_CircusWorld_StackSortingII)
 			AGGameState.currentGameIndex = (int)AGGameIndex.k_CircusWorld_StackSortingI;
 		StarCount();
-		string prefabs = "CW_StackSorting/Prefabs/";
+		// Stack Sorting II loads its assets from CW_StackSortingII/
+		string prefabs = (AGGameState.currentGameIndex == (int)AGGameIndex.k_CircusWorld_StackSortingII ? "CW_StackSortingII" : "CW_StackSorting") + "/Prefabs/";
 
 		// section boxes stand at (2350, 0, 25): their layer-8 drop colliders carry the offset back onto the cart
 		string[] boxes = { "Sec_2_Blue_Box", "Sec_2_Pink_Box" };

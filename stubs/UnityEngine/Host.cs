@@ -150,6 +150,8 @@ namespace UnityEngine
 				Report(e);
 			}
 			RunCoroutines(Phase.EndOfFrame);
+			// objects made during the frame start before it ends (as in Unity), before the frame's Destroy calls take effect
+			RunStarts();
 			RunDestroys();
 			if (pendingScene != null) {
 				string scene = pendingScene;

@@ -37,6 +37,19 @@ public class BeeWorldPicnicTests
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
+	// Left alone with level 2's add question, the plate's idle hint: the tray's food throbs, the hand carries a copy of it
+	// to the plate and the question is read out.
+	[Fact]
+	public void PicnicIdleHintCarriesTheFoodToThePlate()
+	{
+		List<string> output = Play.Scene("BW_Picnic", "wait 4", "drag Tray1/tray/foodLAyer(Clone) -9.5 -2", "wait 1",
+			"tap NumberDialler(Clone)/1", "wait 14");
+		Assert.NotNull(Play.Find("hand"));
+		Play.Do("wait 6");
+		Assert.Contains("sound: math_picnic_todo_1", output);
+		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
+	}
+
 	// Taking the food off a plate that asks for more (level 2's add question) makes the question impossible: it is dropped
 	// without a star, and the food landing on the second plate lets that plate ask the next one.
 	[Fact]

@@ -7,9 +7,10 @@ public class BeeWorldTests
 {
 	// Shape Sort By Size (seed 1: level 0, pillars 3, 2, 1 from the left): dragging 3 onto 2's slot leaves it in a wrong
 	// slot (unlocked, no jump); dragging 1 to the left end sorts them: Olly jumps over them counting, the celebration,
-	// the next level saved and the next question (the pinata one) asked.
+	// the next level saved and the next question (the pinata one) asked. Sorted too, it earns the star; the pinata breaks
+	// on the third tap and the next game of the loop is loaded.
 	[Fact]
-	public void ShapeSortBySizeWrongSlotThenSorted()
+	public void ShapeSortBySizeWrongSlotThenSortedThenThePinata()
 	{
 		List<string> output = Play.Scene("JW_ShapeSortingBySize", "wait 3", "drag 3/Label 25 -300", "wait 1");
 		Assert.False(GameObject.Find("3/Label").transform.parent.GetComponent<BELLERO_Pillars>().isLocked);
@@ -20,6 +21,14 @@ public class BeeWorldTests
 		Assert.Contains("sound: all_correct_1", output);
 		Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
 		Assert.Contains("sound: stairway_finale_1", output);
+
+		Play.Do("drag 3/Label -100 -300", "wait 1", "drag 2/Label 25 -300", "wait 12", "tap Pinata", "wait 2", "tap Pinata", "wait 2");
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Equal(2, output.Count(l => l == "sound: pinata-hit"));
+		Assert.DoesNotContain("scene: LoadingScreen", output);
+		Play.Do("tap Pinata", "wait 5");
+		Assert.Contains("sound: celebrationOld", output);
+		Assert.Contains("scene: LoadingScreen", output);
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 

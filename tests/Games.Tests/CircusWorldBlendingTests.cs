@@ -4,19 +4,26 @@ using Xunit;
 
 public class CircusWorldBlendingTests
 {
-	// Word Sound Blending: joining s+u then n to the pair blends the chunks, says the word, earns the star, next word follows.
+	// Word Sound Blending: joining s+u then n to the pair blends the chunks, says the word and earns the star; the next word
+	// (c+at) follows, and after the teacher's count of words the next game of the loop is loaded.
 	[Fact]
-	public void WordSoundBlendingJoinsTheWordAndEarnsTheStar()
+	public void WordSoundBlendingJoinsTheWordEarnsTheStarNextWordThenNextGame()
 	{
-		var output = Play.Scene("CW_WordSoundBlending", "wait 4", "drag char1 char2", "wait 2");
+		Play.Start("CW_WordSoundBlending");
+		PlayerPrefs.SetInt("TeacherTabFrequency_110", 2);
+		var output = Play.Do("wait 4", "drag char1 char2", "wait 2");
 		Assert.Contains("sound: sun_su", output);
 		Assert.Equal("char2", Play.Find("char51").transform.parent.name);
 
-		Play.Do("drag char3 char2", "wait 12");
-
+		Play.Do("drag char3 char2", "wait 16");
 		Assert.Contains("sound: word_sun", output);
 		Assert.Equal(1, AGGameState.getStarCount());
-		Assert.Equal(2, output.Count(l => l == "sound: blending_intro_1"));
+		Assert.Contains("[1] at", output);
+		Assert.DoesNotContain(output, l => l.StartsWith("scene: "));
+
+		Play.Do("drag char1 char2", "wait 12");
+		Assert.Contains("sound: word_cat", output);
+		Assert.Contains(output, l => l.StartsWith("scene: "));
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
@@ -29,18 +36,6 @@ public class CircusWorldBlendingTests
 		Assert.InRange(Play.Find("char1").transform.position.x, -401f, -399f);
 		Assert.Null(Play.Find("char51"));
 		Assert.Equal(3, Camera.main.GetComponent<CW_WSBGameController>().stagesNeeded);
-	}
-
-	// After the teacher's count of words the next game of the loop is loaded.
-	[Fact]
-	public void WordSoundBlendingHandsOverAfterTheTeachersCount()
-	{
-		Play.Start("CW_WordSoundBlending");
-		PlayerPrefs.SetInt("TeacherTabFrequency_110", 1);
-		var output = Play.Do("wait 4", "drag char1 char2", "wait 2", "drag char3 char2", "wait 12");
-
-		Assert.Contains(output, l => l.StartsWith("scene: "));
-		Assert.DoesNotContain("sound: blending_intro_1", output.Skip(output.IndexOf("sound: word_sun")));
 	}
 
 	// Puzzle Spelling ("pig" on chicken, dumbo, sleepy): a wrong letter and a right one give their sounds; the finished
@@ -63,11 +58,13 @@ public class CircusWorldBlendingTests
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
-	// Five wrong letters in a row skip the phrase: the next one follows with no star.
+	// Five wrong letters in a row ("p" on dumbo) skip the phrase: the next one follows with no star; after the teacher's count of phrases
+	// Puzzle Spelling hands over to the next game of the loop.
 	[Fact]
-	public void PuzzleSpellingFiveWrongLettersSkipThePhrase()
+	public void PuzzleSpellingFiveWrongLettersSkipThePhraseThenTheGameHandsOver()
 	{
 		Play.Start("CW_PuzzleSpelling");
+		PlayerPrefs.SetInt("TeacherTabFrequency_184", 2);
 		var output = Play.Do("wait 6");
 		for (int i = 0; i < 5; i++)
 			Play.Do("drag FloatingAlphabet(Clone) dumbo(Clone)", "wait 0.5");
@@ -76,19 +73,14 @@ public class CircusWorldBlendingTests
 		Assert.Equal(5, output.Count(l => l == "sound: p"));
 		Assert.Equal(2, output.Count(l => l.StartsWith("currentPhraseToFind")));
 		Assert.Equal(0, AGGameState.getStarCount());
-	}
+		Assert.DoesNotContain(output, l => l.StartsWith("scene: "));
 
-	// After the teacher's count of phrases Puzzle Spelling hands over to the next game of the loop.
-	[Fact]
-	public void PuzzleSpellingHandsOverAfterTheTeachersCount()
-	{
-		Play.Start("CW_PuzzleSpelling");
-		PlayerPrefs.SetInt("TeacherTabFrequency_184", 1);
-		var output = Play.Do("wait 6");
-		for (int i = 0; i < 5; i++)
-			Play.Do("drag FloatingAlphabet(Clone) dumbo(Clone)", "wait 0.5");
+		// the next phrase ("fox" on bachelor, macho, sleepy): five wrong letters again
 		Play.Do("wait 4");
-
+		for (int i = 0; i < 5; i++)
+			Play.Do("drag FloatingAlphabet(Clone) macho(Clone)", "wait 0.5");
+		Play.Do("wait 4");
+		Assert.Equal(5, output.Count(l => l == "sound: f"));
 		Assert.Contains(output, l => l.StartsWith("scene: "));
 	}
 }

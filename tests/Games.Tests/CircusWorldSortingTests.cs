@@ -40,6 +40,19 @@ public class CircusWorldSortingTests
 		NoExceptions(output);
 	}
 
+	// Stack Sorting II (the loading screen's index 25) plays its own data with its own assets (CW_StackSortingII/).
+	[Fact]
+	public void StackSortingIIPlaysItsOwnDataAndAssets()
+	{
+		Play.Fresh();
+		AGGameState.currentGameIndex = (int)AGGameIndex.k_CircusWorld_StackSortingII;
+		List<string> output = Play.Scene("CW_StackSorting", "wait 4", "drag Moon Platform_Blue_1", "wait 2");
+
+		Assert.Equal(new[] { "sound: sound_m", "sound: MoonVoice" }, output.SkipWhile(l => l != "sound: Sorting_drag").Where(l => l.StartsWith("sound: ")).Skip(1).Take(2));
+		Assert.Equal("StackSorting02_Sun_iPad-hd", Play.Find("Sun").transform.FindChild("Sun").renderer.material.mainTexture.name);
+		NoExceptions(output);
+	}
+
 	// The displayed balloon whose letter is (or is not) the letter.
 	static string Balloon(string letter, bool isLetter)
 	{

@@ -48,6 +48,26 @@ public class FishWorldTests
 		Assert.DoesNotContain(output, l => l.Contains("Exception"));
 	}
 
+	// Five wrong fish change the question (seed 1: to bus mode, one bus of 7 seats). A fish on a seat whose lid is closed is
+	// the mistake; fish seated in order fill the bus, which drives out with the star.
+	[Fact]
+	public void CountingUpto10FiveWrongsThenBusFilledInOrder()
+	{
+		Play.Start("FW_CountingUpto10");
+		for (int i = 0; i < 5; i++)
+			Play.Do("wait 1", "drag Fish2 Bowl1");
+		List<string> output = Play.Do("wait 4", "drag Fish2 Seat2", "wait 1");
+		Assert.False(Camera.main.GetComponent<CountingTo10Scene>().isCountingMode);
+		Assert.Equal("sound: alien_wrong_1", output.Last());
+
+		for (int n = 1; n <= 7; n++)
+			Play.Do("drag Fish" + n + " Seat" + n, "wait 1");
+		Play.Do("wait 2");
+
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.DoesNotContain(output, l => l.Contains("Exception"));
+	}
+
 	// Homes mode: the third wrong home for one bus sends that bus away and brings the next (answers 3, 4, 3), with no crash.
 	[Fact]
 	public void SenseOfQuantityThirdWrongHomeReplacesTheBus()

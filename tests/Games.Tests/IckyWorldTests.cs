@@ -96,6 +96,22 @@ public class IckyWorldTests
 		NoExceptions();
 	}
 
+	// Hot water: the fog fades in, rubbing it clears the fogged glass where the finger went, and the wipe button sends it
+	// away (the code counts no wiped area): Icky idles with the shower off.
+	[Fact]
+	public void BathTimeHotWaterFogRubbedAndWipedAway()
+	{
+		Play.Scene("IckyBathtime", "wait 2", "tap HotButton", "wait 3", "drag FogImage 100 100");
+		Texture2D fog = (Texture2D)Play.Find("FogImage").renderer.material.mainTexture;
+		Assert.Contains(Color.clear, fog.GetPixels());
+		Assert.Contains("sound: SFX_SteamTap", Host.Output);
+
+		Play.Do("wait 3", "tap WipeButton", "wait 3");
+		Assert.Null(Play.Find("Fog"));
+		Assert.Equal(IckyBathtime_GameStates.showerOffIdle, Camera.main.GetComponent<IckyBathtime_MainScript>().gameState);
+		NoExceptions();
+	}
+
 	// Brush Time: gargle and spit, squeeze the paste onto the brush, brush until more than 60% of the dirt is gone: the sparkle, then idle.
 	[Fact]
 	public void BrushTimeGarglePasteAndBrushToSparkle()
@@ -113,6 +129,18 @@ public class IckyWorldTests
 		Assert.Equal(AnimationStates_IckyBrushTime.toothPaste_EndSparkle_On, Play.Find("IckyVideo").GetComponent<IckyBrushTime_Video>().state);
 		Play.Do("wait 4");
 		Assert.Equal(AnimationStates_IckyBrushTime.idleBLinkingState_On, Play.Find("IckyVideo").GetComponent<IckyBrushTime_Video>().state);
+		NoExceptions();
+	}
+
+	// Brushing 60% of the dirt or less is the harmless mistake: no sparkle, Icky stays in the toothpaste loop.
+	[Fact]
+	public void BrushTimeShortBrushingKeepsTheDirt()
+	{
+		Play.Scene("IckyBrushTime", "wait 2", "tap ToothPasteCollider", "wait 2", "drag ToothPasteTube -400 -250", "wait 1",
+			"drag ToothBrushHeadCollider -496 -222", "drag ToothBrushBack 645 -120", "wait 3");
+		Assert.Contains("sound: BrushTime_ApplyPaste", Host.Output);
+		Assert.DoesNotContain("YEssssss", Host.Output);
+		Assert.Equal(AnimationStates_IckyBrushTime.toothPaste_Idle_On, Play.Find("IckyVideo").GetComponent<IckyBrushTime_Video>().state);
 		NoExceptions();
 	}
 

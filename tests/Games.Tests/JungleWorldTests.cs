@@ -22,7 +22,7 @@ public class JungleWorldTests
 		Assert.DoesNotContain(output, l => l.Contains("xception"));
 	}
 
-	// Five mismatches in a row clear the cards and bring the next question (seed 1: numbers to numbers, shown at first).
+	// Five mismatches in a row clear the cards and bring the next question (seed 1: the cards of the test above).
 	[Fact]
 	public void MatchingQuantitiesFiveWrongPairsBringNextQuestion()
 	{

@@ -70,6 +70,18 @@ public class ShapeWorldTests
 		NoExceptions();
 	}
 
+	// With the teacher's count of pictures reached, the camera hands over to the next game of the loop.
+	[Fact]
+	public void DrawingShapesTeacherCountReachedLoadsNextGame()
+	{
+		Play.Start("SHW_DrawingShapes");
+		PlayerPrefs.SetInt("TeacherTabFrequency_23", 1);
+		Play.Do("wait 3", "tap UI_Camera", "wait 8");
+		Assert.Contains("gallery: saved DrawingShapes_Screenshot_1.png (Circle)", Host.Output);
+		Assert.Contains("scene: LoadingScreen", Host.Output);
+		Assert.DoesNotContain("sound: SHW_word_Square", Host.Output);
+	}
+
 	[Fact]
 	public void WorldMenuIconsStartShapeBuildingAndDrawingShapes()
 	{

@@ -236,20 +236,30 @@ public class ShellTests
 		Assert.DoesNotContain("scene: AGMediaPlayerScene", output);
 	}
 
-	// Job 6: the star reward flies to "StarCount", adds one star and is gone.
+	// Job 6 (services where games call them; the star, video, ads and analytics show in the games' and shell's tests): a game's
+	// button dims while held (AGButtonStateColor) and the top menu's home button shows its pressed picture (AGButtonStateImage).
 	[Fact]
-	public void StarRewardFliesToStarCountAndCountsStar()
+	public void GameButtonsShowTheirPressedStateWhileHeld()
 	{
-		Play.Start("HomeScreen");
-		AGGameState.AnimateStarFromPosition(new Vector3(200f, -100f, 0f));
-		Play.Do("wait 0.5");
-		Assert.Equal(0, AGGameState.getStarCount());
-		Assert.NotNull(Play.Find("StarAnimation(Clone)"));
+		Play.Start("SHW_CustomisingByStickers");
+		Renderer next = Play.Find("NextButton").renderer;
+		Host.PointerDown(Camera.main.WorldToScreenPoint(next.transform.position));
+		Play.Do("wait 0.1");
+		Assert.Equal(0.5f, next.material.color.a);
+		Host.PointerUp();
+		Play.Do("wait 0.1");
+		Assert.Equal(1f, next.material.color.a);
 
-		Play.Do("wait 2");
+		Play.Start("CW_SingAlongSong");
+		Renderer home = Play.Find("HomeButton").renderer;
+		Host.PointerDown(Camera.main.WorldToScreenPoint(home.transform.position));
+		Play.Do("wait 0.1");
+		Assert.Equal("Game-ModeSwith-button_Selected-hd", home.material.mainTexture.name);
+		Host.PointerUp();
+		Play.Do("wait 0.1");
 
-		Assert.Equal(1, AGGameState.getStarCount());
-		Assert.Null(Play.Find("StarAnimation(Clone)"));
+		Assert.Contains("scene: HomeScreen", Host.Output);
+		NoExceptions(Host.Output);
 	}
 
 	// Progress saved by CoreDataManager is read back by a new one for the same category.

@@ -73,7 +73,7 @@ public class TADataManager
 
 	}
 
-	//return true when the level is done and the controller needs fresh level data
+	//return true when the level is done (its letters are all mastered; the next level is drawn at once)
 	public bool calculateResult(int attempts, int wrongs)
 	{
 		Hashtable temp = (Hashtable)allCategoriesCoreData[currentShapeName];
@@ -111,6 +111,7 @@ public class TADataManager
 		if(shapesForLevel.Count == 0)
 		{
 			completeCurrentLevel();
+			fetchLevelData();
 			shouldReInit = true;
 		}
 

@@ -200,6 +200,7 @@ public class AGGameSeparate
 				GameTimeExpired ();
 			}
 		}
+		Debug.Log ("CheckIfExpired: started " + GetStartingDate () + ", locks after " + LockAppDays + " days");
 		return false;
 	}
 }

@@ -1734,8 +1734,6 @@ public class CW_WSBGameController : MonoBehaviour {
             dataManager.fetchLevelData();
         }
 
-        dataManager.fetchLevelData();
-
         // The Teacher's tab frequency 
 
         int skillFrequencty = AGGameState.TeacherTabFrequencyForSkillID(110);

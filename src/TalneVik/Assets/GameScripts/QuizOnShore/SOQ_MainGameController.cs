@@ -280,12 +280,10 @@ public class SOQ_MainGameController : MonoBehaviour
 		Debug.Log("Game loaded ");       
             
 		levelNo = UnityEngine.Random.Range (1, 25);
-		coreManager = new CoreDataManager (SOQ_Utils.CAT_ID);
-		allCategoriesCoreData = coreManager.getResultDict ();
 		questionData = new SOQ_QuestionData (levelNo, allCategoriesCoreData);
 		levelNo = questionData.getCurrentLevelNo ();
 		
-		scoreController = new SOQ_ScoreController (questionData, coreManager);
+		scoreController = new SOQ_ScoreController ();
 		selectedBubble = new SOQ_Bubble ();
 		if (questionData.Type.Equals (SOQ_Utils.GAME_TYPE_GROUPING)) {
 			Debug.LogWarning("PREFEB_PATH : "+SOQ_Utils.PREFEB_PATH);
