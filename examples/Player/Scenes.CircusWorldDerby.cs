@@ -127,7 +127,7 @@ public static partial class Scenes
 		GameObject beltEnd = new GameObject("ConveyerBelt_End");
 		beltEnd.transform.position = new Vector3(-6.35f, -11.5f, -0.5f);
 		beltEnd.AddComponent<BoxCollider>().size = new Vector3(2.5f, 1f, 1f);
-		DerbyBody(beltEnd).isKinematic = true;
+		DerbyBody(beltEnd);
 		beltEnd.AddComponent<CW_BC_ConveyerController>();
 		GameObject entrance = new GameObject("EntrancePoint");
 		entrance.transform.position = new Vector3(-6.35f, 10.5f, 0f);

@@ -340,6 +340,9 @@ namespace UnityEngine
 
 		static void Raise(Pair p, string phase)
 		{
+			// as in Unity 4, a collider destroyed while touching sends no Exit to either side
+			if (phase == "Exit" && (p.a == null || p.b == null))
+				return;
 			bool is2D = p.a is Collider2D;
 			string message = (p.trigger ? "OnTrigger" : "OnCollision") + phase + (is2D ? "2D" : "");
 			Tell(p.a, p.b, message, p.trigger, is2D);

@@ -31,7 +31,7 @@ public class CircusWorldDerbyTests
 	}
 
 	[Fact]
-	public void DerbyWrongCarSendsBackRightCarsFillThenBasesWinTheObjectAndTheNextLetter()
+	public void DerbyWrongCarSendsBackRightCarsFillThenBasesWinTheObjectsAndTheNextLevel()
 	{
 		Play.Scene("CW_BumperCar", "wait 3");
 		List<string> output = Play.Do(DropOnCar("ball", "m"), "wait 1");
@@ -45,7 +45,24 @@ public class CircusWorldDerbyTests
 		Assert.Contains("sound: BumperCar_SFX_letterPick", output);
 		output = Play.Do(DriveTo(letter), "wait 3");
 		Assert.NotEqual(letter, Camera.main.GetComponent<CW_BC_GameController>().playingLetter);
+
+		letter = Camera.main.GetComponent<CW_BC_GameController>().playingLetter;
+		Play.Do(DriveTo(letter), "wait 1.5");
+		Play.Do(DriveTo(letter), "wait 4");
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Contains("scene: CW_BumperCar", output);
+		Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
 		NoExceptions(output);
+	}
+
+	// Objects that slide off the end of the belt are taken away, and the empty belt is filled again.
+	[Fact]
+	public void DerbyObjectsLeavingTheBeltAreReplaced()
+	{
+		Play.Scene("CW_BumperCar", "wait 20");
+		GameObject[] onBelt = Host.AllObjects().Where(o => o != null && o.tag == "CW_Objects").ToArray();
+		Assert.NotEmpty(onBelt);
+		Assert.All(onBelt, o => Assert.True(o.transform.position.y > -11f));
 	}
 
 	[Fact]
@@ -57,6 +74,16 @@ public class CircusWorldDerbyTests
 		Assert.Contains("scene: HomeScreen", output);
 		Assert.Equal(0, PlayerPrefs.GetInt("BC_QuestionCount"));
 		NoExceptions(output);
+	}
+
+	// Holding the top menu's home button opens the parents' dashboard.
+	[Fact]
+	public void TopMenuHoldingHomeOpensTheDashboard()
+	{
+		Play.Start("CW_BumperCar");
+		Host.PointerDown(Camera.main.WorldToScreenPoint(Play.Find("HomeButton").transform.position));
+		Play.Do("wait 3.2");
+		Assert.Contains("scene: Dashboard", Host.Output);
 	}
 
 	[Fact]
@@ -79,6 +106,21 @@ public class CircusWorldDerbyTests
 		Assert.Equal("scene: WhatElseStartWith", output.Last(l => l.StartsWith("scene: ")));
 		Assert.Equal(2, Camera.main.GetComponent<GameplayLayer>().dataManager.currentLevel);
 		NoExceptions(output);
+	}
+
+	// After the teacher's count of questions What Else Starts With hands over to the next game.
+	[Fact]
+	public void WhatElseStartsWithHandsOverAfterTheTeachersCount()
+	{
+		Play.Start("WhatElseStartWith");
+		PlayerPrefs.SetInt("TeacherTabFrequency_193", 1);
+		Play.Do("wait 2");
+		CW_WESW_DataManager data = Camera.main.GetComponent<GameplayLayer>().dataManager;
+		foreach (string right in data.objectsToPlay.Cast<string>().Where(o => o.StartsWith(data.letterToPlay)))
+			Play.Do("tap " + right, "wait 1.5");
+		Play.Do("wait 4");
+		Assert.Contains("scene: LoadingScreen", Host.Output);
+		Assert.DoesNotContain("scene: WhatElseStartWith", Host.Output);
 	}
 
 	[Fact]

@@ -92,6 +92,25 @@ public class CircusWorldTracingTests
 		NoExceptions();
 	}
 
+	// Tracing Uppercase: when every letter of the level is mastered the level is done (its stats are saved) and the next
+	// level is drawn at once, so the next letter can be asked although the controller fetches levels only every second letter.
+	[Fact]
+	public void UppercaseAMasteredLevelDrawsTheNextOne()
+	{
+		Play.Start("CWTracingABC");
+		TADataManager data = new TADataManager(AGGameIndex.k_CircusWorld_TracingUpperCase, 0, null);
+		bool levelDone = false;
+		for (int i = 0; i < 4 && !levelDone; i++) {
+			data.fetchNextQuestionData();
+			levelDone = data.calculateResult(1, 0);
+		}
+
+		Assert.True(levelDone);
+		Assert.Contains(Host.Output, l => l.StartsWith("level stats: Tracing Uppercase (172)"));
+		data.fetchNextQuestionData();
+		Assert.Contains(data.currentShapeName, new[] { "I", "L" });
+	}
+
 	// Tracing Lowercase: a traced letter earns a star, and the reward image comes with the letter's sound and word.
 	[Fact]
 	public void TracingLowercaseATracedLetterShowsTheRewardImageAndWord()
