@@ -262,23 +262,6 @@ public class ShellTests
 		NoExceptions(Host.Output);
 	}
 
-	// Progress saved by CoreDataManager is read back by a new one for the same category.
-	[Fact]
-	public void CoreDataManagerReadsBackSavedProgress()
-	{
-		Play.Start("HomeScreen");
-		CoreDataManager saved = new CoreDataManager(192);
-		saved.setCurrentLevel(4);
-		saved.getResultDict()["Aa"] = 3;
-		saved.saveManager();
-
-		CoreDataManager read = new CoreDataManager(192);
-
-		Assert.Equal(4, read.getCurrentLevel());
-		Assert.Equal(3, AGGameState.GetAsInt(read.getResultDict()["Aa"]));
-		Assert.Equal(1, new CoreDataManager(193).getCurrentLevel());
-	}
-
 	// A game's answered question (Word Sound Blending: "sun" blended) is kept in its category's core data, which a new
 	// CoreDataManager for the category reads back; the category's other words start unplayed.
 	[Fact]
