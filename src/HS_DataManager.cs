@@ -8,7 +8,6 @@ using System.Collections;
 public class HS_DataManager {
 	Hashtable allLevels;
 	Hashtable levelData;
-	Hashtable allCategoriesCoreData;
 	CoreDataManager coreManager;
 	
 	float easyThreshold;
@@ -32,7 +31,6 @@ public class HS_DataManager {
 		Hashtable gameData = CategoriesData.getSharedData(file).getGameDataForIndex(gameIndex);
 		allLevels = (Hashtable)gameData["ProgressionData"];
 		coreManager = new CoreDataManager(currentCategoryID);
-		allCategoriesCoreData = coreManager.getResultDict();
 		currentLevel = coreManager.getCurrentLevel();
 	}
 	
@@ -67,48 +65,11 @@ public class HS_DataManager {
 	
 	// Adds the question's answers to the level's; true when the level is done (mastered or played out) and the level changed.
 	public bool calculateResult(int attempts, int corrects) {
-		Hashtable coreData = (Hashtable)allCategoriesCoreData["Animals"];
-		if(coreData == null) {
-			coreData = new Hashtable();
-			allCategoriesCoreData["Animals"] = coreData;
-		}
-		
-		int levelAttempts = AGGameState.GetAsInt(coreData["levelAttempts"]) + attempts;
-		int levelCorrects = AGGameState.GetAsInt(coreData["levelCorrects"]) + corrects;
-		int levelQuestions = AGGameState.GetAsInt(coreData["questionsPlayed"]) + 1;
-		coreData["attempted"] = AGGameState.GetAsInt(coreData["attempted"]) + attempts;
-		coreData["solved"] = AGGameState.GetAsInt(coreData["solved"]) + corrects;
-		coreData["levelAttempts"] = levelAttempts;
-		coreData["levelCorrects"] = levelCorrects;
-		coreData["questionsPlayed"] = levelQuestions;
-		
-		float obtainedThreshold = levelAttempts > 0 ? (float)levelCorrects / (float)levelAttempts : 0f;
-		bool hasMastered = levelQuestions >= minQuestions && obtainedThreshold >= easyThreshold;
-		bool levelDone = hasMastered || levelQuestions >= maxQuestions;
-		coreData["hasMastered"] = hasMastered;
-		
-		if(levelDone) {
-			int oldLevel = currentLevel;
-			if(obtainedThreshold < easyThreshold) {
-				currentLevel = failEasyGoto;
-			} else if(obtainedThreshold < hardThreshold) {
-				currentLevel = allLevels.ContainsKey(string.Format("level{0}", currentLevel + 1)) ? currentLevel + 1 : currentLevel;
-			} else {
-				currentLevel = succeedHardGoto;
-			}
-			AGGameState.saveLevelStatsDictionaryForSkillId(currentCategoryID, currentCategory, oldLevel, easyThreshold * 100.0f, hardThreshold * 100.0f, obtainedThreshold * 100.0f, hasMastered, AGLevelSnapshotType.K_Percentage);
-			if(hasMastered)
-				AGGameState.fireNewsFeedForSkill(currentCategory, currentCategoryID, oldLevel, AGNewsFeedType.AGNewsFeedTypeLevel);
-			coreManager.LogProgressionData(oldLevel, currentLevel, obtainedThreshold, levelAttempts, levelCorrects);
-			coreData["levelAttempts"] = 0;
-			coreData["levelCorrects"] = 0;
-			coreData["questionsPlayed"] = 0;
-			coreData["hasMastered"] = false;
-		}
-		
-		coreManager.setCurrentLevel(currentLevel);
-		coreManager.setResultDict(allCategoriesCoreData);
-		coreManager.saveManager();
+		bool levelDone, hasMastered;
+		currentLevel = coreManager.addLevelResult("Animals", attempts, corrects, currentLevel,
+			allLevels.ContainsKey(string.Format("level{0}", currentLevel + 1)), easyThreshold, hardThreshold,
+			failEasyGoto, succeedHardGoto, minQuestions, maxQuestions, currentCategoryID, currentCategory,
+			out levelDone, out hasMastered);
 		return levelDone;
 	}
 }

@@ -129,6 +129,58 @@ public class CoreDataManager
 		PlayerPrefs.Save();
 	}
 
+	// The threshold rule of a game's levels: a question's answers join the level's tally of ITEM in the result dictionary. The
+	// level is played when mastered (minQuestions asked at the easy threshold or better) or when maxQuestions are asked; then
+	// the child goes below the easy threshold to failEasyGoto, between the thresholds to the next level (when the game has
+	// one), above the hard one to succeedHardGoto, the level is reported and its tally starts again. Saved; returns the level
+	// to play, with whether the level ended and whether it was mastered.
+	public int addLevelResult(string item, int attempts, int corrects, int level, bool hasNextLevel, float easyThreshold,
+		float hardThreshold, int failEasyGoto, int succeedHardGoto, int minQuestions, int maxQuestions, int categoryID,
+		string categoryName, out bool levelDone, out bool hasMastered)
+	{
+		Hashtable coreData = (Hashtable)resultDict[item];
+		if (coreData == null) {
+			coreData = new Hashtable();
+			resultDict[item] = coreData;
+		}
+
+		int levelAttempts = AGGameState.GetAsInt(coreData["levelAttempts"]) + attempts;
+		int levelCorrects = AGGameState.GetAsInt(coreData["levelCorrects"]) + corrects;
+		int levelQuestions = AGGameState.GetAsInt(coreData["questionsPlayed"]) + 1;
+		coreData["attempted"] = AGGameState.GetAsInt(coreData["attempted"]) + attempts;
+		coreData["solved"] = AGGameState.GetAsInt(coreData["solved"]) + corrects;
+		coreData["levelAttempts"] = levelAttempts;
+		coreData["levelCorrects"] = levelCorrects;
+		coreData["questionsPlayed"] = levelQuestions;
+
+		float obtainedThreshold = levelAttempts > 0 ? (float)levelCorrects / (float)levelAttempts : 0f;
+		hasMastered = levelQuestions >= minQuestions && obtainedThreshold >= easyThreshold;
+		levelDone = hasMastered || levelQuestions >= maxQuestions;
+		coreData["hasMastered"] = hasMastered;
+
+		if (levelDone) {
+			int oldLevel = level;
+			if (obtainedThreshold < easyThreshold)
+				level = failEasyGoto;
+			else if (obtainedThreshold < hardThreshold)
+				level = hasNextLevel ? level + 1 : level;
+			else
+				level = succeedHardGoto;
+			AGGameState.saveLevelStatsDictionaryForSkillId(categoryID, categoryName, oldLevel, easyThreshold * 100.0f, hardThreshold * 100.0f, obtainedThreshold * 100.0f, hasMastered, AGLevelSnapshotType.K_Percentage);
+			if (hasMastered)
+				AGGameState.fireNewsFeedForSkill(categoryName, categoryID, oldLevel, AGNewsFeedType.AGNewsFeedTypeLevel);
+			LogProgressionData(oldLevel, level, obtainedThreshold, levelAttempts, levelCorrects);
+			coreData["levelAttempts"] = 0;
+			coreData["levelCorrects"] = 0;
+			coreData["questionsPlayed"] = 0;
+			coreData["hasMastered"] = false;
+		}
+
+		currentLevel = level;
+		saveManager();
+		return level;
+	}
+
 	// The progression log of the parents' report: one line per level change.
 	public void LogProgressionData(int fromLevel, int toLevel, float threshold, int attempts, int corrects)
 	{

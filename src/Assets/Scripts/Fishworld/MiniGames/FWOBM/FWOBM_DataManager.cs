@@ -16,7 +16,6 @@ public class FWOBM_DataManager
 	public AGGameIndex gameIndex = AGGameIndex.k_FishWorld_WhaleGame;
 
 	Hashtable allLevels;
-	Hashtable allCategoriesCoreData;
 	CoreDataManager coreManager;
 
 	#region Current Level Properties
@@ -61,7 +60,6 @@ public class FWOBM_DataManager
 		Hashtable gameData = catData.getGameDataForIndex(gameIndex);
 		allLevels = (Hashtable)gameData["Levels"];
 		coreManager = new CoreDataManager(currentCategoryID);
-		allCategoriesCoreData = coreManager.getResultDict();
 		currentLevel = coreManager.getCurrentLevel();
 	}
 
@@ -116,55 +114,11 @@ public class FWOBM_DataManager
 	/// </summary>
 	public bool CalculateResult(int attempts, int corrects)
 	{
-		Hashtable coreData = (Hashtable)allCategoriesCoreData["Fishes"];
-		if(coreData == null)
-		{
-			coreData = new Hashtable();
-			allCategoriesCoreData["Fishes"] = coreData;
-		}
-
-		int levelAttempts = AGGameState.GetAsInt(coreData["levelAttempts"]) + attempts;
-		int levelCorrects = AGGameState.GetAsInt(coreData["levelCorrects"]) + corrects;
-		int levelQuestions = AGGameState.GetAsInt(coreData["questionsPlayed"]) + 1;
-		coreData["attempted"] = AGGameState.GetAsInt(coreData["attempted"]) + attempts;
-		coreData["solved"] = AGGameState.GetAsInt(coreData["solved"]) + corrects;
-		coreData["levelAttempts"] = levelAttempts;
-		coreData["levelCorrects"] = levelCorrects;
-		coreData["questionsPlayed"] = levelQuestions;
-
-		float obtainedThreshold = levelAttempts > 0 ? (float)levelCorrects / (float)levelAttempts : 0f;
-		bool hasMastered = levelQuestions >= minQuestions && obtainedThreshold >= easyThreshold;
-		coreData["hasMastered"] = hasMastered;
-
-		if(hasMastered || levelQuestions >= maxQuestions)
-		{
-			int oldLevel = currentLevel;
-			if(obtainedThreshold < easyThreshold)
-			{
-				currentLevel = failEasyGoto;
-			}
-			else if(obtainedThreshold < hardThreshold)
-			{
-				if(allLevels.ContainsKey(string.Format("level{0}", currentLevel + 1)))
-					currentLevel = currentLevel + 1;
-			}
-			else
-			{
-				currentLevel = succeedHardGoto;
-			}
-			AGGameState.saveLevelStatsDictionaryForSkillId(currentCategoryID, currentCategory, oldLevel, easyThreshold * 100.0f, hardThreshold * 100.0f, obtainedThreshold * 100.0f, hasMastered, AGLevelSnapshotType.K_Percentage);
-			if(hasMastered)
-				AGGameState.fireNewsFeedForSkill(currentCategory, currentCategoryID, oldLevel, AGNewsFeedType.AGNewsFeedTypeLevel);
-			coreManager.LogProgressionData(oldLevel, currentLevel, obtainedThreshold, levelAttempts, levelCorrects);
-			coreData["levelAttempts"] = 0;
-			coreData["levelCorrects"] = 0;
-			coreData["questionsPlayed"] = 0;
-			coreData["hasMastered"] = false;
-		}
-
-		coreManager.setCurrentLevel(currentLevel);
-		coreManager.setResultDict(allCategoriesCoreData);
-		coreManager.saveManager();
+		bool levelDone, hasMastered;
+		currentLevel = coreManager.addLevelResult("Fishes", attempts, corrects, currentLevel,
+			allLevels.ContainsKey(string.Format("level{0}", currentLevel + 1)), easyThreshold, hardThreshold,
+			failEasyGoto, succeedHardGoto, minQuestions, maxQuestions, currentCategoryID, currentCategory,
+			out levelDone, out hasMastered);
 		return hasMastered;
 	}
 }
