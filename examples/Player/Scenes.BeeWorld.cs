@@ -20,10 +20,7 @@ public static partial class Scenes
 		GameObject camera = MainCamera();
 		camera.transform.position = new Vector3(0f, 0f, -1000f);
 		camera.GetComponent<Camera>().orthographicSize = size;
-		GameObject starCount = new GameObject("StarCount");
-		starCount.transform.position = new Vector3(size * 1.2f, size * 0.9f, 0f);
-		starCount.AddComponent<TextMesh>();
-		starCount.AddComponent<MeshRenderer>();
+		StarCount(new Vector3(size * 1.2f, size * 0.9f, 0f));
 		return camera;
 	}
 

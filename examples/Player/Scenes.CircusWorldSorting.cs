@@ -32,10 +32,7 @@ public static partial class Scenes
 	static void StarCount()
 	{
 		RegisterCommonPrefabs();
-		GameObject count = new GameObject("StarCount");
-		count.transform.position = new Vector3(450f, 340f, 0f);
-		count.AddComponent<MeshRenderer>();
-		count.AddComponent<TextMesh>();
+		StarCount(new Vector3(450f, 340f, 0f));
 	}
 
 	// Stack Sorting I/II: carts with sections, objects to drag onto the section of their initial letter.

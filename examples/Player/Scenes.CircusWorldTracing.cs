@@ -18,10 +18,7 @@ public static partial class Scenes
 		GameObject camera = MainCamera();
 		camera.transform.position = new Vector3(0f, 0f, -1000f);
 		camera.GetComponent<Camera>().orthographicSize = 384f;
-		GameObject starCount = new GameObject("StarCount");
-		starCount.transform.position = new Vector3(450f, 340f, 0f);
-		starCount.AddComponent<MeshRenderer>();
-		starCount.AddComponent<TextMesh>();
+		StarCount(new Vector3(450f, 340f, 0f));
 		return camera;
 	}
 

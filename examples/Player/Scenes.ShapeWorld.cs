@@ -292,10 +292,7 @@ public static partial class Scenes
 		GameObject camera = MainCamera();
 		camera.transform.position = new Vector3(0f, 0f, -30f);
 		camera.camera.orthographicSize = 9.6f;
-		GameObject starCount = new GameObject("StarCount");
-		starCount.transform.position = new Vector3(-11f, 8.5f, 0f);
-		starCount.AddComponent<TextMesh>();
-		starCount.AddComponent<MeshRenderer>();
+		StarCount(new Vector3(-11f, 8.5f, 0f));
 
 		GameObject pier = new GameObject("Pier");
 		pier.transform.position = new Vector3(6.25f, -7.6f, 0f);

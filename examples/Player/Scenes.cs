@@ -37,6 +37,16 @@ public static partial class Scenes
 	static partial void RegisterShapeWorld();
 	static partial void RegisterBeeWorld();
 
+	// The object the star reward flies to ("StarCount", where the top menu shows the child's stars).
+	internal static GameObject StarCount(Vector3 position)
+	{
+		GameObject starCount = new GameObject("StarCount");
+		starCount.transform.position = position;
+		starCount.AddComponent<MeshRenderer>();
+		starCount.AddComponent<TextMesh>();
+		return starCount;
+	}
+
 	// A camera and the two iTween sample cubes.
 	internal static GameObject MainCamera()
 	{
