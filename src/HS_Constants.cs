@@ -17,18 +17,7 @@ using System.Collections;
 		
 		public static float GetAsFloat(object theObject)
 		{
-			if( theObject == null )
-				return 0f;
-			if( theObject.GetType() == typeof(int) )
-				return (int)theObject;
-			else if( theObject.GetType() == typeof(long) )
-				return (long)theObject;
-			else if( theObject.GetType() == typeof(float) )
-				return (float)theObject;
-			else if( theObject.GetType() == typeof(double) )
-				return (float)((double)theObject);
-			
-			return float.Parse((string)theObject);
+			return AGGameState.GetAsFloat(theObject);
 		}
 		
 		public static ArrayList ShuffleList(ArrayList myArray)

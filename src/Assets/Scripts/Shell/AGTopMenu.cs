@@ -43,7 +43,7 @@ public class AGTopMenu : MonoBehaviour
 
 	void FingerGestures_OnFingerLongPress(int fingerIndex, Vector2 fingerPos)
 	{
-		GameObject go = PickObject(fingerPos);
+		GameObject go = Utils.PickObject(fingerPos);
 		if (go != null && homeButton != null && go.name.Equals(homeButton.name))
 		{
 			AGGameState.gotoDashboard();
@@ -52,7 +52,7 @@ public class AGTopMenu : MonoBehaviour
 
 	void FingerGestures_OnFingerTap(int fingerIndex, Vector2 fingerPos, int tapCount)
 	{
-		GameObject go = PickObject(fingerPos);
+		GameObject go = Utils.PickObject(fingerPos);
 		if (go == null)
 		{
 			return;
@@ -65,17 +65,6 @@ public class AGTopMenu : MonoBehaviour
 		{
 			AGGameState.switchWorlds(currentWorldIndex);
 		}
-	}
-
-	GameObject PickObject(Vector2 screenPos)
-	{
-		Ray ray = Camera.main.ScreenPointToRay(screenPos);
-		RaycastHit hit;
-		if (Physics.Raycast(ray, out hit))
-		{
-			return hit.collider.gameObject;
-		}
-		return null;
 	}
 
 	void Update()

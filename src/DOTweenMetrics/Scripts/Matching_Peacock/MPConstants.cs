@@ -58,14 +58,6 @@ public static class MPConstants
 	
 	public static float GetAsFloat(object theObject)
 	{
-		if( theObject == null )
-			return 0f;
-		if( theObject.GetType() == typeof(int) )
-			return (int)theObject;
-		else if( theObject.GetType() == typeof(long) )
-			return (long)theObject;
-		else if( theObject.GetType() == typeof(double) )
-			return (float)((double)theObject);
-		return (float)theObject;
+		return AGGameState.GetAsFloat(theObject);
 	}
 }
