@@ -18,7 +18,6 @@ public class CircusWorldSortingTests
 	[Fact]
 	public void StackSortingWrongDropFailsRightDropsStackAndEndWithStar()
 	{
-		AGGameState.currentGameIndex = (int)AGGameIndex.k_CircusWorld_StackSortingI;
 		List<string> output = Play.Scene("CW_StackSorting", "wait 4", "drag Cat Platform_Blue_1", "wait 3");
 
 		// the cat dropped on the "b" section: cross, fail sound, the object's name and the section's sound
@@ -67,7 +66,6 @@ public class CircusWorldSortingTests
 	[Fact]
 	public void ShootingGalleryWrongLetterExplainsRoundEndsOnTheNeededHits()
 	{
-		AGGameState.currentGameIndex = (int)AGGameIndex.k_CircusWorld_ShootingGallery;
 		Play.Scene("CW_ShootingGallery", "wait 3");
 		List<string> output = Play.Do("tap " + Balloon("B", false), "wait 3");
 		Assert.Contains("sound: SG_gun_fire_01", output);
@@ -130,7 +128,6 @@ public class CircusWorldSortingTests
 	[Fact]
 	public void FindAlphabetWrongCharacterJumpsOffRightOneEndsTheQuestion()
 	{
-		AGGameState.currentGameIndex = (int)AGGameIndex.k_CircusWorld_FindTheAlphabet;
 		Play.Scene("CW_FindAlphabetGame", "wait 2");
 		string asked = Play.Find("Main Camera").GetComponent<CW_FA_MainSceneScript>().dataManager.currentLetterToFind;
 		Assert.Contains("sound: letter_" + asked, Host.Output);

@@ -55,8 +55,6 @@ public class ShellTests
 			Assert.True(output.IndexOf("scene: FW_SOQ") > output.IndexOf("scene: LoadingScreen"));
 		} finally {
 			Offline();
-			AGGameSeparate.DisableHomeScreen = false;
-			AGGameSeparate.LockAppDays = 300;
 		}
 	}
 
@@ -67,18 +65,12 @@ public class ShellTests
 		Play.Start("HomeScreen");
 		AGGameSeparate.SaveStartingDate();
 		PlayerPrefs.SetInt("AGStartYear", DateTime.Now.Year - 2);
-		try {
-			Host.LoadScene("SplashScreen");
-			var output = Play.Do("wait 4", "tap " + FishWorldFirstIcon);
+		Host.LoadScene("SplashScreen");
+		var output = Play.Do("wait 4", "tap " + FishWorldFirstIcon);
 
-			Assert.Equal(AGGameIndex.k_None, AGGameSeparate.currentGameIndex);
-			Assert.Contains("Subscription popup: subscribe to play game k_FishWorld_CountingUpto10", output);
-			Assert.DoesNotContain("scene: LoadingScreen", output);
-		} finally {
-			AGGameSeparate.currentGameIndex = AGGameIndex.k_FishWorld_SenseofQuantity;
-			AGGameSeparate.currentWorldRow = AGWorldRow.k_FishWorld;
-			AGGameState.currentGameIndex = (int)AGGameIndex.k_FishWorld_SenseofQuantity;
-		}
+		Assert.Equal(AGGameIndex.k_None, AGGameSeparate.currentGameIndex);
+		Assert.Contains("Subscription popup: subscribe to play game k_FishWorld_CountingUpto10", output);
+		Assert.DoesNotContain("scene: LoadingScreen", output);
 	}
 
 	// Expired satellite start: its own game is gone and nothing else is paid, so the loading screen goes home.
@@ -113,11 +105,6 @@ public class ShellTests
 			Assert.True(output.IndexOf("scene: FW_SOQ") > output.IndexOf("scene: LoadingScreen"));
 		} finally {
 			Offline();
-			AGGameSeparate.DisableHomeScreen = false;
-			AGGameSeparate.LockAppDays = 300;
-			AGGameSeparate.bannerNetwork = AGAdNetwork.None;
-			AGGameSeparate.interstitialNetwork = AGAdNetwork.None;
-			AGGameSeparate.homeBannerImage = null;
 		}
 	}
 
@@ -168,14 +155,10 @@ public class ShellTests
 	{
 		Play.Fresh();
 		AGGameSeparate.bannerNetwork = AGAdNetwork.AGAdNetworkAdMob;
-		try {
-			var output = Play.Scene("HomeScreen");
+		var output = Play.Scene("HomeScreen");
 
-			Assert.Contains(output, l => l.StartsWith("android: new com.dorvoria.plugin.model.Credentials(0"));
-			Assert.Contains(output, l => l.EndsWith(".ShowBannerAd()"));
-		} finally {
-			AGGameSeparate.bannerNetwork = AGAdNetwork.None;
-		}
+		Assert.Contains(output, l => l.StartsWith("android: new com.dorvoria.plugin.model.Credentials(0"));
+		Assert.Contains(output, l => l.EndsWith(".ShowBannerAd()"));
 	}
 
 	// Job 4: the loading screen passes by a game not downloaded and the games not purchased, to the next purchased one.
@@ -184,16 +167,11 @@ public class ShellTests
 	{
 		Play.Start("HomeScreen");
 		Billing.SetPurchased("k_FishWorld_SenseofQuantity");
-		try {
-			AGGameState.startGame(AGGameIndex.k_Video_Intro);
-			var output = Play.Do("wait 0.5");
+		AGGameState.startGame(AGGameIndex.k_Video_Intro);
+		var output = Play.Do("wait 0.5");
 
-			Assert.Equal((int)AGGameIndex.k_FishWorld_SenseofQuantity, AGGameState.currentGameIndex);
-			Assert.Contains("scene: FW_SOQ", output);
-		} finally {
-			AGGameSeparate.currentGameIndex = AGGameIndex.k_FishWorld_SenseofQuantity;
-			AGGameState.currentGameIndex = (int)AGGameIndex.k_FishWorld_SenseofQuantity;
-		}
+		Assert.Equal((int)AGGameIndex.k_FishWorld_SenseofQuantity, AGGameState.currentGameIndex);
+		Assert.Contains("scene: FW_SOQ", output);
 	}
 
 	// Job 5: the storybook loading screen copies the built-in book videos to persistentDataPath, then opens the reader.
