@@ -27,6 +27,40 @@ public class CircusWorldBlendingTests
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
+	// Joins the word on show: char1 to char2, then char3 (when there is one) to the pair.
+	static void Blend()
+	{
+		bool three = Play.Find("char3") != null;
+		Play.Do("drag char1 char2", "wait 2");
+		if (three)
+			Play.Do("drag char3 char2");
+		Play.Do("wait 16");
+	}
+
+	// A child on level 2 with each of its words played twice: the third plays master it, the level report is written and
+	// level 3 follows; its nine plays master the last level, which plays on (ship again) with one idle animation per word.
+	[Fact]
+	public void WordSoundBlendingPlaysOnPastMasteredLevels()
+	{
+		Play.Start("CW_WordSoundBlending");
+		PlayerPrefs.SetInt("TeacherTabFrequency_110", 20);
+		CoreDataManager saved = new CoreDataManager(110);
+		saved.setCurrentLevel(2);
+		foreach (string word in new[] { "pig", "hen", "bed" })
+			((System.Collections.Hashtable)saved.getResultDict()[word])["questionsPlayed"] = 2;
+		saved.saveManager();
+		Host.LoadScene("CW_WordSoundBlending");
+		var output = Play.Do("wait 4");
+		for (int i = 0; i < 13; i++)
+			Blend();
+
+		Assert.Contains("Sounding Out Words (110) level 2: passed", PlayerPrefs.GetString("LevelStats_110"));
+		Assert.Contains("news feed: Child completed Sounding Out Words (110)", output);
+		Assert.Equal(4, output.Count(l => l == "[0] sh"));
+		Assert.Equal(13, output.Count(l => l == "Called once"));
+		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
+	}
+
 	// A character dropped where there is no neighbour goes back home and nothing is joined.
 	[Fact]
 	public void WordSoundBlendingDropInEmptySpaceSendsTheCharacterHome()

@@ -33,7 +33,7 @@ public class CW_WSBDataManager {
             return;
         }
 
-        currentLevel = Random.Range(1,57);
+        currentLevel = coreManager.getCurrentLevel();
         if(currentLevel < 1) {
             currentLevel = 1;
         }
@@ -49,7 +49,7 @@ public class CW_WSBDataManager {
             }
         }
         counter = 0;
-        blendingGroups = (ArrayList)levelinfo["blendingGroups"];
+        blendingGroups = new ArrayList((ArrayList)levelinfo["blendingGroups"]);
     }
 
     public string combineWords(ArrayList _list) {

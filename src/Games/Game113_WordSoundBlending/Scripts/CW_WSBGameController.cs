@@ -1717,6 +1717,7 @@ public class CW_WSBGameController : MonoBehaviour {
     /// Destroy objects and prepare start for next question
     /// </summary>
     void endGame() {
+        CancelInvoke("playTrayEffect");
 
         for (int i = 0; i < tempArray.Count; i++) {
             GameObject characterObj = (GameObject)tempArray[i];
