@@ -18,7 +18,11 @@ public class CircusWorldSortingTests
 	[Fact]
 	public void StackSortingWrongDropFailsRightDropsStackAndEndWithStar()
 	{
-		List<string> output = Play.Scene("CW_StackSorting", "wait 4", "drag Cat Platform_Blue_1", "wait 3");
+		// Bumper Car's saved level ("CurrentLevel") leaves Stack Sorting on its own: level 1's ball and cat
+		Play.Start("CW_StackSorting");
+		PlayerPrefs.SetInt("CurrentLevel", 2);
+		Host.LoadScene("CW_StackSorting");
+		List<string> output = Play.Do("wait 4", "drag Cat Platform_Blue_1", "wait 3");
 
 		// the cat dropped on the "b" section: cross, fail sound, the object's name and the section's sound
 		int fail = Index(output, "sound: Sorting_fail1");
@@ -33,8 +37,11 @@ public class CircusWorldSortingTests
 		int end = output.LastIndexOf("sound: Sorting_success_01");
 		Assert.True(end > fail);
 		Assert.Equal(1, AGGameState.getStarCount());
-		// the next cart: level 1 is saved and the level's cart comes in
-		Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
+		// the next cart: the cart's tally is saved and keeps the child on level 1 (one wrong drop), and the level's cart comes in
+		Assert.True(PlayerPrefs.HasKey("CoreData_193"));
+		Assert.Contains("progression: category 193 level 0 -> 1 (threshold 0.5, attempts 3, corrects 2)", output);
+		Assert.Equal(1, PlayerPrefs.GetInt("SS_CurrentLevel"));
+		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
 		Assert.Contains("sound: Sorting_cart01", output.Skip(end));
 		NoExceptions(output);
 	}

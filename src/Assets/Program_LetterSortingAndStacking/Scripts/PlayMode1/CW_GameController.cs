@@ -1253,6 +1253,11 @@ public class CW_GameController : MonoBehaviour {
         cbCtrl.animation.Stop("ConveyerSliderAnim");
         cbCtrl.transform.position = Vector3.zero;
         questionPlayedCount++;
+        foreach (LetterResult res in letterResultArray) {
+            dataManager.calculateLevelResult(res.attempts, res.corrects, res.letter);
+        }
+        dataManager.checkIfLevelDone();
+        PlayerPrefs.SetInt("SS_CurrentLevel", dataManager.currentLevel);
         if (wrongAttempts == 5) {
             if (questionPlayedCount == AGGameState.TeacherTabFrequencyForSkillID(dataManager.currentCategoryID)) {
                 Invoke("switchToNextGame", 0.25f);
@@ -1265,12 +1270,6 @@ public class CW_GameController : MonoBehaviour {
                 Invoke("switchToNextGame", 0.25f);
                 return;
             } else {
-                if (dataManager.currentLevel < totalGameLevels) {
-                    dataManager.currentLevel++;
-                } else {
-                    dataManager.currentLevel = 0;
-                }
-                PlayerPrefs.SetInt("CurrentLevel", dataManager.currentLevel);
                 dataManager.fetchLevelData();
                 Invoke("loadNextCart", 0.25f);
             }

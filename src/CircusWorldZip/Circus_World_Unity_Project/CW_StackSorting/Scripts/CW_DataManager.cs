@@ -54,10 +54,10 @@ public class CW_DataManager : MonoBehaviour
 			totalLevels = 44;
 		}
 
-		currentLevel = PlayerPrefs.GetInt ("CurrentLevel");
+		currentLevel = PlayerPrefs.GetInt ("SS_CurrentLevel");
 		if (currentLevel == 0) {
 			// First Level
-			PlayerPrefs.SetInt("CurrentLevel", currentLevel);
+			PlayerPrefs.SetInt("SS_CurrentLevel", currentLevel);
 		} 
 	}
 
@@ -68,7 +68,7 @@ public class CW_DataManager : MonoBehaviour
 			return;
 		}
 		
-		currentLevel = PlayerPrefs.GetInt ("CurrentLevel");
+		currentLevel = PlayerPrefs.GetInt ("SS_CurrentLevel");
 		Debug.Log ("DM_Current_Level:" + currentLevel);
 		if(currentLevel == 0){
 			currentLevel = 0; //first level, not needed
