@@ -71,9 +71,10 @@ public class CircusWorldSortingTests
 	}
 
 	[Fact]
-	public void ShootingGalleryWrongLetterExplainsRoundEndsOnTheNeededHits()
+	public void ShootingGalleryWrongLetterExplainsRoundEndsOnTheNeededHitsThenTheGameHandsOver()
 	{
 		Play.Scene("CW_ShootingGallery", "wait 3");
+		PlayerPrefs.SetInt("TeacherTabFrequency_128", 2);
 		List<string> output = Play.Do("tap " + Balloon("B", false), "wait 3");
 		Assert.Contains("sound: SG_gun_fire_01", output);
 		Assert.True(output.Contains("sound: phonemes_wrong_1_1") || output.Contains("sound: phonemes_wrong_2"));
@@ -84,14 +85,20 @@ public class CircusWorldSortingTests
 		Assert.Contains("sound: sound_B", output.Skip(from));
 		Assert.Contains(output.Skip(from), l => l.StartsWith("sound: SG_baloon_pop_0"));
 		Assert.Equal(0, AGGameState.getStarCount());
-		Assert.DoesNotContain("current progression level: 1", output.Skip(from));
+		Assert.False(PlayerPrefs.HasKey("CoreData_128"));
 
-		// the second hit ends the round with the star and the next question
+		// the second hit ends the round with the star, its result is saved and the next round comes
 		from = output.Count;
-		output = Play.Do("tap " + Balloon("B", true), "wait 3");
+		output = Play.Do("tap " + Balloon("B", true), "wait 7");
 		Assert.Contains("sound: all_correct_5", output.Skip(from));
-		Assert.Contains("current progression level: 1", output.Skip(from));
+		Assert.Contains("<key>levelCorrects</key>\n<integer>2</integer>", PlayerPrefs.GetString("CoreData_128"));
 		Assert.Equal(1, AGGameState.getStarCount());
+
+		// the teacher's count of rounds (2): the second round's two hits end the game, which hands over
+		Play.Do("tap " + Balloon("B", true), "wait 2");
+		output = Play.Do("tap " + Balloon("B", true), "wait 5");
+		Assert.Equal(2, AGGameState.getStarCount());
+		Assert.Contains("scene: LoadingScreen", output);
 		NoExceptions(output);
 	}
 

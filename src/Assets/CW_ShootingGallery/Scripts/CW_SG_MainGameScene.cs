@@ -469,7 +469,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 
 	public void changeQuestion ()
 	{
-		bool initialized = true;
+		bool initialized = dataManager.calculateItemResult (attempts, corrects, true);
 		if (initialized) {
 			dataManager.fetchLevelData ();
 		}
@@ -498,6 +498,10 @@ public class CW_SG_MainGameScene : MonoBehaviour
 			targetScript.collapseBonusBallBoard ();
 		}
 
+		if (iterationsPlayed >= AGGameState.TeacherTabFrequencyForSkillID (dataManager.currentCategoryID)) {
+			Invoke ("changeGame", 3.0f);
+			return;
+		}
 		StartCoroutine (initializeQuestion (3.0f));
 	}
 
