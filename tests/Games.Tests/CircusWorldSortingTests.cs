@@ -102,6 +102,30 @@ public class CircusWorldSortingTests
 		NoExceptions(output);
 	}
 
+	// The K1 indexes open Find the Alphabet and Shooting Gallery on their own data (lowercase letters): a right answer ends the
+	// question and its result is saved under the K1 skill (193 Initial Consonant Sounds, 129 Recognizing Lowercase Letters).
+	[Fact]
+	public void FindAlphabetAndShootingGalleryK1PlayTheirOwnData()
+	{
+		Play.Fresh();
+		AGGameState.currentGameIndex = (int)AGGameIndex.k_CircusWorld_FindTheAlphabet_K1;
+		Play.Scene("CW_FindAlphabetGame", "wait 2");
+		string asked = Play.Find("Main Camera").GetComponent<CW_FA_MainSceneScript>().dataManager.currentLetterToFind;
+		List<string> output = Play.Do(TapCharacter(asked, true), "wait 6");
+		Assert.Contains("sound: all_correct_5", output);
+		Assert.True(PlayerPrefs.HasKey("CoreData_193"));
+		NoExceptions(output);
+
+		Play.Fresh();
+		AGGameState.currentGameIndex = (int)AGGameIndex.k_CircusWorld_ShootingGallery_K1;
+		Play.Scene("CW_ShootingGallery", "wait 3");
+		Play.Do("tap " + Balloon("b", true), "wait 2");
+		output = Play.Do("tap " + Balloon("b", true), "wait 3");
+		Assert.Contains("sound: all_correct_5", output);
+		Assert.True(PlayerPrefs.HasKey("CoreData_129"));
+		NoExceptions(output);
+	}
+
 	static string Asked()
 	{
 		return Play.Find("RequiredLetter").GetComponent<TextMesh>().text;
