@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -64,6 +65,12 @@ public class CircusWorldTracingTests
 			Play.Do("drag NickNack Star", "wait 1");
 	}
 
+	// The sum of one tally (questionPlayed, wrongAttempts) over the letters of the category's saved core data.
+	static int Tally(int category, string key)
+	{
+		return new CoreDataManager(category).getResultDict().Values.Cast<Hashtable>().Sum(r => AGGameState.GetAsInt(r[key]));
+	}
+
 	static void DragOffThePath(int times)
 	{
 		for (int i = 0; i < 4 && Play.Find("PinkObloo") != null; i++)
@@ -111,7 +118,8 @@ public class CircusWorldTracingTests
 		Assert.Contains(data.currentShapeName, new[] { "I", "L" });
 	}
 
-	// Tracing Lowercase: a traced letter earns a star, and the reward image comes with the letter's sound and word.
+	// Tracing Lowercase: a traced letter earns a star and is saved to the category's core data, and the reward image
+	// comes with the letter's sound and word.
 	[Fact]
 	public void TracingLowercaseATracedLetterShowsTheRewardImageAndWord()
 	{
@@ -124,14 +132,16 @@ public class CircusWorldTracingTests
 		Assert.Contains("sound: word_" + word, Host.Output);
 		Assert.Contains(Host.Output, l => l.StartsWith("sound: sound_"));
 		Assert.NotNull(Play.Find("RewardImage"));
+		Assert.Equal(1, Tally(173, "questionPlayed"));
 		NoExceptions();
 	}
 
-	// In both letter games leaving the stroke is the harmless mistake; five in a row move on to the next letter, with no star.
+	// In both letter games leaving the stroke is the harmless mistake; five in a row move on to the next letter, with no
+	// star, and the five wrongs are saved to the category's core data.
 	[Theory]
-	[InlineData("CWTracingABC")]
-	[InlineData("CWTracingLowerCase")]
-	public void LetterGamesFiveDragsOffTheStrokeMoveOn(string scene)
+	[InlineData("CWTracingABC", 172)]
+	[InlineData("CWTracingLowerCase", 173)]
+	public void LetterGamesFiveDragsOffTheStrokeMoveOn(string scene, int category)
 	{
 		Play.Scene(scene, "wait 3");
 		DragOffThePath(1);
@@ -142,6 +152,7 @@ public class CircusWorldTracingTests
 		Play.Do("wait 2");
 		Assert.Equal(2, Count("sound: Tracing_SFX_alphabet_appear_01"));
 		Assert.Equal(0, AGGameState.getStarCount());
+		Assert.Equal(5, Tally(category, "wrongAttempts"));
 		NoExceptions();
 	}
 

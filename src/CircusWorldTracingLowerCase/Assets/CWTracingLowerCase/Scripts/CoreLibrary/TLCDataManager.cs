@@ -97,7 +97,7 @@ public class TLCDataManager
 
         ArrayList shapesToBeTraced = (ArrayList)EachLevelData["ShapesToBeTraced"];
 
-        shapesForLevel = shapesToBeTraced;
+        shapesForLevel = new ArrayList(shapesToBeTraced);
 
         // Taking decision about what level to goto. based on the score of this level
 

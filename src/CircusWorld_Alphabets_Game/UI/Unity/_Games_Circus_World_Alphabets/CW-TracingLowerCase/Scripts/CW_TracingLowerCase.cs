@@ -415,6 +415,7 @@ public class TLCGameController : MonoBehaviour
         Utils.Disable(nickNack);
         Utils.Disable(star);
         consecutiveWrongAttempts = 0;
+        dataManager.calculateResult(attempts, totalWrongAttemptsForCurrentScreen);
         ClearTheScreen();
         Invoke("LoadQuestionData", 1);
     }
@@ -1173,6 +1174,7 @@ public class TLCGameController : MonoBehaviour
         Texture2D currentTracingAlphabet = (Texture2D)tracedAlphabet.renderer.material.mainTexture;
         byte[] bytesPNG = currentTracingAlphabet.EncodeToPNG();
         dataManager.saveScreenshot(bytesPNG);
+        dataManager.calculateResult(attempts, totalWrongAttemptsForCurrentScreen);
     }
 
     void playTracingCompleteAnim()
