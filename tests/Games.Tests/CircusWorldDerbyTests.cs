@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -30,10 +31,19 @@ public class CircusWorldDerbyTests
 		return At("BumperCar(Clone)", textBase.transform.position);
 	}
 
+	// Bumper Car plays its own saved level (level 1 here) whatever Stack Sorting's "CurrentLevel" and What Else Starts
+	// With's level (in category 193's core data) hold; each finished car's letter result is saved, and neither is changed.
 	[Fact]
 	public void DerbyWrongCarSendsBackRightCarsFillThenBasesWinTheObjectsAndTheNextLevel()
 	{
-		Play.Scene("CW_BumperCar", "wait 3");
+		Play.Start("CW_BumperCar");
+		PlayerPrefs.SetInt("CurrentLevel", 2);
+		CoreDataManager category = new CoreDataManager(193);
+		category.setCurrentLevel(2);
+		category.saveManager();
+		UnityEngine.Random.seed = 1;
+		Host.LoadScene("CW_BumperCar");
+		Play.Do("wait 3");
 		List<string> output = Play.Do(DropOnCar("ball", "m"), "wait 1");
 		Assert.Contains(output, l => l == "sound: alien_wrong_1_1" || l == "sound: alien_wrong_3" || l == "sound: phonics_initial_wrong_1");
 		Assert.Null(Play.Find("ball").transform.parent);
@@ -51,18 +61,40 @@ public class CircusWorldDerbyTests
 		Play.Do(DriveTo(letter), "wait 4");
 		Assert.Equal(1, AGGameState.getStarCount());
 		Assert.Contains("scene: CW_BumperCar", output);
-		Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
+		Assert.Equal(1, PlayerPrefs.GetInt("BC_CurrentLevel"));
+		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
+		category = new CoreDataManager(193);
+		Assert.Equal(2, category.getCurrentLevel());
+		Assert.Equal(1, AGGameState.GetAsInt(((Hashtable)category.getResultDict()["/b/"])["totalQuestionsPlayed"]));
+		Assert.Equal(1, AGGameState.GetAsInt(((Hashtable)category.getResultDict()["/m/"])["totalQuestionsPlayed"]));
 		NoExceptions(output);
 	}
 
-	// Objects that slide off the end of the belt are taken away, and the empty belt is filled again.
-	[Fact]
-	public void DerbyObjectsLeavingTheBeltAreReplaced()
+	static GameObject[] OnBelt()
 	{
-		Play.Scene("CW_BumperCar", "wait 20");
-		GameObject[] onBelt = Host.AllObjects().Where(o => o != null && o.tag == "CW_Objects").ToArray();
-		Assert.NotEmpty(onBelt);
-		Assert.All(onBelt, o => Assert.True(o.transform.position.y > -11f));
+		return Host.AllObjects().Where(o => o != null && o.activeInHierarchy && o.tag == "CW_Objects" && o.transform.parent == null).ToArray();
+	}
+
+	// Round 1: a tapped car says its letter and its lights stop. Objects that slide off the end of the belt are taken away,
+	// and the empty belt is filled again, also when the child takes its last object with a car still unfilled.
+	[Fact]
+	public void DerbyCarTapAndTheBeltIsFilledAgainUntilEveryCarIsFull()
+	{
+		Play.Scene("CW_BumperCar", "wait 3");
+		CW_BC_CarController car = Play.Find("BumperCar(Clone)").GetComponent<CW_BC_CarController>();
+		List<string> output = Play.Do("tap BumperCar(Clone)", "wait 3");
+		Assert.Contains("sound: letter_" + car.alphabetText, output);
+		Assert.Single(new[] { 1, 2, 3, 4 }.Select(i => car.transform.FindChild("Car_Lights_" + i).renderer.material.color).Distinct());
+
+		for (int i = 0; i < 200 && !(OnBelt().Length == 1 && OnBelt()[0].name != "tiger"); i++)
+			Play.Do("wait 0.2");
+		Assert.All(OnBelt(), o => Assert.True(o.transform.position.y > -11f));
+		string last = OnBelt().Single().name, other = last == "ball" ? "moon" : "ball";
+		Play.Do(DropOnCar(last, last.Substring(0, 1)), "wait 3");
+		Assert.Contains(OnBelt(), o => o.name == other);
+		Play.Do(DropOnCar(other, other.Substring(0, 1)), "wait 1");
+		Assert.Contains("sound: alien_win_1", output);
+		NoExceptions(output);
 	}
 
 	[Fact]

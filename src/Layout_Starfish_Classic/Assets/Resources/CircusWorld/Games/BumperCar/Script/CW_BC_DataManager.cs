@@ -39,7 +39,7 @@ public class CW_BC_DataManager
 		coreManager = new CoreDataManager (currentCategoryID);
 		allCategoriesCoreData = coreManager.getResultDict ();
 
-		currentLevel = PlayerPrefs.GetInt ("CurrentLevel");
+		currentLevel = PlayerPrefs.GetInt ("BC_CurrentLevel");
 	}
 
 	public void fetchLevelData ()
@@ -49,7 +49,7 @@ public class CW_BC_DataManager
 			return;
 		}
 
-		currentLevel = PlayerPrefs.GetInt ("CurrentLevel");
+		currentLevel = PlayerPrefs.GetInt ("BC_CurrentLevel");
 		Debug.Log ("DM_Current_Level:" + currentLevel);
 
 		string levelKey = string.Format ("level{0}", currentLevel);
@@ -167,7 +167,6 @@ public class CW_BC_DataManager
 		letterData ["levelCorrects"] = levelCorrects;
 		letterData ["hasMastered"] = masteredLetter;
 
-		coreManager.setCurrentLevel (currentLevel);
 		coreManager.setResultDict (allCategoriesCoreData);
 		coreManager.saveManager ();
 	}

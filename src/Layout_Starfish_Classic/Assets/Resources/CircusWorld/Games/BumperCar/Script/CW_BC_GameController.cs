@@ -256,7 +256,7 @@ public class CW_BC_GameController : MonoBehaviour {
 			}else{
 				dataManager.currentLevel++;
 			}
-			PlayerPrefs.SetInt("CurrentLevel", dataManager.currentLevel);
+			PlayerPrefs.SetInt("BC_CurrentLevel", dataManager.currentLevel);
 			Application.LoadLevel("CW_BumperCar");
 		}
 	}
@@ -271,6 +271,7 @@ public class CW_BC_GameController : MonoBehaviour {
 		bumperWrongAttempts = wrongAttempts;
 		bumperQuestionAttempts = questionAttempts;
 		playingLetter = quesLetter;
+		calculateResultForBumperCar();
 		
 		if(playingObjectsData.Count > 1){
 			playingObjectsData.RemoveAt(playingLetterIndex);
@@ -1227,7 +1228,11 @@ public class CW_BC_GameController : MonoBehaviour {
 			carController.changeColorOfLights();
 			carTapSFX();
 			bubbleSFX();
-			playObjectNameWithSoundOnCarTap(carController.carObjectName);
+			if(isModeVal == bumperCarMode.isPreBumperCar){
+				playCorrectLetterSound(carController.alphabetText);
+			}else{
+				playObjectNameWithSoundOnCarTap(carController.carObjectName);
+			}
 			carController.stopCarLightsAfterTime();
 		}else if(tappedObj.tag == "CW_TextBase"){
 			playCorrectLetterSound(tappedObj.name);
@@ -1328,6 +1333,9 @@ public class CW_BC_GameController : MonoBehaviour {
 							selectedObject.transform.localPosition = new Vector3(0f, 0.45f, -4f * phyMultiplier);
 							correctPreBumperObjects.Remove(selectedObject.name);
 							currentLevelObjects.Remove(selectedObject.name);
+							if(objectsOnConveyerBelt.Count == 0){
+								checkIfThereAreAnyObjectsOnConveyorBelt();
+							}
 							break;
 						}
 						if(selectedObjNameInitial != textOnCar){
