@@ -178,13 +178,16 @@ public static partial class Scenes
 		DerbyBody(balloon);
 		balloon.AddComponent<DragRigidbody>();
 
+		// each side: the solid wall (name + "2") that sends a balloon back in, and one unit further out the trigger band that
+		// turns about one that still gets past; both behind the balloons (z 0 to 5), so that a tap on a balloon at a side finds it
 		string[] sides = { "RightBoundary", "LeftBoundary", "TopBoundary", "BottomBoundary" };
-		Vector3[] places = { new Vector3(12.3f, 0f, 0f), new Vector3(-12.3f, 0f, 0f), new Vector3(0f, 9.1f, 0f), new Vector3(0f, -5.5f, 0f) };
-		for (int i = 0; i < sides.Length; i++) {
-			GameObject side = new GameObject(sides[i]);
-			side.transform.position = places[i];
-			side.transform.localScale = i < 2 ? new Vector3(1f, 19.2f, 5f) : new Vector3(25.6f, 1f, 5f);
-			side.AddComponent<BoxCollider>().isTrigger = true;
+		Vector3[] places = { new Vector3(12.3f, 0f, 2.5f), new Vector3(-12.3f, 0f, 2.5f), new Vector3(0f, 9.1f, 2.5f), new Vector3(0f, -5.5f, 2.5f) };
+		Vector3[] inward = { Vector3.left, Vector3.right, Vector3.down, Vector3.up };
+		for (int i = 0; i < 2 * sides.Length; i++) {
+			GameObject side = new GameObject(sides[i % 4] + (i < 4 ? "" : "2"));
+			side.transform.position = places[i % 4] + (i < 4 ? Vector3.zero : inward[i % 4]);
+			side.transform.localScale = i % 4 < 2 ? new Vector3(1f, 19.2f, 5f) : new Vector3(25.6f, 1f, 5f);
+			side.AddComponent<BoxCollider>().isTrigger = i < 4;
 			side.AddComponent<WESW_BalloonBoundies>();
 		}
 

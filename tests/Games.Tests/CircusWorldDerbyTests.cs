@@ -140,6 +140,33 @@ public class CircusWorldDerbyTests
 		NoExceptions(output);
 	}
 
+	// Left alone for a minute, What Else Starts With's balloons stay on screen, sent back in by the walls at the sides; a
+	// balloon that touches a side is tapped where it overlaps the side (the sides lie behind the balloons).
+	[Fact]
+	public void WhatElseStartsWithBalloonsStayOnScreenAndAreTappedAtTheSides()
+	{
+		List<string> output = Play.Scene("WhatElseStartWith", "wait 60");
+		GameObject[] balloons = Host.AllObjects().Where(o => o != null && o.GetComponent<gameObjectController>() != null).ToArray();
+		Assert.All(balloons, b => Assert.InRange(b.transform.position.x, -12.8f, 12.8f));
+		Assert.All(balloons, b => Assert.InRange(b.transform.position.y, -9.6f, 9.6f));
+
+		CW_WESW_DataManager data = Camera.main.GetComponent<GameplayLayer>().dataManager;
+		Bounds[] sides = Host.AllObjects().Where(o => o != null && o.GetComponent<WESW_BalloonBoundies>() != null).Select(o => o.collider.bounds).ToArray();
+		Vector3 inSide = Vector3.zero;
+		for (int i = 0; i < 300 && inSide == Vector3.zero; i++) {
+			Play.Do("wait 0.2");
+			foreach (Bounds b in balloons.Where(b => !b.name.StartsWith(data.letterToPlay)).Select(b => b.collider.bounds))
+				foreach (Bounds side in sides.Where(side => side.Intersects(b)))
+					inSide = (Vector3.Max(b.min, side.min) + Vector3.Min(b.max, side.max)) / 2f;
+		}
+		Host.PointerDown(Camera.main.WorldToScreenPoint(inSide));
+		Play.Do("wait 0.1");
+		Host.PointerUp();
+		Play.Do("wait 0.1");
+		Assert.NotNull(Play.Find("crossMark"));
+		NoExceptions(output);
+	}
+
 	// After the teacher's count of questions What Else Starts With hands over to the next game.
 	[Fact]
 	public void WhatElseStartsWithHandsOverAfterTheTeachersCount()
