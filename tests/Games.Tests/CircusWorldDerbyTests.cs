@@ -41,7 +41,7 @@ public class CircusWorldDerbyTests
 		CoreDataManager category = new CoreDataManager(193);
 		category.setCurrentLevel(2);
 		category.saveManager();
-		UnityEngine.Random.seed = 1;
+		UnityEngine.Random.seed = 1;	// the scene again with the saved levels, and the same draw as Play.Start
 		Host.LoadScene("CW_BumperCar");
 		Play.Do("wait 3");
 		List<string> output = Play.Do(DropOnCar("ball", "m"), "wait 1");
