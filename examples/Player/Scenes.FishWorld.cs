@@ -85,13 +85,19 @@ public static partial class Scenes
 		// a bus: the driver in front and one seat (its SeatBase gives the seat's size) that the bus copies per number
 		GameObject bus = FishWorldPrefab(path, "SeaBusPrefab", "SeaBusDriver", "SeaBusSeat");
 		bus.transform.FindChild("SeaBusDriver").localScale = new Vector3(120f, 150f, 1f);
+		bus.transform.FindChild("SeaBusDriver").gameObject.AddComponent<BoxCollider>();
 		GameObject seatBase = new GameObject("SeatBase");
 		seatBase.transform.parent = bus.transform.FindChild("SeaBusSeat");
 		seatBase.transform.localScale = new Vector3(90f, 80f, 1f);
 		bus.transform.FindChild("SeaBusSeat").gameObject.AddComponent<SeaBusSeat>();
 		bus.AddComponent<SeaBus>();
 		FishWorldPrefab(path, "CrabChefPrefab", "ChefBody").transform.position = new Vector3(450f, -120f, 0f);
-		FishWorldPrefab(path, "ReferentBubblePrefab", "Referent").transform.GetChild(0).gameObject.AddComponent<MeshRenderer>();
+		// the bubble beside the chef; its referent (the kind to count) is tapped
+		GameObject referent = FishWorldPrefab(path, "ReferentBubblePrefab", "Referent").transform.GetChild(0).gameObject;
+		referent.transform.parent.position = new Vector3(320f, -150f, 0f);
+		referent.transform.localScale = new Vector3(100f, 100f, 1f);
+		referent.AddComponent<MeshRenderer>();
+		referent.AddComponent<BoxCollider>();
 		FishWorldPrefab(path, "BowlPrefab").AddComponent<BoxCollider>().size = new Vector3(110f, 90f, 10f);
 
 		GameObject background = new GameObject("Background");

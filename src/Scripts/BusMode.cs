@@ -55,7 +55,7 @@ public class BusMode : MonoBehaviour
 			allBusesList.Add(bus);
 			if(noOfWaves > 1)
 			{
-				bus.transform.position = new Vector3(bus.transform.position.x,allBusesList[0].transform.position.y, bus.transform.position.z);
+				bus.transform.position = new Vector3(bus.transform.position.x,allBusesList[i % busesAtOneTime].transform.position.y, bus.transform.position.z);
 				
 			}
 		}

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -30,20 +31,24 @@ public class FishWorldTests
 		Assert.DoesNotContain(output, l => l.Contains("Exception"));
 	}
 
-	// Counting up to 10 (seed 1: lunch-box mode, count 3 squids): a fish out of order is the harmless mistake; 1, 2, 3 into
-	// the bowls completes the question with the star, and with the teacher's count at 1 the next game of the loop loads.
+	// Counting up to 10 (seed 1: lunch-box mode, count 3 squids): a tap on the referent replays the task; a fish out of order
+	// is the harmless mistake; 1, 2, 3 into the bowls completes the question with the star, its result is saved, and with the
+	// teacher's count at 1 the next game of the loop loads.
 	[Fact]
 	public void CountingUpto10LunchBoxCountsInOrderThenNextGame()
 	{
 		Play.Start("FW_CountingUpto10");
 		PlayerPrefs.SetInt("TeacherTabFrequency_62", 1);
-		List<string> output = Play.Do("wait 3", "drag Fish2 Bowl1", "wait 1");
+		List<string> output = Play.Do("wait 3", "tap Referent", "wait 3");
+		Assert.Equal(2, Count(output, "sound: counting_todo_3"));
+		Play.Do("drag Fish2 Bowl1", "wait 1");
 		Assert.Equal("sound: alien_wrong_1", output.Last());
 
 		Play.Do("drag Fish1 Bowl1", "wait 1", "tap Fish2", "wait 1", "tap Fish3", "wait 5");
 
-		Assert.Equal(new[] { "sound: number_1", "sound: number_2", "sound: number_3" }, output.Where(l => l.StartsWith("sound: number_")).Skip(1));
+		Assert.Equal(new[] { "sound: number_1", "sound: number_2", "sound: number_3" }, output.Where(l => l.StartsWith("sound: number_")).Skip(2));
 		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Equal(3, ((Hashtable)new CoreDataManager(62).getResultDict()["3"])["solved"]);
 		Assert.Contains("scene: LoadingScreen", output);
 		Assert.DoesNotContain(output, l => l.Contains("Exception"));
 	}
@@ -65,6 +70,34 @@ public class FishWorldTests
 		Play.Do("wait 2");
 
 		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.DoesNotContain(output, l => l.Contains("Exception"));
+	}
+
+	// Counting up to 10, level 3 (seed 13: two buses of two seats at a time): a tap on a bus's driver replays the task; each
+	// bus stands on its own row, so the fish of its kind fill it, the second bus first as well: a star for each bus.
+	[Fact]
+	public void CountingUpto10LevelThreeBothBusesFilled()
+	{
+		Play.Start("FW_CountingUpto10");
+		UnityEngine.Random.seed = 13;
+		Host.LoadScene("FW_CountingUpto10");
+		List<string> output = Play.Do("wait 3", "tap SeaBusDriver", "wait 4");
+		Assert.Equal(new[] { "sound: counting_fish_todo_2a", "sound: number_2", "sound: word_animals", "sound: counting_fish_todo_2b" }, output.Skip(output.Count - 4));
+
+		List<SeaBus> buses = Host.AllObjects().Select(o => o.GetComponent<SeaBus>()).Where(b => b != null).Take(2).Reverse().ToList();
+		foreach (SeaBus bus in buses) {
+			// fish of every kind share their names: the one dragged is named for the drag
+			foreach (CuttleFish fish in Host.AllObjects().Select(o => o.GetComponent<CuttleFish>()).Where(f => f != null && f.type == bus.busType).Take(2).ToList()) {
+				fish.name = "Next";
+				Vector3 seat = bus.allSeatsList[bus.numberOfSeatsOccupied].transform.position;
+				Play.Do("drag Next " + (int)seat.x + " " + (int)seat.y, "wait 1");
+				fish.name = "Seated";
+			}
+		}
+		Play.Do("wait 2");
+
+		Assert.Equal(2, AGGameState.getStarCount());
+		Assert.DoesNotContain("sound: alien_wrong_1", output);
 		Assert.DoesNotContain(output, l => l.Contains("Exception"));
 	}
 

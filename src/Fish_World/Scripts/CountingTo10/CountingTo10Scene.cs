@@ -53,6 +53,11 @@ public class CountingTo10Scene : MonoBehaviour
 
 		initializeQuestion();
 	}
+
+	private void OnEnable()
+	{
+		FingerGestures.OnFingerTap += FingerGestures_OnFingerTap;
+	}
 	//################### - UNITY CALLBACK FUNCTIONS - ###################
 
 	// FUNCTIONS
@@ -593,6 +598,18 @@ public class CountingTo10Scene : MonoBehaviour
 	}
 
 	// referents
+	private void FingerGestures_OnFingerTap (int fingerIndex, Vector2 fingerPos, int tapCount) {
+		RaycastHit hit;
+		if (Physics.Raycast(Camera.main.ScreenPointToRay(fingerPos), out hit)) {
+			if (hit.collider.name == "Referent") {
+				playReferentTapSoundCountingMode(dataManager.selectedCharacterTypes[0]);
+			}
+			else if (hit.collider.name == "SeaBusDriver") {
+				playReferentTapSoundBusMode(hit.collider.transform.parent.GetComponent<SeaBus>().busType);
+			}
+		}
+	}
+
 	public void playReferentTapSoundCountingMode (string type) {
 		rescheduleIdleSound();
 		
@@ -689,6 +706,7 @@ public class CountingTo10Scene : MonoBehaviour
 
 	// change fish -----------
 	public void changeQuestion () {
+		dataManager.calculateItemResult(attempts, corrects);
 		bool fetchingWithFalseDependencyCheck = true;
 		if (fetchingWithFalseDependencyCheck) {
 			dataManager.fetchLevelData();
@@ -739,6 +757,7 @@ public class CountingTo10Scene : MonoBehaviour
 
 	private void OnDisable()
 	{
+		FingerGestures.OnFingerTap -= FingerGestures_OnFingerTap;
 		removeSpriteSheets();
 	}
 }
