@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -22,7 +23,8 @@ public class JungleWorldTests
 		Assert.DoesNotContain(output, l => l.Contains("xception"));
 	}
 
-	// Five mismatches in a row clear the cards and bring the next question (seed 1: the cards of the test above).
+	// Five mismatches in a row clear the cards and bring the next question (seed 1: the cards of the test above); the result
+	// is saved, and a second run (the same cards again) adds its five to it.
 	[Fact]
 	public void MatchingQuantitiesFiveWrongPairsBringNextQuestion()
 	{
@@ -35,6 +37,15 @@ public class JungleWorldTests
 		Assert.Equal(5, output.Count(l => l == "sound: all_quant_lesss_1"));
 		Assert.Equal("sound: word_number", output.Last());
 		Assert.Equal(0, AGGameState.getStarCount());
+		Assert.Equal(5, ((Hashtable)new CoreDataManager(170).getResultDict()["Numbers"])["attempted"]);
+
+		UnityEngine.Random.seed = 1;
+		Host.LoadScene("JWMatchingQuantities");
+		Play.Do("wait 5");
+		for (int i = 0; i < 5; i++)
+			Play.Do("tap 2/2", "wait 0.5", "tap 8/fishBody", "wait 1.5");
+
+		Assert.Equal(10, ((Hashtable)new CoreDataManager(170).getResultDict()["Numbers"])["attempted"]);
 		Assert.DoesNotContain(output, l => l.Contains("xception"));
 	}
 

@@ -27,6 +27,8 @@ public class MQDataManager {
 		CategoriesData categories = CategoriesData.getSharedData(file);
 		Hashtable gameData = categories.getGameDataForIndex(gameIndex);
 		allLevels = (Hashtable)gameData["allLevels"];
+		coreManager = new CoreDataManager(currentCategoryID);
+		allCategoriesCoreData = coreManager.getResultDict();
 		fetchLevelData();
 	}
 	
