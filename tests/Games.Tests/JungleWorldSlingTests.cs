@@ -7,6 +7,7 @@ public class JungleWorldSlingTests
 {
 	// Pulls the ammo on the sling down-left as far as it goes and lets go: it flies up through the monsters' row.
 	const string Shot = "drag JW_ColorAmmo(Clone) -15.5 -8.8";
+	const string Letter = "drag JW_AlphabetAmmo(Clone) -15.5 -8.8";
 
 	static JWSK_MainLayer SlingKing()
 	{
@@ -33,17 +34,23 @@ public class JungleWorldSlingTests
 	}
 
 	// Both monsters of the first wave destroyed, the second wave's walk past: 20 points are three stars, so the level
-	// is passed and saved, and the next level is played in the other mode (letters).
+	// is passed and saved, and the next level is played in the other mode (letters). There (one wave) a makes B laugh, b
+	// destroys it, and the last a destroys A before the sling's refill is due: the level is won and saved all the same.
 	[Fact]
 	public void SlingKingPassedLevelIsSavedAndTheNextLevelIsLetters()
 	{
-		List<string> output = Play.Scene("JWSK_SlingKing", "wait 20", Shot, "wait 4", Shot, "wait 4", Shot, "wait 48");
+		List<string> output = Play.Scene("JWSK_SlingKing", "wait 20", Shot, "wait 4", Shot, "wait 4", Shot, "wait 39");
 
 		Assert.Contains("Number Of Stars = 3", output);
 		Assert.Contains("sound: all_correct_3", output);
 		Assert.Equal(1, PlayerPrefs.GetInt("JWSK_currentLevel_Colors"));
 		Assert.Equal("Alphabets", PlayerPrefs.GetString("JWSK_GameMode"));
 		Assert.NotNull(Play.Find("WhiteMonsterPrefab(Clone)"));
+
+		Play.Do(Letter, "wait 2", Letter, "wait 2", Letter, "wait 8");
+
+		Assert.Equal(2, output.Count(l => l == "Number Of Stars = 3"));
+		Assert.Equal(1, PlayerPrefs.GetInt("JWSK_currentLevel_Alphabets"));
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 

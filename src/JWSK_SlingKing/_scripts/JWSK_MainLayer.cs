@@ -64,12 +64,12 @@ public class JWSK_MainLayer : MonoBehaviour
             createNewWave = true;
             if (numberOfWaves > 0)
             {
-                StopCoroutine("ReinitializeAmmo");
+                StopAllCoroutines();
                 initializeLevelWave();
             }
             else if (isLevelComplete == true)
             {
-                StopCoroutine("ReinitializeAmmo");
+                StopAllCoroutines();
                 levelCheck();
             }
         }
