@@ -140,6 +140,9 @@ public static partial class Scenes
 		camera.GetComponent<Camera>().orthographicSize = 384f;
 		AGTopMenu topMenu = camera.AddComponent<AGTopMenu>();
 		topMenu.homeButton = PlayPenPart("HomeButton", null, new Vector3(0f, 0f, -300f), Vector3.one, true);
+		// the star-count picture: tapped in the pen
+		topMenu.childImage = Object.Instantiate(Resources.Load(ChildImage.PREFAB_PATH)) as GameObject;
+		topMenu.childImage.AddComponent<BoxCollider>().size = new Vector3(100f, 84f, 10f);
 		camera.AddComponent<BELLERO_SoundManager>();
 
 		PlayPenPart("Ground", null, Vector3.zero, Vector3.one, false).AddComponent<JW_PP_SetGroundScale>();

@@ -92,21 +92,21 @@ public class JungleWorldSlingTests
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
-	// The shop (opened by showPlayPenShop = 1): touching a toy on its shelf puts it into the pen and saves it.
+	// The shop: tapping the star-count picture in the pen opens it (the pen lowered, the toys on the shelves; the pen's toys
+	// stay where they were left); touching a toy on its shelf puts it into the pen and saves it.
 	[Fact]
 	public void PlayPenShopToyIsAddedToThePenForGood()
 	{
-		Play.Start("JW_PlayPen");
-		PlayerPrefs.SetInt("showPlayPenShop", 1);
-		Host.LoadScene("JW_PlayPen");
-		List<string> output = Play.Do("wait 1", "tap Duck", "wait 2");
+		List<string> output = Play.Scene("JW_PlayPen", "wait 3", "drag Car -300 200", "wait 1", "tap StarCountChildImage(Clone)", "wait 1");
+		Assert.Equal(-415f, Play.Find("PlayArea").transform.position.y);
+		Play.Do("tap Duck", "wait 2");
 		Vector3 duck = Play.Find("Duck").transform.position;
 		Assert.Equal(0f, Play.Find("PlayArea").transform.position.y);
 
 		Host.LoadScene("JW_PlayPen");
 		Play.Do("wait 1");
 
-		Assert.NotNull(Play.Find("Car"));
+		Assert.Equal(new Vector3(-300f, 200f, -175f), Play.Find("Car").transform.position);
 		Assert.Equal(duck, Play.Find("Duck").transform.position);
 		Assert.Equal(0, PlayerPrefs.GetInt("showPlayPenShop"));
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));

@@ -678,6 +678,13 @@ public class JW_PP_GameController : MonoBehaviour {
 				saveCurrentToysPosToCoreData();
 				return;
 			}
+			if(pickedObj.name.Equals("StarCountChildImage(Clone)")){
+				//the star-count picture opens the toy shop
+				saveCurrentToysPosToCoreData();
+				PlayerPrefs.SetInt("showPlayPenShop", 1);
+				Application.LoadLevel("JW_PlayPen");
+				return;
+			}
 			if(pickedObj.tag == "PP_Toys"){
 				toyXScale = pickedObj.transform.localScale.x;
 				playToySpecificAnimation(pickedObj);
