@@ -9,12 +9,16 @@ public class ShapeWorldTests
 		Assert.DoesNotContain(Host.Output, l => l.StartsWith("exception:"));
 	}
 
-	// Level 0 (Boat): the hull dropped away from its place returns to the tray; both pieces dropped on their places snap,
-	// the star flies, the level is saved and level 1 (House) follows with its voice-over.
+	// Level 0 (Boat, seed 7: the House scenery): the hull dropped away from its place returns to the tray; both pieces
+	// dropped on their places snap, the star flies, the level is saved and level 1 (House, a sheet of its own) follows.
 	[Fact]
 	public void ShapeBuildingPiecesSnapOnTheirPlacesThenTheNextLevel()
 	{
-		Play.Scene("SHW_Scene", "wait 3", "drag rectangle01(Clone) 200 100");
+		Play.Start("SHW_Scene");
+		UnityEngine.Random.seed = 7;
+		Host.LoadScene("SHW_Scene");
+		Play.Do("wait 3", "drag rectangle01(Clone) 200 100");
+		Assert.NotNull(Play.Find("HouseMainPrefab(Clone)"));
 		Assert.Equal(50f, Play.Find("rectangle01(Clone)").transform.position.x, 1);
 		Assert.DoesNotContain("sound: ShapeWorld_Tangram_shapePlaced", Host.Output);
 
@@ -26,6 +30,27 @@ public class ShapeWorldTests
 		Assert.Equal(1, PlayerPrefs.GetInt("ShapeBuildingIndex"));
 		Assert.Contains("sound: SHW_house", Host.Output);
 		Assert.NotNull(Play.Find("square01(Clone)"));
+		NoExceptions();
+	}
+
+	// Scenery of frames and sheets of its own gets its sprite whatever came before: the snow tree after the green tree
+	// (seed 5), the flying rocket over the Rocket level (seed 8).
+	[Fact]
+	public void ShapeBuildingSceneryGetsItsSpriteWhateverCameBefore()
+	{
+		Play.Start("SHW_Scene");
+		UnityEngine.Random.seed = 5;
+		Host.LoadScene("SHW_Scene");
+		Play.Do("wait 3", "drag triangle01(Clone) 0 86", "drag rectangle01(Clone) 0 -24", "wait 6");
+		Vector3[] sprite = Play.Find("SnowTree").GetComponent<MeshFilter>().sharedMesh.vertices;
+		Assert.Equal(193f, sprite[1].x - sprite[0].x);
+
+		PlayerPrefs.SetInt("ShapeBuildingIndex", 3);
+		UnityEngine.Random.seed = 8;
+		Host.LoadScene("SHW_Scene");
+		Play.Do("wait 17");
+		sprite = Play.Find("rocket").GetComponent<MeshFilter>().sharedMesh.vertices;
+		Assert.Equal(80f, sprite[1].x - sprite[0].x);
 		NoExceptions();
 	}
 

@@ -31,7 +31,7 @@ public class SHW_SnowTree : SampleBase {
 		}
 		string sheetName="ShapeBuilding/Layer1/SnowTree/SHW_SnowTree";
 		CCSpriteFrameCache.sharedSpriteFrameCache.addSpriteFramesWithFile(sheetName+"_data");
-		SnowTree.SetSpriteFrameWithName("ShapeWorld_Tangram_tree01a.png");
+		SnowTree.SetSpriteFrameWithName("ShapeWorld_Tangram_snowtree01a.png");
 		Snow.SetSpriteFrameWithName("ShapeWorld_Tangram_tree01b.png");
 		((BoxCollider)SnowTree.collider).size=new Vector2(193,295);
 		((BoxCollider)Snow.collider).size=new Vector2(193,295);
