@@ -8,7 +8,7 @@ public class BeeWorldTests
 	// Shape Sort By Size (seed 1: level 0, pillars 3, 2, 1 from the left): dragging 3 onto 2's slot leaves it in a wrong
 	// slot (unlocked, no jump); dragging 1 to the left end sorts them: Olly jumps over them counting, the celebration,
 	// the next level saved and the next question (the pinata one) asked. Sorted too, it earns the star; the pinata breaks
-	// on the third tap and the next game of the loop is loaded.
+	// on the third tap and the next game of the loop is loaded. Stack Sorting then starts on its own level.
 	[Fact]
 	public void ShapeSortBySizeWrongSlotThenSortedThenThePinata()
 	{
@@ -19,7 +19,7 @@ public class BeeWorldTests
 		Play.Do("drag 1/Label -100 -300", "wait 10");
 		Assert.Contains("sound: number_1", output);
 		Assert.Contains("sound: all_correct_1", output);
-		Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
+		Assert.Equal(1, PlayerPrefs.GetInt("BELLERO_CurrentLevel"));
 		Assert.Contains("sound: stairway_finale_1", output);
 
 		Play.Do("drag 3/Label -100 -300", "wait 1", "drag 2/Label 25 -300", "wait 12", "tap Pinata", "wait 2", "tap Pinata", "wait 2");
@@ -29,6 +29,10 @@ public class BeeWorldTests
 		Play.Do("tap Pinata", "wait 5");
 		Assert.Contains("sound: celebrationOld", output);
 		Assert.Contains("scene: LoadingScreen", output);
+
+		Host.LoadScene("CW_StackSorting");
+		Play.Do("wait 1");
+		Assert.Contains("DM_Current_Level:0", output);
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 

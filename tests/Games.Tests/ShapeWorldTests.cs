@@ -75,7 +75,8 @@ public class ShapeWorldTests
 	}
 
 	// Level 1 (Circle, two parts side by side): the red brush stroke that starts on part 0 paints it, and stops where it leaves
-	// the part (nothing on part 1); the blue bucket fills part 0; the camera saves the picture and the Square follows.
+	// the part (nothing on part 1); the blue bucket fills part 0; the camera saves the picture and the Square follows;
+	// Sense of Space then starts on its own level.
 	[Fact]
 	public void DrawingShapesBrushStaysInItsPartBucketFillsThenTheNextShape()
 	{
@@ -90,8 +91,13 @@ public class ShapeWorldTests
 
 		Play.Do("tap UI_Camera", "wait 8");
 		Assert.Contains("gallery: saved DrawingShapes_Screenshot_1.png (Circle)", Host.Output);
-		Assert.Equal(2, PlayerPrefs.GetInt("currentLevel"));
+		Assert.Equal(2, PlayerPrefs.GetInt("DS_currentLevel"));
 		Assert.Contains("sound: SHW_word_Square", Host.Output);
+
+		// Sense of Space keeps its own level: it starts on level 1
+		Host.LoadScene("SOA_Scene");
+		Play.Do("wait 1");
+		Assert.Contains("SOA_Level: 1", Host.Output);
 		NoExceptions();
 	}
 
@@ -135,7 +141,7 @@ public class ShapeWorldTests
 		Assert.Contains("check for level completion", Host.Output);
 		Assert.Equal(1, AGGameState.getStarCount());
 		Assert.NotNull(Play.Find("GreatJob(Clone)"));
-		Assert.Equal(2, PlayerPrefs.GetInt("currentLevel"));
+		Assert.Equal(2, PlayerPrefs.GetInt("SOA_currentLevel"));
 		Play.Do("wait 6");
 		Assert.Contains("sound: SHW_number_3", Host.Output);
 		Assert.NotNull(Play.Find("Level2_1(Clone)"));

@@ -26,12 +26,12 @@ public class SOA_DataHandler{
 			Debug.Log("Plist data found");
 		}
 
-		currentLevel = PlayerPrefs.GetInt("currentLevel");
+		currentLevel = PlayerPrefs.GetInt("SOA_currentLevel");
 	}
 	
 	public Hashtable GetDataForLevelNumber(){
 
-		currentLevel = PlayerPrefs.GetInt("currentLevel");
+		currentLevel = PlayerPrefs.GetInt("SOA_currentLevel");
 
 		if(currentLevel == 0){
 			currentLevel = 1;
@@ -39,7 +39,7 @@ public class SOA_DataHandler{
 		
 		Debug.Log("SOA_Level: " + currentLevel);
 		
-		PlayerPrefs.SetInt("currentLevel", currentLevel);
+		PlayerPrefs.SetInt("SOA_currentLevel", currentLevel);
 		
 		Hashtable _dataForLevel = new Hashtable();
 		
@@ -126,7 +126,7 @@ public class SOA_DataHandler{
 
 		Debug.Log ("CurrentLevelToSave:" + currentLevel);
 
-		PlayerPrefs.SetInt("currentLevel", currentLevel);
+		PlayerPrefs.SetInt("SOA_currentLevel", currentLevel);
 	}
 	
 	public void saveDataWithScreenShot(string objectName, byte[] screenshot){

@@ -26,7 +26,7 @@ public class SHW_DS_DataManager {
 		Hashtable games = sharedData.getGameDataForIndex (gameIndex);
 
 		allLevels = (Hashtable) games ["allShapes"];
-		currentLevel = PlayerPrefs.GetInt("currentLevel");	
+		currentLevel = PlayerPrefs.GetInt("DS_currentLevel");	
 		coreManager = new CoreDataManager(currentCategoryID);
 		allCategoriesCoreData = coreManager.getResultDict();
 	}
@@ -39,14 +39,14 @@ public class SHW_DS_DataManager {
 			return;
 		}
 
-		currentLevel = PlayerPrefs.GetInt("currentLevel");
+		currentLevel = PlayerPrefs.GetInt("DS_currentLevel");
 		if(currentLevel == 0)	{
 			
 			currentLevel = 1;
 		}
 		
 		Debug.Log("DS_Level: "+currentLevel);
-		PlayerPrefs.SetInt("currentLevel", currentLevel);
+		PlayerPrefs.SetInt("DS_currentLevel", currentLevel);
 
 		
 		string levelKey = string.Format("level{0}", currentLevel);
@@ -120,7 +120,7 @@ public class SHW_DS_DataManager {
 			currentLevel = 1;
 		}
 		
-		PlayerPrefs.SetInt("currentLevel", currentLevel);
+		PlayerPrefs.SetInt("DS_currentLevel", currentLevel);
 	}
 	
 	

@@ -1,4 +1,4 @@
-// Shape Sort By Size's levels: the progression data of k_ShapeSortBySize, level "CurrentLevel" (0..11), and the question
+// Shape Sort By Size's levels: the progression data of k_ShapeSortBySize, level "BELLERO_CurrentLevel" (0..11), and the question
 // (pillar heights in the order the child must build) made from the level's pillar count, tallest pillar and order.
 using UnityEngine;
 using System.Collections;
@@ -14,12 +14,12 @@ public class BELLERO_DataManager
 	{
 		Hashtable data = CategoriesData.getSharedData (null).getGameDataForIndex (gameIndex);
 		allLevels = (Hashtable)data ["ShapeSortBySizeProgression"];
-		currentLevel = PlayerPrefs.GetInt ("CurrentLevel");
+		currentLevel = PlayerPrefs.GetInt ("BELLERO_CurrentLevel");
 	}
 
 	public void fetchLevelData ()
 	{
-		currentLevel = PlayerPrefs.GetInt ("CurrentLevel");
+		currentLevel = PlayerPrefs.GetInt ("BELLERO_CurrentLevel");
 		if (currentLevel > 11)
 			currentLevel = 11;
 

@@ -394,13 +394,13 @@ public class BELLERO_GameController : MonoBehaviour
 		if(dataManager.currentLevel == 11)
 		{
 			dataManager.currentLevel = 0;
-			PlayerPrefs.SetInt("CurrentLevel", dataManager.currentLevel);
+			PlayerPrefs.SetInt("BELLERO_CurrentLevel", dataManager.currentLevel);
 			dataManager.fetchLevelData ();
 		}
 		else
 		{
 			dataManager.currentLevel ++;
-			PlayerPrefs.SetInt("CurrentLevel", dataManager.currentLevel);
+			PlayerPrefs.SetInt("BELLERO_CurrentLevel", dataManager.currentLevel);
 			dataManager.fetchLevelData ();
 		}
 

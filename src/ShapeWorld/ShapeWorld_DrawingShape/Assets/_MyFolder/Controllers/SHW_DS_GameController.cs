@@ -185,7 +185,7 @@ public class SHW_DS_GameController : MonoBehaviour {
 	Vector3 GetWorldPos (Vector2 screenPos){		Ray ray = Camera.main.ScreenPointToRay(screenPos);		float dist = -ray.origin.z / ray.direction.z;		return ray.GetPoint(dist);	}
 	Color currentColor = new Color(20.0f/255.0f,20.0f/255.0f,20.0f/255.0f,1);	Color borderColor = new Color(88.0f/255.0f,89.0f/255.0f,91.0f/255.0f,1);
 	public void selectShapeFromMenu(int level){		isMenuVisible = false;		ui_shapesMenu.SetActive(true);		ui_backButton.SetActive (false);		resetAllObjects();		dataManager.currentLevel = level;
-		PlayerPrefs.SetInt ("currentLevel", dataManager.currentLevel);
+		PlayerPrefs.SetInt ("DS_currentLevel", dataManager.currentLevel);
 		dataManager.fetchLevelData();
 		getDataForCurrentLevel ();	}
 	public void showMenu(){		ui_backButton.SetActive (true);
