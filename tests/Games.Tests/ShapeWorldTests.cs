@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -75,7 +76,7 @@ public class ShapeWorldTests
 	}
 
 	// Level 1 (Circle, two parts side by side): the red brush stroke that starts on part 0 paints it, and stops where it leaves
-	// the part (nothing on part 1); the blue bucket fills part 0; the camera saves the picture and the Square follows;
+	// the part (nothing on part 1); the blue bucket fills part 0; the camera saves the picture and its result, and the Square follows;
 	// Sense of Space then starts on its own level.
 	[Fact]
 	public void DrawingShapesBrushStaysInItsPartBucketFillsThenTheNextShape()
@@ -92,6 +93,7 @@ public class ShapeWorldTests
 		Play.Do("tap UI_Camera", "wait 8");
 		Assert.Contains("gallery: saved DrawingShapes_Screenshot_1.png (Circle)", Host.Output);
 		Assert.Equal(2, PlayerPrefs.GetInt("DS_currentLevel"));
+		Assert.Equal(1, ((Hashtable)new CoreDataManager(23).getResultDict()["Circle"])["attempted"]);
 		Assert.Contains("sound: SHW_word_Square", Host.Output);
 
 		// Sense of Space keeps its own level: it starts on level 1
