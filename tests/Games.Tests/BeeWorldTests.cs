@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -37,7 +38,7 @@ public class BeeWorldTests
 	}
 
 	// Number Tracing (seed 1: the 7, two strokes): leaving the path is the bee's "no" and the stroke starts again; tracing
-	// both strokes earns the star and the next number (the 1) is asked.
+	// both strokes earns the star, its result is saved and the next number (the 1) is asked.
 	[Fact]
 	public void NumberTracingOffThePathThenTracedSeven()
 	{
@@ -48,6 +49,7 @@ public class BeeWorldTests
 		Play.Do("drag nicknack Star", "wait 2", "drag nicknack Star", "wait 3");
 		Assert.Equal(2, output.Count(l => l == "sound: Bee_positive_new_01cut"));
 		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Equal(1, ((Hashtable)new CoreDataManager(65).getResultDict()["7"])["questionPlayed"]);
 		Assert.Contains("sound: number_1", output);
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}

@@ -69,6 +69,8 @@ public class BWTN_DataManager : MonoBehaviour
 			Hashtable gameData = data.getGameDataForIndex(gameIndex);
 		
 		allLevels = (ArrayList)gameData["NumberTracingData"];
+		coreManager = new CoreDataManager(currentCategoryID);
+		allCategoriesCoreData = coreManager.getResultDict();
 		
 		fetchLevelData();
 	}
