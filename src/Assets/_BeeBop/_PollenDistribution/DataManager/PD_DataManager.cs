@@ -156,7 +156,7 @@ public class PD_DataManager
 		
 		if (coreManager != null)
 		{
-			categoryLevel = coreManager.getCurrentLevel();
+			categoryLevel = new CoreDataManager(PD_Category_Multiples).getCurrentLevel();
 		}
 		
 		if (categoryLevel >= thresholdLevel)
@@ -215,6 +215,12 @@ public class PD_DataManager
 		if (currentSkillIndex > maxIndex)
 		{
 			currentSkillIndex = 0;
+		}
+		
+		if (coreManager != null)
+		{
+			coreManager = new CoreDataManager(((PD_Skill)availableSkills[currentSkillIndex]).skillID);
+			currentLevel = coreManager.getCurrentLevel();
 		}
 	}
 	
