@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -8,7 +9,7 @@ public class BeeWorldTests
 	// Shape Sort By Size (seed 1: level 0, pillars 3, 2, 1 from the left): dragging 3 onto 2's slot leaves it in a wrong
 	// slot (unlocked, no jump); dragging 1 to the left end sorts them: Olly jumps over them counting, the celebration,
 	// the next level saved and the next question (the pinata one) asked. Sorted too, it earns the star; the pinata breaks
-	// on the third tap and the next game of the loop is loaded.
+	// on the third tap and the next game of the loop is loaded. Stack Sorting then starts on its own level.
 	[Fact]
 	public void ShapeSortBySizeWrongSlotThenSortedThenThePinata()
 	{
@@ -19,7 +20,7 @@ public class BeeWorldTests
 		Play.Do("drag 1/Label -100 -300", "wait 10");
 		Assert.Contains("sound: number_1", output);
 		Assert.Contains("sound: all_correct_1", output);
-		Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
+		Assert.Equal(1, PlayerPrefs.GetInt("BELLERO_CurrentLevel"));
 		Assert.Contains("sound: stairway_finale_1", output);
 
 		Play.Do("drag 3/Label -100 -300", "wait 1", "drag 2/Label 25 -300", "wait 12", "tap Pinata", "wait 2", "tap Pinata", "wait 2");
@@ -29,11 +30,15 @@ public class BeeWorldTests
 		Play.Do("tap Pinata", "wait 5");
 		Assert.Contains("sound: celebrationOld", output);
 		Assert.Contains("scene: LoadingScreen", output);
+
+		Host.LoadScene("CW_StackSorting");
+		Play.Do("wait 1");
+		Assert.Contains("DM_Current_Level:0", output);
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
 	// Number Tracing (seed 1: the 7, two strokes): leaving the path is the bee's "no" and the stroke starts again; tracing
-	// both strokes earns the star and the next number (the 1) is asked.
+	// both strokes earns the star, its result is saved and the next number (the 1) is asked.
 	[Fact]
 	public void NumberTracingOffThePathThenTracedSeven()
 	{
@@ -44,6 +49,7 @@ public class BeeWorldTests
 		Play.Do("drag nicknack Star", "wait 2", "drag nicknack Star", "wait 3");
 		Assert.Equal(2, output.Count(l => l == "sound: Bee_positive_new_01cut"));
 		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Equal(1, ((Hashtable)new CoreDataManager(65).getResultDict()["7"])["questionPlayed"]);
 		Assert.Contains("sound: number_1", output);
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,12 +10,16 @@ public class ShapeWorldTests
 		Assert.DoesNotContain(Host.Output, l => l.StartsWith("exception:"));
 	}
 
-	// Level 0 (Boat): the hull dropped away from its place returns to the tray; both pieces dropped on their places snap,
-	// the star flies, the level is saved and level 1 (House) follows with its voice-over.
+	// Level 0 (Boat, seed 7: the House scenery): the hull dropped away from its place returns to the tray; both pieces
+	// dropped on their places snap, the star flies, the level is saved and level 1 (House, a sheet of its own) follows.
 	[Fact]
 	public void ShapeBuildingPiecesSnapOnTheirPlacesThenTheNextLevel()
 	{
-		Play.Scene("SHW_Scene", "wait 3", "drag rectangle01(Clone) 200 100");
+		Play.Start("SHW_Scene");
+		UnityEngine.Random.seed = 7;
+		Host.LoadScene("SHW_Scene");
+		Play.Do("wait 3", "drag rectangle01(Clone) 200 100");
+		Assert.NotNull(Play.Find("HouseMainPrefab(Clone)"));
 		Assert.Equal(50f, Play.Find("rectangle01(Clone)").transform.position.x, 1);
 		Assert.DoesNotContain("sound: ShapeWorld_Tangram_shapePlaced", Host.Output);
 
@@ -26,6 +31,27 @@ public class ShapeWorldTests
 		Assert.Equal(1, PlayerPrefs.GetInt("ShapeBuildingIndex"));
 		Assert.Contains("sound: SHW_house", Host.Output);
 		Assert.NotNull(Play.Find("square01(Clone)"));
+		NoExceptions();
+	}
+
+	// Scenery of frames and sheets of its own gets its sprite whatever came before: the snow tree after the green tree
+	// (seed 5), the flying rocket over the Rocket level (seed 8).
+	[Fact]
+	public void ShapeBuildingSceneryGetsItsSpriteWhateverCameBefore()
+	{
+		Play.Start("SHW_Scene");
+		UnityEngine.Random.seed = 5;
+		Host.LoadScene("SHW_Scene");
+		Play.Do("wait 3", "drag triangle01(Clone) 0 86", "drag rectangle01(Clone) 0 -24", "wait 6");
+		Vector3[] sprite = Play.Find("SnowTree").GetComponent<MeshFilter>().sharedMesh.vertices;
+		Assert.Equal(193f, sprite[1].x - sprite[0].x);
+
+		PlayerPrefs.SetInt("ShapeBuildingIndex", 3);
+		UnityEngine.Random.seed = 8;
+		Host.LoadScene("SHW_Scene");
+		Play.Do("wait 17");
+		sprite = Play.Find("rocket").GetComponent<MeshFilter>().sharedMesh.vertices;
+		Assert.Equal(80f, sprite[1].x - sprite[0].x);
 		NoExceptions();
 	}
 
@@ -50,7 +76,8 @@ public class ShapeWorldTests
 	}
 
 	// Level 1 (Circle, two parts side by side): the red brush stroke that starts on part 0 paints it, and stops where it leaves
-	// the part (nothing on part 1); the blue bucket fills part 0; the camera saves the picture and the Square follows.
+	// the part (nothing on part 1); the blue bucket fills part 0; the camera saves the picture and its result, and the Square follows;
+	// Sense of Space then starts on its own level.
 	[Fact]
 	public void DrawingShapesBrushStaysInItsPartBucketFillsThenTheNextShape()
 	{
@@ -65,8 +92,14 @@ public class ShapeWorldTests
 
 		Play.Do("tap UI_Camera", "wait 8");
 		Assert.Contains("gallery: saved DrawingShapes_Screenshot_1.png (Circle)", Host.Output);
-		Assert.Equal(2, PlayerPrefs.GetInt("currentLevel"));
+		Assert.Equal(2, PlayerPrefs.GetInt("DS_currentLevel"));
+		Assert.Equal(1, ((Hashtable)new CoreDataManager(23).getResultDict()["Circle"])["attempted"]);
 		Assert.Contains("sound: SHW_word_Square", Host.Output);
+
+		// Sense of Space keeps its own level: it starts on level 1
+		Host.LoadScene("SOA_Scene");
+		Play.Do("wait 1");
+		Assert.Contains("SOA_Level: 1", Host.Output);
 		NoExceptions();
 	}
 
@@ -110,7 +143,7 @@ public class ShapeWorldTests
 		Assert.Contains("check for level completion", Host.Output);
 		Assert.Equal(1, AGGameState.getStarCount());
 		Assert.NotNull(Play.Find("GreatJob(Clone)"));
-		Assert.Equal(2, PlayerPrefs.GetInt("currentLevel"));
+		Assert.Equal(2, PlayerPrefs.GetInt("SOA_currentLevel"));
 		Play.Do("wait 6");
 		Assert.Contains("sound: SHW_number_3", Host.Output);
 		Assert.NotNull(Play.Find("Level2_1(Clone)"));
