@@ -63,7 +63,9 @@ public class BeeWorldTests
 	[Fact]
 	public void BeeWorldMenuIconStartsItsGame()
 	{
-		List<string> output = Play.Scene("BeeWorldMenu", "wait 1", "tap TracingIcon", "wait 2");
+		Play.Start("BeeWorldMenu");
+		Billing.SetPurchased("k_Beeworld_NumberTracing");
+		List<string> output = Play.Do("wait 1", "tap TracingIcon", "wait 2");
 		Assert.Contains("scene: LoadingScreen", output);
 		Assert.Contains("scene: BW_NumberTracing", output);
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));

@@ -148,7 +148,9 @@ public class IckyWorldTests
 	[Fact]
 	public void MenuDressUpIconLoadsDressUp()
 	{
-		Play.Scene("IckyWorldMenu", "tap Icon2_DressUp", "wait 6");
+		Play.Start("IckyWorldMenu");
+		Billing.SetPurchased("k_IckyWorld_DressUp");
+		Play.Do("tap Icon2_DressUp", "wait 6");
 		Assert.Contains("scene: LoadingScreen", Host.Output);
 		Assert.Contains("scene: ICC_Scene", Host.Output);
 		Assert.Equal((int)AGGameIndex.k_IckyWorld_DressUp, AGGameState.currentGameIndex);

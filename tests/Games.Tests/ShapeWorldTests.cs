@@ -85,11 +85,15 @@ public class ShapeWorldTests
 	[Fact]
 	public void WorldMenuIconsStartShapeBuildingAndDrawingShapes()
 	{
-		Play.Scene("ShapeWorldMenu", "tap Icon1", "wait 6");
+		Play.Start("ShapeWorldMenu");
+		Billing.SetPurchased("k_ShapeWorld_ShapeBuilding");
+		Play.Do("tap Icon1", "wait 6");
 		Assert.Equal((int)AGGameIndex.k_ShapeWorld_ShapeBuilding, AGGameState.currentGameIndex);
 		Assert.Contains("scene: SHW_Scene", Host.Output);
 
-		Play.Scene("ShapeWorldMenu", "tap Icon2", "wait 6");
+		Play.Start("ShapeWorldMenu");
+		Billing.SetPurchased("k_ShapeWorld_DrawingShapes");
+		Play.Do("tap Icon2", "wait 6");
 		Assert.Equal((int)AGGameIndex.k_ShapeWorld_DrawingShapes, AGGameState.currentGameIndex);
 		Assert.Contains("scene: SHW_DrawingShapes", Host.Output);
 	}

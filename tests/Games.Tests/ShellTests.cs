@@ -174,6 +174,27 @@ public class ShellTests
 		Assert.Contains("scene: FW_SOQ", output);
 	}
 
+	// Starting a game never makes it free: unpaid Shape Building is passed over to the app's own game; Sense of Balance
+	// (no scene in the host) too, after one loading screen; once the app expires, even its own game started goes home.
+	[Fact]
+	public void WorldMenuStartsNoUnpaidGame()
+	{
+		var output = Play.Scene("ShapeWorldMenu", "tap Icon1", "wait 1");
+		Assert.DoesNotContain("scene: SHW_Scene", output);
+		Assert.Contains("scene: FW_SOQ", output);
+
+		output = Play.Scene("ShapeWorldMenu", "tap Icon3", "wait 2");
+		Assert.Single(output, "scene: LoadingScreen");
+		Assert.Equal("FW_SOQ", Application.loadedLevelName);
+
+		AGGameSeparate.SaveStartingDate();
+		PlayerPrefs.SetInt("AGStartYear", DateTime.Now.Year - 2);
+		AGGameSeparate.CheckIfExpired();
+		AGGameState.startGame(AGGameIndex.k_FishWorld_SenseofQuantity);
+		Play.Do("wait 1");
+		Assert.Equal("HomeScreen", Application.loadedLevelName);
+	}
+
 	// Job 5: the storybook loading screen copies the built-in book videos to persistentDataPath, then opens the reader.
 	[Fact]
 	public void StoryBookLoadingCopiesVideosAndOpensReader()

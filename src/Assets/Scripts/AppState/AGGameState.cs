@@ -23,7 +23,7 @@ public static class AGGameState
 
 	const int DEFAULT_TEACHER_TAB_FREQUENCY = 5;
 
-	// The game being played (an AGGameIndex as int); startGame keeps AGGameSeparate.currentGameIndex, which LoadingScreens reads, the same.
+	// The game being played (an AGGameIndex as int), which LoadingScreens loads; AGGameSeparate.currentGameIndex stays the app's own game.
 	public static int currentGameIndex = (int)AGGameSeparate.currentGameIndex;
 	public static AGBookIndex currentBookIndex = AGGameSeparate.currentBookIndex;
 	// The book's video file name without ".mp4".
@@ -36,7 +36,6 @@ public static class AGGameState
 
 	public static void startGame(AGGameIndex gameIndex)
 	{
-		AGGameSeparate.currentGameIndex = gameIndex;
 		currentGameIndex = (int)gameIndex;
 		Application.LoadLevel(LOADING_SCENE);
 	}
@@ -118,7 +117,7 @@ public static class AGGameState
 		return isSubscribed() == AGAccountStatus.AGAccountStatusSubscribed || Billing.IsPurchased(purchaseId);
 	}
 
-	// A game's purchase id is its AGGameIndex name; the app's own current game is free.
+	// A game's purchase id is its AGGameIndex name; the app's own game is free until the app expires (GameTimeExpired clears it).
 	public static bool isGamePurchased(AGGameIndex gameIndex)
 	{
 		return gameIndex == AGGameSeparate.currentGameIndex || isGamePurchased(gameIndex.ToString());

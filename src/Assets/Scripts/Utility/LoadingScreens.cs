@@ -96,12 +96,6 @@ public class LoadingScreens : MonoBehaviour
 
         createLoadingScreensDictionary();
 
-        if ((int)AGGameState.currentGameIndex != (int)AGGameSeparate.currentGameIndex)
-        {
-            AGGameState.currentGameIndex = (int)AGGameSeparate.currentGameIndex;
-        }
-
-
         sceneToLoad = gameSceneToLoad((AGGameIndex)AGGameState.currentGameIndex);
 
         copyingCompleted = false;
@@ -412,7 +406,7 @@ public class LoadingScreens : MonoBehaviour
 
     void CopyIntroVideo(string fileName)
     {
-        if (AGGameSeparate.currentGameIndex == AGGameIndex.k_Icky_BrushTime)
+        if ((AGGameIndex)AGGameState.currentGameIndex == AGGameIndex.k_Icky_BrushTime)
         {
             string fileToRead = fileName;
 
