@@ -29,11 +29,17 @@ public class ShellTests
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
-	// Job 1: offline, the splash checks expiry (first run: start date saved), plays the logo video, then the home screen.
-	[Fact]
-	public void SplashChecksExpiryPlaysLogoAndGoesHome()
+	// Job 1: offline, or with the config server answering 404, the splash checks expiry (first run: start date saved),
+	// plays the logo video, then the home screen.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void SplashChecksExpiryPlaysLogoAndGoesHome(bool serverError)
 	{
+		if (serverError)
+			Serve("index.html", "");
 		var output = Play.Scene("SplashScreen", "wait 4");
+		Offline();
 
 		Assert.Equal(DateTime.Now.Year, PlayerPrefs.GetInt("AGStartYear"));
 		int video = output.FindIndex(l => l.StartsWith("video: ") && l.EndsWith("logo_animation.mp4"));

@@ -65,7 +65,10 @@ public class SplashScreenController : MonoBehaviour
 			yield return www;
 			if (!string.IsNullOrEmpty(www.error))
 			{
-				throw new System.Exception("WWW download had an error:" + www.error);
+				Debug.Log("WWW download had an error:" + www.error);
+				AGGameSeparate.CheckIfExpired();
+				Invoke("LoadSplashScreenVideo", 0.1f);
+				yield break;
 			}
 			
 			string json = www.data;
