@@ -74,9 +74,19 @@ public static partial class Scenes
 		home.studyTime = Label("StudyTime", sideMenu.transform, -462f, 60f);
 		home.introSource = camera.AddComponent<AudioSource>();
 		home.introSource.clip = Resources.Load<AudioClip>("HomeScreenNew/Sounds/home_screen_intro");
+		// the rows' vertical scroll view: from the top left of the rows down to the subscription bar
+		GameObject rows = new GameObject("WorldRows");
+		GameObject rowContainer = new GameObject("RowContainer");
+		rowContainer.transform.parent = rows.transform;
+		rows.transform.position = new Vector3(-412f, 324f, 0f);
+		home.worldRowsScrollView = rows.AddComponent<AGScrollView>();
+		home.worldRowsScrollView.scrollerSize = new Vector2(924f, 648f);
+		home.worldRowsScrollView.contentPivot = AGScrollViewContentPivot.AGScrollViewContentTopLeft;
+		home.worldRowsScrollView.contentGameObject = rowContainer;
 		GameObject bar = Part("SubscriptionBar", null, 50f, -354f, Vector2.zero);
 		AGHSSubscriptionBar subscriptionBar = bar.AddComponent<AGHSSubscriptionBar>();
-		subscriptionBar.infoButton = Part("InfoButton", bar.transform, 300f, 0f, new Vector2(60f, 60f));
+		// in the side column, above SubButton: the rows' icons scroll over the rest of the bar
+		subscriptionBar.infoButton = Part("InfoButton", bar.transform, -512f, 84f, new Vector2(60f, 60f));
 		subscriptionBar.enrollmentStatusText = Label("EnrollmentStatus", bar.transform, 0f, 0f);
 		Part("SubButton", null, -462f, -354f, new Vector2(80f, 60f)).AddComponent<AGHSSubButton>();
 	}

@@ -142,6 +142,22 @@ public class ShellTests
 		Assert.DoesNotContain(output, l => l.StartsWith("scene: "));
 	}
 
+	// The rows scroll vertically: a drag up brings Circus World's row from below the screen onto it; the subscription
+	// bar's info button, clear of the rows' icons, asks the store.
+	[Fact]
+	public void HomeScreenDragBringsCircusWorldOnScreenAndInfoButtonAsksTheStore()
+	{
+		Play.Start("HomeScreen");
+		Transform circus = Play.Find("Circus World").transform;
+		Assert.True(circus.position.y < -384f);
+
+		var output = Play.Do("drag " + JungleWorldFirstIcon + " -312 -96", "wait 1", "tap InfoButton");
+
+		Assert.InRange(circus.position.y - AGHSContants.ICON_HEIGHT, -384f, 384f);
+		Assert.Contains("billing: subscription offered (store stand-in: not bought)", output);
+		Assert.DoesNotContain(output, l => l.StartsWith("Subscription popup") || l.StartsWith("scene: "));
+	}
+
 	[Fact]
 	public void HomeScreenHoldingHomeButtonOpensDashboard()
 	{

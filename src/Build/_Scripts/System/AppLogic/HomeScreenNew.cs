@@ -14,6 +14,7 @@ public class HomeScreenNew : MonoBehaviour
     public GameObject sideMenu;
     public GameObject sideMenuBg;
     public AudioSource introSource;
+    public AGScrollView worldRowsScrollView;
     private bool dashBoardInvoked;
     private bool downOnDashboard;
 
@@ -49,7 +50,8 @@ public class HomeScreenNew : MonoBehaviour
         }
     }
 
-    // The worlds' rows of game/book/video icons, from the shipped results file, the current world's row first.
+    // The worlds' rows of game/book/video icons, from the shipped results file, the current world's row first,
+    // in the vertical scroll view (at the first row's top left), so that a drag brings each row on screen.
     private void loadWorldRows()
     {
         Hashtable results = (Resources.Load("HomeScreenNew/WorldRows") as TextAsset).text.hashtableFromJson();
@@ -60,8 +62,11 @@ public class HomeScreenNew : MonoBehaviour
             GameObject row = Instantiate(Resources.Load("HomeScreenNew/Prefabs/AGWorldRow")) as GameObject;
             row.name = (string)table["worldName"];
             row.transform.position = new Vector3(-412f + AGUtility.DeviceWidthOffset(), 284f - i * (AGHSContants.ICON_HEIGHT + 40f), 0f);
+            row.transform.parent = this.worldRowsScrollView.contentGameObject.transform;
             row.GetComponent<AGHSWorldRow>().InitializeWithWorldTable(table);
         }
+        this.worldRowsScrollView.contentSize = new Vector2(this.worldRowsScrollView.scrollerSize.x, rows.Count * (AGHSContants.ICON_HEIGHT + 40f));
+        this.worldRowsScrollView.setUpScrollView();
     }
 
     private void playIntroSound()

@@ -134,8 +134,8 @@ public class AGScrollView : MonoBehaviour {
 			if(downFingerTable.ContainsKey(fingerIndex))
 			{
 				Vector2 dragStartPos = downFingerTable[fingerIndex];
-				float angleX = startPos.x - dragStartPos.x;
-				float angleY = startPos.y - dragStartPos.y;
+				float angleX = fingerPos.x - dragStartPos.x;
+				float angleY = fingerPos.y - dragStartPos.y;
 				float dragAngle = Mathf.Atan2(angleY, angleX);
 
 				if(!IsMovementAngleAcceptalbe(dragAngle))
