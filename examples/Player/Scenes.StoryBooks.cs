@@ -61,6 +61,9 @@ public static partial class Scenes
 
 		GameObject camera = StoryBooksCamera();
 		camera.AddComponent("AGMediaPlayer");
+		AGTopMenuStoryBooks topMenu = camera.AddComponent<AGTopMenuStoryBooks>();
+		topMenu.homeButton = StoryBooksPart("HomeButton", Vector2.one);
+		topMenu.homeButton.transform.position = new Vector3(0f, 0f, -100f);
 		SB_GameController game = camera.AddComponent<SB_GameController>();
 		game.nickNack = StoryBooksPart("NickNack", Vector2.zero);
 		game.nickNack.AddComponent<BoxCollider>();

@@ -31,6 +31,27 @@ public class StoryBookTests
 		Assert.DoesNotContain(Host.Output, l => l.StartsWith("exception:"));
 	}
 
+	// Bought, the Sing-Along starts through the loading screen, which copies its video (ABCSong.mp4) where the game plays it from.
+	[Fact]
+	public void SingAlongSongPlaysItsVideoCopiedByTheLoadingScreen()
+	{
+		Play.Start("HomeScreen");
+		Billing.SetPurchased("k_CircusWorld_ReadingFromLeftToRight");
+		AGGameState.startGame(AGGameIndex.k_CircusWorld_ReadingFromLeftToRight);
+		Play.Do("wait 1");
+
+		Assert.True(DownloadUtility.doesFileExist(SAS_Constants.STORY_TO_PLAY));
+		Assert.Contains("video: file://" + Application.persistentDataPath + "/ABCSong.mp4", Host.Output);
+	}
+
+	// The reader's top menu: its home button, or Escape, goes home.
+	[Fact]
+	public void StoryBookHomeButtonOrEscapeGoesHome()
+	{
+		Assert.Contains("scene: HomeScreen", Play.Scene("AGMediaPlayerScene", "wait 1", "tap HomeButton"));
+		Assert.Contains("scene: HomeScreen", Play.Scene("AGMediaPlayerScene", "wait 1", "key Escape"));
+	}
+
 	// Storybook: the intro video (122 frames) and the book's intro page end by 7 s; page 1 waits for NickNack.
 	[Fact]
 	public void StoryBookDragOnAStoryPageReadsItsVoiceOverAndTurnsThePage()

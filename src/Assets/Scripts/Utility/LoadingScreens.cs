@@ -99,7 +99,7 @@ public class LoadingScreens : MonoBehaviour
         sceneToLoad = gameSceneToLoad((AGGameIndex)AGGameState.currentGameIndex);
 
         copyingCompleted = false;
-        CopyIntroVideo("IckyBrushGame.mp4");
+        CopyIntroVideo((AGGameIndex)AGGameState.currentGameIndex == AGGameIndex.k_CircusWorld_ReadingFromLeftToRight ? SAS_Constants.STORY_TO_PLAY : "IckyBrushGame.mp4");
         LoadLocalGame.UnLoadCurrentGame();
         yield return Resources.UnloadUnusedAssets();
 
@@ -406,7 +406,7 @@ public class LoadingScreens : MonoBehaviour
 
     void CopyIntroVideo(string fileName)
     {
-        if ((AGGameIndex)AGGameState.currentGameIndex == AGGameIndex.k_Icky_BrushTime)
+        if ((AGGameIndex)AGGameState.currentGameIndex == AGGameIndex.k_Icky_BrushTime || (AGGameIndex)AGGameState.currentGameIndex == AGGameIndex.k_CircusWorld_ReadingFromLeftToRight)
         {
             string fileToRead = fileName;
 

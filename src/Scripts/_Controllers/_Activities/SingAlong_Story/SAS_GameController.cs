@@ -58,7 +58,7 @@ public class SAS_GameController : MonoBehaviour {
         mediaPlayer = Camera.main.GetComponent<SAS_MediaPlayer>();
         mediaPlayer.InitMediaPlayer(SAS_Utils.VIDEO_WIDTH, SAS_Utils.VIDEO_HEIGHT);
 
-        string fileName = DownloadUtility.getFileNameForGame(AGGameIndex.k_CircusWorld_ReadingFromLeftToRight);
+        string fileName = SAS_Constants.STORY_TO_PLAY.Replace(".mp4", string.Empty);
         mediaPlayer.LoadVideoByName("file://" + Application.persistentDataPath + "/" + fileName + ".mp4");
         #endregion
 
