@@ -162,6 +162,11 @@ public static partial class Scenes
 	static void StoryBookDownload()
 	{
 		RegisterCommonPrefabs();
+		// Opened straight (not after a book was chosen, which names it): the home screen's first book to download.
+		if (AGGameState.currentBookName == null) {
+			AGGameState.currentBookIndex = AGBookIndex.k_Book_IckysLamb;
+			AGGameState.currentBookName = "icky_had_a_lamb";
+		}
 		ShellCamera().AddComponent<StoryBookDownload>();
 	}
 

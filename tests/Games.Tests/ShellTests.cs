@@ -229,17 +229,18 @@ public class ShellTests
 		Assert.Contains("scene: AGMediaPlayerScene", output);
 	}
 
+	// Opened straight, the download scene fetches the home screen's first book to download, which the reader then reads.
 	[Fact]
-	public void StoryBookDownloadFetchesBookThenOpensReader()
+	public void StoryBookDownloadFetchesBookThenReaderReadsIt()
 	{
-		Play.Fresh();
 		Serve("downloads/icky_had_a_lamb.mp4", "video");
-		AGGameState.currentBookName = "icky_had_a_lamb";
 		try {
-			var output = Play.Scene("StoryBookDownload", "wait 0.5");
+			var output = Play.Scene("StoryBookDownload", "wait 7.5", "drag NickNack -200 -347", "wait 4");
 
 			Assert.True(DownloadUtility.isBookDownloaded(AGBookIndex.k_Book_IckysLamb));
 			Assert.Contains("scene: AGMediaPlayerScene", output);
+			Assert.Contains("sound: icky_had_a_lamb_voiceover", output);
+			NoExceptions(output);
 		} finally {
 			Offline();
 		}
