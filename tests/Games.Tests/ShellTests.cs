@@ -197,7 +197,8 @@ public class ShellTests
 	}
 
 	// Starting a game never makes it free: unpaid Shape Building is passed over to the app's own game; Sense of Balance
-	// (no scene in the host) too, after one loading screen; once the app expires, even its own game started goes home.
+	// (no scene in the host) too, after one loading screen. Once the app expires, its own game started is passed over too,
+	// to a bought Sense of Balance, whose scene can't load: the home screen follows, not the same game again.
 	[Fact]
 	public void WorldMenuStartsNoUnpaidGame()
 	{
@@ -212,8 +213,11 @@ public class ShellTests
 		AGGameSeparate.SaveStartingDate();
 		PlayerPrefs.SetInt("AGStartYear", DateTime.Now.Year - 2);
 		AGGameSeparate.CheckIfExpired();
+		Billing.SetPurchased("k_ShapeWorld_SenseOfBalance");
+		int before = output.Count;
 		AGGameState.startGame(AGGameIndex.k_FishWorld_SenseofQuantity);
-		Play.Do("wait 1");
+		Play.Do("wait 2");
+		Assert.Single(output.Skip(before), "scene: LoadingScreen");
 		Assert.Equal("HomeScreen", Application.loadedLevelName);
 	}
 

@@ -49,8 +49,8 @@ public static class AGGameState
 	}
 
 	// The next game after this one, as the loading screen picks it: the next index, past 40 back to the first game,
-	// skipping activities and games not purchased or not downloaded (a whole round comes back to this game);
-	// with none at all, the home screen.
+	// skipping activities and games not purchased or not downloaded, never this game again (its scene may be the one
+	// that could not load); with none, the home screen.
 	public static void loadNextGameInLoop(AGGameIndex gameIndex)
 	{
 		AGGameIndex nextGame = gameIndex;
@@ -59,7 +59,7 @@ public static class AGGameState
 			if ((int)nextGame >= (int)AGGameIndex.K_GamesEnd || (int)nextGame < 0)
 				nextGame = AGGameIndex.k_NamingFruits;
 
-			if (!isActivityGame(nextGame) && isGamePurchased(nextGame) && DownloadUtility.isGameDownloaded(nextGame)) {
+			if (nextGame != gameIndex && !isActivityGame(nextGame) && isGamePurchased(nextGame) && DownloadUtility.isGameDownloaded(nextGame)) {
 				startGame(nextGame);
 				return;
 			}
