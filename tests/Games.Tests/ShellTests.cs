@@ -29,11 +29,17 @@ public class ShellTests
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
-	// Job 1: offline, the splash checks expiry (first run: start date saved), plays the logo video, then the home screen.
-	[Fact]
-	public void SplashChecksExpiryPlaysLogoAndGoesHome()
+	// Job 1: offline, or with the config server answering 404, the splash checks expiry (first run: start date saved),
+	// plays the logo video, then the home screen.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void SplashChecksExpiryPlaysLogoAndGoesHome(bool serverError)
 	{
+		if (serverError)
+			Serve("index.html", "");
 		var output = Play.Scene("SplashScreen", "wait 4");
+		Offline();
 
 		Assert.Equal(DateTime.Now.Year, PlayerPrefs.GetInt("AGStartYear"));
 		int video = output.FindIndex(l => l.StartsWith("video: ") && l.EndsWith("logo_animation.mp4"));
@@ -136,6 +142,22 @@ public class ShellTests
 		Assert.DoesNotContain(output, l => l.StartsWith("scene: "));
 	}
 
+	// The rows scroll vertically: a drag up brings Circus World's row from below the screen onto it; the subscription
+	// bar's info button, clear of the rows' icons, asks the store.
+	[Fact]
+	public void HomeScreenDragBringsCircusWorldOnScreenAndInfoButtonAsksTheStore()
+	{
+		Play.Start("HomeScreen");
+		Transform circus = Play.Find("Circus World").transform;
+		Assert.True(circus.position.y < -384f);
+
+		var output = Play.Do("drag " + JungleWorldFirstIcon + " -312 -96", "wait 1", "tap InfoButton");
+
+		Assert.InRange(circus.position.y - AGHSContants.ICON_HEIGHT, -384f, 384f);
+		Assert.Contains("billing: subscription offered (store stand-in: not bought)", output);
+		Assert.DoesNotContain(output, l => l.StartsWith("Subscription popup") || l.StartsWith("scene: "));
+	}
+
 	[Fact]
 	public void HomeScreenHoldingHomeButtonOpensDashboard()
 	{
@@ -174,6 +196,31 @@ public class ShellTests
 		Assert.Contains("scene: FW_SOQ", output);
 	}
 
+	// Starting a game never makes it free: unpaid Shape Building is passed over to the app's own game; Sense of Balance
+	// (no scene in the host) too, after one loading screen. Once the app expires, its own game started is passed over too,
+	// to a bought Sense of Balance, whose scene can't load: the home screen follows, not the same game again.
+	[Fact]
+	public void WorldMenuStartsNoUnpaidGame()
+	{
+		var output = Play.Scene("ShapeWorldMenu", "tap Icon1", "wait 1");
+		Assert.DoesNotContain("scene: SHW_Scene", output);
+		Assert.Contains("scene: FW_SOQ", output);
+
+		output = Play.Scene("ShapeWorldMenu", "tap Icon3", "wait 2");
+		Assert.Single(output, "scene: LoadingScreen");
+		Assert.Equal("FW_SOQ", Application.loadedLevelName);
+
+		AGGameSeparate.SaveStartingDate();
+		PlayerPrefs.SetInt("AGStartYear", DateTime.Now.Year - 2);
+		AGGameSeparate.CheckIfExpired();
+		Billing.SetPurchased("k_ShapeWorld_SenseOfBalance");
+		int before = output.Count;
+		AGGameState.startGame(AGGameIndex.k_FishWorld_SenseofQuantity);
+		Play.Do("wait 2");
+		Assert.Single(output.Skip(before), "scene: LoadingScreen");
+		Assert.Equal("HomeScreen", Application.loadedLevelName);
+	}
+
 	// Job 5: the storybook loading screen copies the built-in book videos to persistentDataPath, then opens the reader.
 	[Fact]
 	public void StoryBookLoadingCopiesVideosAndOpensReader()
@@ -186,17 +233,18 @@ public class ShellTests
 		Assert.Contains("scene: AGMediaPlayerScene", output);
 	}
 
+	// Opened straight, the download scene fetches the home screen's first book to download, which the reader then reads.
 	[Fact]
-	public void StoryBookDownloadFetchesBookThenOpensReader()
+	public void StoryBookDownloadFetchesBookThenReaderReadsIt()
 	{
-		Play.Fresh();
 		Serve("downloads/icky_had_a_lamb.mp4", "video");
-		AGGameState.currentBookName = "icky_had_a_lamb";
 		try {
-			var output = Play.Scene("StoryBookDownload", "wait 0.5");
+			var output = Play.Scene("StoryBookDownload", "wait 7.5", "drag NickNack -200 -347", "wait 4");
 
 			Assert.True(DownloadUtility.isBookDownloaded(AGBookIndex.k_Book_IckysLamb));
 			Assert.Contains("scene: AGMediaPlayerScene", output);
+			Assert.Contains("sound: icky_had_a_lamb_voiceover", output);
+			NoExceptions(output);
 		} finally {
 			Offline();
 		}

@@ -23,7 +23,7 @@ public static class AGGameState
 
 	const int DEFAULT_TEACHER_TAB_FREQUENCY = 5;
 
-	// The game being played (an AGGameIndex as int); startGame keeps AGGameSeparate.currentGameIndex, which LoadingScreens reads, the same.
+	// The game being played (an AGGameIndex as int), which LoadingScreens loads; AGGameSeparate.currentGameIndex stays the app's own game.
 	public static int currentGameIndex = (int)AGGameSeparate.currentGameIndex;
 	public static AGBookIndex currentBookIndex = AGGameSeparate.currentBookIndex;
 	// The book's video file name without ".mp4".
@@ -36,7 +36,6 @@ public static class AGGameState
 
 	public static void startGame(AGGameIndex gameIndex)
 	{
-		AGGameSeparate.currentGameIndex = gameIndex;
 		currentGameIndex = (int)gameIndex;
 		Application.LoadLevel(LOADING_SCENE);
 	}
@@ -50,8 +49,8 @@ public static class AGGameState
 	}
 
 	// The next game after this one, as the loading screen picks it: the next index, past 40 back to the first game,
-	// skipping activities and games not purchased or not downloaded (a whole round comes back to this game);
-	// with none at all, the home screen.
+	// skipping activities and games not purchased or not downloaded, never this game again (its scene may be the one
+	// that could not load); with none, the home screen.
 	public static void loadNextGameInLoop(AGGameIndex gameIndex)
 	{
 		AGGameIndex nextGame = gameIndex;
@@ -60,7 +59,7 @@ public static class AGGameState
 			if ((int)nextGame >= (int)AGGameIndex.K_GamesEnd || (int)nextGame < 0)
 				nextGame = AGGameIndex.k_NamingFruits;
 
-			if (!isActivityGame(nextGame) && isGamePurchased(nextGame) && DownloadUtility.isGameDownloaded(nextGame)) {
+			if (nextGame != gameIndex && !isActivityGame(nextGame) && isGamePurchased(nextGame) && DownloadUtility.isGameDownloaded(nextGame)) {
 				startGame(nextGame);
 				return;
 			}
@@ -118,7 +117,7 @@ public static class AGGameState
 		return isSubscribed() == AGAccountStatus.AGAccountStatusSubscribed || Billing.IsPurchased(purchaseId);
 	}
 
-	// A game's purchase id is its AGGameIndex name; the app's own current game is free.
+	// A game's purchase id is its AGGameIndex name; the app's own game is free until the app expires (GameTimeExpired clears it).
 	public static bool isGamePurchased(AGGameIndex gameIndex)
 	{
 		return gameIndex == AGGameSeparate.currentGameIndex || isGamePurchased(gameIndex.ToString());

@@ -96,16 +96,10 @@ public class LoadingScreens : MonoBehaviour
 
         createLoadingScreensDictionary();
 
-        if ((int)AGGameState.currentGameIndex != (int)AGGameSeparate.currentGameIndex)
-        {
-            AGGameState.currentGameIndex = (int)AGGameSeparate.currentGameIndex;
-        }
-
-
         sceneToLoad = gameSceneToLoad((AGGameIndex)AGGameState.currentGameIndex);
 
         copyingCompleted = false;
-        CopyIntroVideo("IckyBrushGame.mp4");
+        CopyIntroVideo((AGGameIndex)AGGameState.currentGameIndex == AGGameIndex.k_CircusWorld_ReadingFromLeftToRight ? SAS_Constants.STORY_TO_PLAY : "IckyBrushGame.mp4");
         LoadLocalGame.UnLoadCurrentGame();
         yield return Resources.UnloadUnusedAssets();
 
@@ -412,7 +406,7 @@ public class LoadingScreens : MonoBehaviour
 
     void CopyIntroVideo(string fileName)
     {
-        if (AGGameSeparate.currentGameIndex == AGGameIndex.k_Icky_BrushTime)
+        if ((AGGameIndex)AGGameState.currentGameIndex == AGGameIndex.k_Icky_BrushTime || (AGGameIndex)AGGameState.currentGameIndex == AGGameIndex.k_CircusWorld_ReadingFromLeftToRight)
         {
             string fileToRead = fileName;
 
