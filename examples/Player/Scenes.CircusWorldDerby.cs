@@ -133,7 +133,8 @@ public static partial class Scenes
 		entrance.transform.position = new Vector3(-6.35f, 10.5f, 0f);
 
 		// the clock: counts down once the car is driven (starts disabled)
-		GameObject timer = DerbyPart(null, "Timer", new Vector3(-10f, 7.5f, -1f));
+		GameObject timer = new GameObject("Timer");
+		timer.transform.localPosition = new Vector3(-10f, 7.5f, -1f);
 		timer.AddComponent<SpriteRenderer>();
 		GameObject countDown = DerbyPart(timer, "CountDown", Vector3.zero);
 		CW_BC_Timer clock = timer.AddComponent<CW_BC_Timer>();
