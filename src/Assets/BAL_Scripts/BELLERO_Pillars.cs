@@ -26,7 +26,7 @@ public class BELLERO_Pillars : MonoBehaviour {
 	
 	void Update()
 	{
-		if(!isDragging)
+		if(!isDragging && iTween.Count(gameObject) == 0)
 		{
 			setPillarPosition();
 		}
@@ -67,6 +67,7 @@ public class BELLERO_Pillars : MonoBehaviour {
 
 	public void startFloatingPillar()
 	{
+		setPillarPosition();
 		moveDownPillars(gameObject);
 	}
 	
