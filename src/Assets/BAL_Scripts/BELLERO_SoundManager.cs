@@ -89,6 +89,7 @@ public class BELLERO_SoundManager : MonoBehaviour {
 		
 		soundMng.sfx_Source.clip = _clip;
 		yield return new WaitForSeconds(delay);
+		soundMng.sfx_Source.clip = _clip;
 		soundMng.sfx_Source.Play();
 	}
 	
