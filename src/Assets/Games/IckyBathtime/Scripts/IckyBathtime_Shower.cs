@@ -175,13 +175,13 @@ public class IckyBathtime_Shower : MonoBehaviour {
 		iTween.MoveTo(showerHead, iTween.Hash(
 			"position", showerHeadPos,
 			"time", moveTime,
-			"islocal", true,
+			"islocal", false,
 			"easetype", iTween.EaseType.easeInSine));
 		
 		iTween.MoveTo(showerPipe, iTween.Hash(
 			"position", showerPipePos,
 			"time", moveTime,
-			"islocal", true,
+			"islocal", false,
 			"easetype", iTween.EaseType.easeInSine));	
 	}
 	//move sceen object into screen
