@@ -44,7 +44,7 @@ public class IckyBathtime_SoundManager : MonoBehaviour {
 		if(clips != null && clips.Count > 0){
 			a_Source.clip = null;
 			a_Source.Stop();
-			currentClips = clips;
+			currentClips = new List<AudioClip>(clips);
 		}
 	}
 	
