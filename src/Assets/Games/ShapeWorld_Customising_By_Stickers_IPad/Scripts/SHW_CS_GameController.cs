@@ -1178,6 +1178,10 @@ public class SHW_CS_GameController : MonoBehaviour
 	void FingerGestures_OnFingerDragEnd (int fingerIndex, Vector2 fingerPos)
 	{
 		if (!isTouchEnabled) {
+			if (dragFingerIndex == fingerIndex) {
+				dragFingerIndex = -1;
+				draggedObj = null;
+			}
 			return;
 		}
 		
