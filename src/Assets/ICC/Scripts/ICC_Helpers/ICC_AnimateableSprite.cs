@@ -98,8 +98,9 @@ public class ICC_AnimateableSprite : ICC_Sprite {
             }
             else
             {
+                ArrayList framesCopy = new ArrayList(framesInfo);
                 frames.RemoveRange(0,frames.Count);
-                frames = framesInfo;
+                frames = framesCopy;
             }
             
 
