@@ -276,7 +276,7 @@ public class ICC_Icky_Acc_Handler
 
     public void ChangeParentOfStationaryAccessories(bool changeParent) 
     {
-        foreach (ICC_Accessory accessory in currentAccessories)
+        foreach (ICC_Accessory accessory in currentAccessories.ToArray())
         {
             if (accessory.locationType.Equals("Location_Type_Left_Leg", System.StringComparison.OrdinalIgnoreCase) || 
                 accessory.locationType.Equals("Location_Type_Right_Leg", System.StringComparison.OrdinalIgnoreCase)) 
