@@ -139,7 +139,7 @@ public class JWSK_ResultScreen : MonoBehaviour {
         List<AudioClip> listOfClips = new List<AudioClip>();
 
         AudioClip yeah = LoadLocalGame.getAssetAccordingToAvailableResource("JWSK_SlingKing/Sounds/VoiceOvers/alien_win_1-1") as AudioClip;
-        if (numberOfStars>0 && numberOfStars <3)
+        if (numberOfStars <= 2)
         {
             AudioClip tryAgain = LoadLocalGame.getAssetAccordingToAvailableResource("JWSK_SlingKing/Sounds/VoiceOvers/all_wrong_2") as AudioClip;
             AudioClip yCanDoIt = LoadLocalGame.getAssetAccordingToAvailableResource("JWSK_SlingKing/Sounds/VoiceOvers/all_correct_7") as AudioClip;
