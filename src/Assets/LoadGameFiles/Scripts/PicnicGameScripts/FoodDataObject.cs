@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 using UnityEngine;
 
@@ -38,7 +39,7 @@ public class FoodDataObject
 				{
 						crumsType = 3;
 				}
-				sauceScale = float.Parse(((string)foodData ["sauceScale"]));
+				sauceScale = float.Parse(((string)foodData ["sauceScale"]), CultureInfo.InvariantCulture);
 				string sauceLocationString = ((string)foodData["sauceLocation"]);
 		
 
@@ -49,8 +50,8 @@ public class FoodDataObject
 				string cleanSauceLocationString = sauceLocationString.Replace("{", string.Empty);
 				cleanSauceLocationString = cleanSauceLocationString.Replace("}", string.Empty);
 				string[] sauceLocationArray = cleanSauceLocationString.Split(',');
-				float sauceLocationX = float.Parse(sauceLocationArray[0]);
-				float sauceLocationY = float.Parse(sauceLocationArray[1]);
+				float sauceLocationX = float.Parse(sauceLocationArray[0], CultureInfo.InvariantCulture);
+				float sauceLocationY = float.Parse(sauceLocationArray[1], CultureInfo.InvariantCulture);
 				sauceLocation = new Vector3(sauceLocationX / 80f, sauceLocationY / 80f, 0);
 
 		}
