@@ -256,7 +256,8 @@ public class SK_Monster : MonoBehaviour
 			monsters[4].renderer.material.color = new Color(GetAsFloat(colors[0])/255.0f,GetAsFloat(colors[1])/255.0f, GetAsFloat(colors[2])/255.0f, 255.0f);
 			monsters[5].renderer.material.color = new Color(GetAsFloat(colors[0])/255.0f,GetAsFloat(colors[1])/255.0f, GetAsFloat(colors[2])/255.0f, 255.0f);
 			monsters[6].renderer.material.color = new Color(GetAsFloat(colors[0])/255.0f,GetAsFloat(colors[1])/255.0f, GetAsFloat(colors[2])/255.0f, 255.0f);
-			monsters[10].renderer.material.color = new Color(GetAsFloat(colors[0])/255.0f,GetAsFloat(colors[1])/255.0f, GetAsFloat(colors[2])/255.0f, 255.0f);
+			if(monsters.Count > 10)
+				monsters[10].renderer.material.color = new Color(GetAsFloat(colors[0])/255.0f,GetAsFloat(colors[1])/255.0f, GetAsFloat(colors[2])/255.0f, 255.0f);
 		}else if(category.Equals("Colors") || category.Equals("Alphabets"))
 		{
 			monsters[3].renderer.material.color = new Color(GetAsFloat(colors[0])/255.0f,GetAsFloat(colors[1])/255.0f, GetAsFloat(colors[2])/255.0f, 1.0f);
