@@ -296,7 +296,7 @@ public class PicnicEventHandler  {
 						if(containersAndQuestionsDictionary[containerKeyy] is GameObject){
 							GameObject _container = (GameObject)containersAndQuestionsDictionary[containerKeyy];
 							PlateLayerScript platee = _container.GetComponent<PlateLayerScript>();
-							if(plate.plateIndexNumber == platee.plateIndexNumber){
+							if(platee != null && plate.plateIndexNumber == platee.plateIndexNumber){
 								notFoundContainer = false;
 								break;
 							}
@@ -504,7 +504,7 @@ public class PicnicEventHandler  {
 					}
 				}					
 			}
-			parallelFoodDictionary.Add(foodDataObject.foodType,numberOfParallelFoodCount);
+			parallelFoodDictionary[foodDataObject.foodType] = numberOfParallelFoodCount;
 		}
 
 		foodToUse = 0;
@@ -534,7 +534,7 @@ public class PicnicEventHandler  {
 				int q = 0;
 				foreach (Hashtable parallelQuestionDictionary in parallelBWQuestions) {
 					GameObject containerQuestionParallel = getContainer(eventDict,parallelQuestionDictionary,true);
-					FoodDataObject foodObj = getFood(eventDict,containerQuestionParallel,questionDict,true);			
+					FoodDataObject foodObj = getFood(eventDict,containerQuestionParallel,parallelQuestionDictionary,true);			
 					if(parallelQuestionDictionary.Contains("isSameFood") && foodToUse > 0 && (bool)parallelQuestionDictionary["isSameFood"])
 					{
 						foodObj = foodDataObject;
