@@ -127,7 +127,7 @@ public class CW_WESW_DataManager
 		
 		objectsToPlay = new ArrayList(4);
 		
-		if(randomCorrect == 0)
+		if(randomCorrect == 0 && wrongObjects.Count >= 2)
 		{
 			objectsToPlay.Add(correctObjects[0]);
 			objectsToPlay.Add(correctObjects[1]);
