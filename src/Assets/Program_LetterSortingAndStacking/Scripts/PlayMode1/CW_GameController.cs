@@ -787,7 +787,7 @@ public class CW_GameController : MonoBehaviour {
         while (generatedObjectsList.Count > 0) {
             GameObject gameObj = generatedObjectsList[0];
             if (selObjectDrag != null && selObjectDrag.transform.parent != null) {
-                if (selObjectDrag.transform.parent.gameObject.tag == "CW_Objects" && gameObj.name == selObjectDrag.transform.parent.gameObject.name) {
+                if (selObjectDrag.transform.parent.gameObject.tag == "CW_Objects" && gameObj == selObjectDrag.transform.parent.gameObject) {
                     if (generatedObjectsList.IndexOf(gameObj) == generatedObjectsList.Count - 1) {
                         break;
                     } else {
@@ -1052,6 +1052,7 @@ public class CW_GameController : MonoBehaviour {
                         objectsArray.Add(resName);
                         objectsArrayLetters.Add(repLetter);
                         objectsToPlay.Remove(obj);
+                        j--;
                         poi--;
                     }
                 }
