@@ -85,6 +85,7 @@ public class PicnicSoundManager : MonoBehaviour
 		if(clips != null && clips.Count > 0)
 		{
 			voiceOverSource.Stop();
+			voiceOverSource.clip = null;
 			currentClips = clips;
 		}
 	}
