@@ -136,7 +136,9 @@ public class SOA_DataHandler{
 	public void saveData(){
 
 		setCurrentLevelToCore();
-		coreManager.setResultDict(allCategoriesCoreData);
-		coreManager.saveManager();
+		if(coreManager != null && allCategoriesCoreData != null){
+			coreManager.setResultDict(allCategoriesCoreData);
+			coreManager.saveManager();
+		}
 	}
 }
