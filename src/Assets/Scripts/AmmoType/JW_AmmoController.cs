@@ -386,7 +386,7 @@ public class JW_AmmoController : MonoBehaviour {
 	
 	void FingerGesture_OnFingerDragEnd(int fingerIndex, Vector2 fingerPos)
 	{
-		if(draggingFingerIndex == -1)
+		if(draggingFingerIndex == -1 || draggingFingerIndex != fingerIndex)
 			return;
 		
 		if(selection == gameObject)
