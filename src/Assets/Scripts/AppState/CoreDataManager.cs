@@ -101,7 +101,7 @@ public class CoreDataManager
 	{
 		Hashtable toy = new Hashtable();
 		toy["sid"] = toyId;
-		toy["po"] = string.Format("{0},{1}", position.x, position.y);
+		toy["po"] = string.Format(CultureInfo.InvariantCulture, "{0},{1}", position.x, position.y);
 		toy["isFlipped"] = isFlip;
 		toys[toyId] = toy;
 		return toys;
