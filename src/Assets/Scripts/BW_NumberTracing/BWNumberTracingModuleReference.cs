@@ -808,12 +808,12 @@ public class BWTN_NumberTracing : MonoBehaviour
         }
 
         int maxNodePointsMatch = 0;
-        float distanceToNearestPoint = 0;
+        float distanceToNearestPoint = float.MaxValue;
         for (int index = lastIndexMatched; index < tracingPoints.Count; index++)
         {
             Vector3 node = (Vector3)tracingPoints[index];
             float distance = Vector3.Distance(_position, node);
-            if (distance > distanceToNearestPoint)
+            if (distance < distanceToNearestPoint)
             {
                 distanceToNearestPoint = distance;
                 maxNodePointsMatch = index;
