@@ -13,7 +13,8 @@ public class BWTN_Bee : MonoBehaviour
 
 	public void playYesAnimation()
 	{
-		iTween.Stop(gameObject);
+		CancelInvoke("stopAnimation");
+		stopAnimation();
 		iTween.PunchScale(gameObject, iTween.Hash("amount", transform.localScale * 0.2f, "time", 0.6f));
 	}
 
