@@ -414,7 +414,7 @@ public class BWPQuestion {
 				if (question.questionFoodType > 0 && randomQuantity * _food.foodUnitSize > 6) {
 					return null;
 				}
-				if (plate.getFoodQuantity() > 6) {
+				if (plate != null && plate.getFoodQuantity() > 6) {
 					return null;
 				}
 			}
