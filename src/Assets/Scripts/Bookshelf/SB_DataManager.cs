@@ -130,7 +130,7 @@ public class SB_DataManager {
     }
 
     private float ConvertStringToFloat(string val) {
-        return float.Parse(val); 
+        return float.Parse(val, System.Globalization.CultureInfo.InvariantCulture); 
     }
 
     private void SetOblooPosition() {
