@@ -214,6 +214,7 @@ public class SB_GameController : MonoBehaviour {
 
     private void MP_OnPause() {
         Debug.Log("=================== MP_OnPause ===================");
+        draggedFingerIndex = -1;
         EnableTouches();
         isPlaying = false;
         ShowUIButtons();
