@@ -68,7 +68,9 @@ public class AGGameSeparate
 		sortedRows.Add (row);
 		
 		_allRows.RemoveAt (index);
-		_allRows.RemoveAt (0);
+		if (index != 0) {
+			_allRows.RemoveAt (0);
+		}
 		sortedRows.AddRange (_allRows);
 
 		return sortedRows;
