@@ -193,7 +193,7 @@ public class FWOBM_MainLayer : MonoBehaviour
 			FWOBM_Bubble.totalNumberOfBubbleSets = _totalNumberOfBubbleSets;
 
 			_fishesInEachBubble = randomQuestionNumber * _totalNumberOfBubbleSets ;
-		}while(_fishesInEachBubble < DataInstance.MinNoOfFishes && _fishesInEachBubble > DataInstance.MaxNoOfFishes);
+		}while(_fishesInEachBubble < DataInstance.MinNoOfFishes || _fishesInEachBubble > DataInstance.MaxNoOfFishes);
 
 		ArrayList multiAllCombosForAskedNumber = BubbleMulitInst.FishCombinationRequired(randomQuestionNumber);
 
