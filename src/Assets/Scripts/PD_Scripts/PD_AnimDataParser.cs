@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 
 public class PD_AnimDataParser
@@ -61,9 +62,9 @@ public class PD_AnimDataParser
 			
 			foreach (Hashtable frameInfo in arrayOfAnimFrames) {
 				RU_FrameInfo info = new RU_FrameInfo ();
-				info.duration = float.Parse ((string)frameInfo ["duration"]);
-				info.scaleX = float.Parse ((string)frameInfo ["scaleX"]);
-				info.scaleY = float.Parse ((string)frameInfo ["scaleY"]);
+				info.duration = float.Parse ((string)frameInfo ["duration"], CultureInfo.InvariantCulture);
+				info.scaleX = float.Parse ((string)frameInfo ["scaleX"], CultureInfo.InvariantCulture);
+				info.scaleY = float.Parse ((string)frameInfo ["scaleY"], CultureInfo.InvariantCulture);
 				info.frameName = (string)frameInfo ["frame_name"];
 				info.spriteSheetName = (string)frameInfo ["ss_name"];
 				myArray.Add (info);
