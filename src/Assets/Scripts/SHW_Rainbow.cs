@@ -41,20 +41,25 @@ public class SHW_Rainbow : SampleBase {
 			{
 				audio.clip = rainbowDown;
 				iTween.MoveTo(rainBow2, iTween.Hash("position", rainbow2pos,"time",4f, "easetype", "linear","oncompletetarget",gameObject, "oncomplete","animationdone"));
-				iTween.MoveTo(rainBow1, iTween.Hash("position", transform.TransformPoint(Vector3.zero),"time",4f, "easetype", "linear","delay",4f));
+				iTween.MoveTo(rainBow1, iTween.Hash("position", transform.TransformPoint(Vector3.zero),"time",4f, "easetype", "linear","delay",4f,"oncompletetarget",gameObject, "oncomplete","animationfinished"));
 				_currentDownRaniBOW =  CurrentDownRainbow.RainBow2;
 			}
 			else
 			{
 				audio.clip = rainbowDown;
 				iTween.MoveTo(rainBow1, iTween.Hash("position", rainbow1pos,"time",4f, "easetype", "linear","oncompletetarget",gameObject, "oncomplete","animationdone"));
-				iTween.MoveTo(rainBow2, iTween.Hash("position", transform.TransformPoint(Vector3.zero),"time",4f, "easetype", "linear","delay",4f));
+				iTween.MoveTo(rainBow2, iTween.Hash("position", transform.TransformPoint(Vector3.zero),"time",4f, "easetype", "linear","delay",4f,"oncompletetarget",gameObject, "oncomplete","animationfinished"));
 				_currentDownRaniBOW =  CurrentDownRainbow.RainBow1;
 			}
 			
+			isAnimating = true;
 			audio.Play();
 		}
 		
+	}
+	private void animationfinished()
+	{
+		isAnimating = false;
 	}
 	public void animationdone()
 	{
