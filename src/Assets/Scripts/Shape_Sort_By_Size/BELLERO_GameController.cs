@@ -1129,7 +1129,7 @@ public class BELLERO_GameController : MonoBehaviour
 					}
 					else
 					{
-						no = maxPillarValue - 1 - i;
+						no = BELLERO_Constants.GetAsInt(questionArray[i]) - 1;
 					}
 
 					if(multiplierForSpacing_Y < 100)
