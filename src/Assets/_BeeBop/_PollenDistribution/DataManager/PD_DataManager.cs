@@ -377,6 +377,7 @@ public class PD_DataManager
 		
 		
 		ArrayList resultArray = new ArrayList();
+		int revisitCount = 0;
 		
 		do
 		{
@@ -399,7 +400,7 @@ public class PD_DataManager
 							//revisit calculation only once
 							--numberOfBeesMax;
 							
-							if (newNumberOfBeesMax == numberOfBeesMax)
+							if (newNumberOfBeesMax >= numberOfBeesMax)
 							{
 								numberOfBees = UnityEngine.Random.Range(newNumberOfBeesMax, numberOfBeesMax + 1);
 							}
@@ -416,7 +417,7 @@ public class PD_DataManager
 				}
 			}
 			
-		}while(resultArray.Count == 0);
+		}while(resultArray.Count == 0 && ++revisitCount < 2);
 		
 		if (resultArray.Count == 0)
 		{
