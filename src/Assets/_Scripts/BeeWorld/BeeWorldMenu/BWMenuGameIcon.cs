@@ -15,6 +15,12 @@ public class BWMenuGameIcon : MonoBehaviour
 	bool isDownloading;
 	DownloadGame downloadGame;
 	public AGGameIndex gameIndex = AGGameIndex.k_Beeworld_NumberSequence;
+	void OnEnable()
+	{
+		DownloadGame.downloadComplete	+=	OnDownloadComplete;
+		DownloadGame.downloadFailed		+=	OnDownloadFailed;
+	}
+	
 	void OnDisable()
 	{
 		DownloadGame.downloadComplete	-=	OnDownloadComplete;
@@ -24,8 +30,6 @@ public class BWMenuGameIcon : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		DownloadGame.downloadComplete	+=	OnDownloadComplete;
-		DownloadGame.downloadFailed		+=	OnDownloadFailed;
 		isDownloaded = DownloadUtility.isGameDownloaded(gameIndex);
 		if(!isDownloaded)
 		{
