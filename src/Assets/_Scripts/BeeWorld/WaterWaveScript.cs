@@ -26,7 +26,7 @@ public class WaterWaveScript : MonoBehaviour
 		{
 			elapsedTime+= Time.deltaTime;
 			float ypos = waveCurve.Evaluate(elapsedTime*speedFactor)*yRange;
-			float xpos = speedFactor*origionalPosition.x + waveCurve.Evaluate(elapsedTime*speedFactor/2)*xPositionOffset;
+			float xpos = origionalPosition.x + waveCurve.Evaluate(elapsedTime*speedFactor/2)*xPositionOffset;
 			
 			this.gameObject.transform.position = new Vector3(xpos, origionalPosition.y +ypos , this.gameObject.transform.position.z);
 			yield return null;
