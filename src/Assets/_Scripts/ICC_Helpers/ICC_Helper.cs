@@ -15,7 +15,7 @@ public static class ICC_Helper
 
         if (words.Length == 3)
         {
-            Vector3 value = new Vector3(float.Parse(words[0]), float.Parse(words[1]), float.Parse(words[2]));
+            Vector3 value = new Vector3(float.Parse(words[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture));
             return value;
         }
 
