@@ -304,7 +304,7 @@ public class MQMatchingFishes : MonoBehaviour {
 	void FingureGestures_OnDragBegin(int fingerIndex, Vector2 fingerPos, Vector2 delta){
 		
 		
-		if (!isTouchEnabled) {
+		if (!isTouchEnabled || dragFingerIndex != -1) {
 			return;
 		}
 		tappedObject = PickObject (fingerPos);
