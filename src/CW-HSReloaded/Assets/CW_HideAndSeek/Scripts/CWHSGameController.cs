@@ -297,6 +297,7 @@ public class CWHSGameController : MonoBehaviour {
 		string alwaysNoChange=correctLettersRequired[num2].ToString();
 		RequiredLetterObject.GetComponent<TextMesh>().text =correctLettersRequired[num2].ToString();
 		alwaysChangingLetter=alwaysNoChange;
+		CancelInvoke("hintSound");
 		InvokeRepeating("hintSound",12f,15f);
 	}
 	//*************************Required_Letter_Sound**************************
