@@ -71,7 +71,7 @@ public class CW_SG_TrainAnimationScript : MonoBehaviour {
 	void makeBounceDuckUnflip(int flipDirection) {
 		Debug.Log("makeBounceDuckUnflip CALLED");
 		foreach(GameObject bonusBall in bounusBalls) {
-			bonusBall.transform.localScale = new Vector3(flipDirection,0,1);
+			bonusBall.transform.localScale = new Vector3(flipDirection,bonusBall.transform.localScale.y,1);
 		}
 
 	}
