@@ -57,6 +57,7 @@ public class CW_DataManager : MonoBehaviour
 		currentLevel = PlayerPrefs.GetInt ("SS_CurrentLevel");
 		if (currentLevel == 0) {
 			// First Level
+			currentLevel = 1;
 			PlayerPrefs.SetInt("SS_CurrentLevel", currentLevel);
 		} 
 	}
