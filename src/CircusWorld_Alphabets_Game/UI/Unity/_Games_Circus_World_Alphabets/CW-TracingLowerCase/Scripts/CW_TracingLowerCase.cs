@@ -493,14 +493,14 @@ public class TLCGameController : MonoBehaviour
         }
 
         int indexOfPointMatched = 0;
-        float posDistance = 0;
+        float posDistance = float.MaxValue;
 
         for (int index = lastIndexMatched; index < tracingPoints.Count; index++)
         {
             Vector3 tempPoint = (Vector3)tracingPoints[index];
             float distance = Vector3.Distance(_position, tempPoint);
 
-            if (distance > posDistance)
+            if (distance < posDistance)
             {
                 posDistance = distance;
                 indexOfPointMatched = index;
