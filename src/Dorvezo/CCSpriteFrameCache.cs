@@ -55,15 +55,15 @@ public class CCSpriteFrameCache
 		foreach (string frameName in frameDictionary.Keys) {
 			JSON frame = frames.ToJSON (frameName);
 			Rect pos = (Rect)frame.ToJSON ("frame");
-			_spriteFrameOriginalSizes.Add (frameName, new Vector2 (pos.width, pos.height));
+			_spriteFrameOriginalSizes [frameName] = new Vector2 (pos.width, pos.height);
 			pos.y = (fileSize.y - pos.y - pos.height) / fileSize.y;
 			pos.x = pos.x / fileSize.x;
 			pos.width = pos.width / fileSize.x;
 			pos.height = pos.height / fileSize.y;			
-			_spriteFrames.Add (frameName, pos);
+			_spriteFrames [frameName] = pos;
 			frameSpriteNames.Add (frameName);		
 		}
-		_textureSheetNames.Add (textureSheetName, frameSpriteNames);
+		_textureSheetNames [textureSheetName] = frameSpriteNames;
 	}
 	
 	public void addSpriteFramesWithFile (TextAsset assetFile, string filename)
