@@ -232,9 +232,9 @@ public static class Cocos2DExtensions
         var verts = mesh.vertices;
 
         verts[0].y -= (verts[0].y*value);
-        verts[1].y -= (verts[1].y*value);
+        verts[1].y += (verts[1].y*value);
         verts[2].y += (verts[2].y*value);
-        verts[3].y += (verts[3].y*value);
+        verts[3].y -= (verts[3].y*value);
 
         mesh.vertices = verts;
         mesh.RecalculateBounds();
@@ -444,7 +444,7 @@ public static class Cocos2DExtensions
         var Height = mesh.bounds.extents.y*2;
 
         var vertices = mesh.vertices;
-        Vector2 anchorPoints = new Vector2(vertices[0].x/Width, vertices[0].y/Height);
+        Vector2 anchorPoints = new Vector2(-vertices[0].x/Width, -vertices[0].y/Height);
 
         Debug.Log("AnchorPoint:" + anchorPoints);
 
