@@ -556,13 +556,13 @@ public class JW_PP_GameController : MonoBehaviour {
 					valToAdd = 300;
 					float x = toy.transform.position.x+valToAdd;
 					if(x >= 650){
-						valToAdd = x - 650;
+						valToAdd = 650 - toy.transform.position.x;
 					}
 				} else if(toy.transform.localScale.x > 0){
 					valToAdd = -300;
 					float x = toy.transform.position.x+valToAdd;
 					if(x <= -600){
-						valToAdd = x - (-750);
+						valToAdd = -600 - toy.transform.position.x;
 					}
 				}
 			}
