@@ -68,7 +68,6 @@ public class MQDataManager {
 	}
 	
 	public bool calculateResult(int attempts, int corrects) {
-		currentLevel = UnityEngine.Random.Range(4, 16);
 		
 		if(coreManager == null) {
 			return false;
