@@ -424,7 +424,8 @@
 					wrongAttempts	=	0;
 					// disable all touches as well as timer
 					touchEnabled			=		false;
-					Invoke ("enableTouches", 0.2f);
+					if (animalsFound < thingsToFind)
+						Invoke ("enableTouches", 0.2f);
 					//selected animal name matches with the image icon in the scene
 					themeAnimal 	=   selection.GetComponent<HS_Animal>();
 					
