@@ -93,9 +93,9 @@ public class ICC_AnimDataParser
 			foreach(Hashtable keyFrame in dictAllKeyFrameInfo)
 			{
 				ICC_FrameInfo frameInfo = new ICC_FrameInfo();
-				 frameInfo.duration = float.Parse((string)keyFrame["duration"]);
-				 frameInfo.scaleX = float.Parse((string)keyFrame["scaleX"]);
-				 frameInfo.scaleY = float.Parse((string)keyFrame["scaleY"]);
+				 frameInfo.duration = float.Parse((string)keyFrame["duration"], System.Globalization.CultureInfo.InvariantCulture);
+				 frameInfo.scaleX = float.Parse((string)keyFrame["scaleX"], System.Globalization.CultureInfo.InvariantCulture);
+				 frameInfo.scaleY = float.Parse((string)keyFrame["scaleY"], System.Globalization.CultureInfo.InvariantCulture);
 				 frameInfo.frameName = (string)keyFrame["frame_name"];
 				 arrFramesInfo.Add(frameInfo);
 				frameInfo = null;
