@@ -113,6 +113,7 @@ public class ICC_Page : ICC_Layer {
 		{
 			if (hit.transform.gameObject != null) {
 				Debug.Log ("Found: "+hit.transform.gameObject.name);
+				return hit.transform.gameObject;
 			}
 		}
 		
