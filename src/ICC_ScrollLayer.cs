@@ -308,12 +308,12 @@ public class ICC_ScrollLayer : ICC_Layer {
 		switch (currentScrollType) {
 		case ICCScrollType.kICCScrollTypeHorizontal:
 			int posX = 0;
-			int posY = 0;
+			float posY = 0;
 			
 			ICCScrollDirection direction = ICCScrollDirection.kICCScrollDirectionNone;
 			
 			posX = (int)(-((page-1)*scrollDistance));
-			posY = (int)gameObject.transform.position.y;
+			posY = gameObject.transform.position.y;
 			
 			//tweening begins
 			Vector3 newPos = new Vector3(posX,
@@ -676,7 +676,7 @@ public class ICC_ScrollLayer : ICC_Layer {
 			if (currentScrollType == ICCScrollType.kICCScrollTypeHorizontal) {
 				
 				//update x position of our scroll layer
-				gameObject.transform.localPosition = new Vector3(-width*page,
+				gameObject.transform.localPosition = new Vector3(-scrollDistance*page,
 						gameObject.transform.localPosition.y,
 						gameObject.transform.localPosition.z);
 				currentPageRef = layers[page];
