@@ -100,7 +100,7 @@ public class IckyBrushTime_Sounds : MonoBehaviour
 
     public bool isSoundPlaying()
     {
-        if (sfx_Source.isPlaying)
+        if (sfx_Source != null && sfx_Source.isPlaying)
         {
             Debug.Log(sfx_Source.isPlaying);
             return true;
