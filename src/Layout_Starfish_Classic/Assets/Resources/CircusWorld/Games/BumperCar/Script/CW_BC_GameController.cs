@@ -740,7 +740,7 @@ public class CW_BC_GameController : MonoBehaviour {
 		Vector3 pos = (Vector3)bumperCarRandomPosArray[0];
 		bumperCarRandomPosArray.Remove(pos);
 		for(int i=0;i < bumperCount; i++){
-			createABumperCarWithObject(selectACarColor(), playingLetter, objectToBePlaced, pos, letterCount);
+			createABumperCarWithObject(selectACarColor(), playingLetter, objectToBePlaced, pos, letterNeedToWinObj);
 		}
 		
 		for(int i = 0; i < tireCount; i++){
