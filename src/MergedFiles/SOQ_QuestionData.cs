@@ -53,10 +53,10 @@ public class SOQ_QuestionData
 					
 					Type = dictLevelQuestionData["Type"].ToString();
 					
-					EasyThreshold = float.Parse(dictLevelQuestionData["EasyThreshold"].ToString());
+					EasyThreshold = float.Parse(dictLevelQuestionData["EasyThreshold"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 					EasyThreshold = EasyThreshold*100;
 					
-					HardThreshold = float.Parse(dictLevelQuestionData["HardThreshold"].ToString());
+					HardThreshold = float.Parse(dictLevelQuestionData["HardThreshold"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 					HardThreshold = HardThreshold*100;
 					
 					FailureLevel = int.Parse(dictLevelQuestionData["FailGoto"].ToString());
