@@ -66,6 +66,7 @@ public class SOQ_SoundManager : MonoBehaviour {
 		if(clips!=null && clips.Count>0)
 		{
 			voiceOverSource.Stop();
+			voiceOverSource.clip=null;
 			currentClips=clips;
 		}
 		
