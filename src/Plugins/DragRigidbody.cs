@@ -52,6 +52,11 @@ public class DragRigidbody : MonoBehaviour
         RaycastHit hit;
         if (Physics.Raycast(ray, out hit) && (hit.transform.gameObject.layer == LayerMask.NameToLayer("WESW_BallonTouch")))
         {
+            if (jointTrans != null)
+            {
+                Destroy(jointTrans.gameObject);
+            }
+            dragDepth = Camera.main.WorldToScreenPoint(hit.point).z;
             jointTrans = AttachFixedJoint(hit.rigidbody, hit.point);
             isMouseDown = true;
         }
@@ -64,6 +69,7 @@ public class DragRigidbody : MonoBehaviour
             return;
         }
 
+        screenPosition.z = dragDepth;
         var worldPos = Camera.main.ScreenToWorldPoint(screenPosition);
         jointTrans.position = worldPos;
     }
