@@ -1354,7 +1354,7 @@ public class PD_GameLayer : MonoBehaviour
 	
 	private void CheckAndScheduleMultiplicationTimer()
 	{
-		if(currentSkillName.Equals("multiplication"))
+		if(currentSkillName.Equals("multiplication") && currentTray != null)
 		{
 			if(CalculateCorrectAttempt())
 			{
