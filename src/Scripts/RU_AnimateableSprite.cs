@@ -109,6 +109,7 @@ public class RU_AnimateableSprite : RU_Sprite
 
     public bool RunAnimationForFrames(ArrayList framesInfo, GameObject target, string selector, bool clean, string resourcePath = "", bool repeat = false)
     {
+        this.CancelInvoke("UpdateAnimationFrame");
         _stopAnim = false;
 
         if (framesInfo != null && framesInfo.Count > 0)
@@ -120,8 +121,7 @@ public class RU_AnimateableSprite : RU_Sprite
             }
             else
             {
-                frames.RemoveRange(0, frames.Count);
-                frames = framesInfo;
+                frames = new ArrayList(framesInfo);
             }
 
             _currentIndex = 0;
