@@ -126,6 +126,7 @@ public class SHW_DS_GameController : MonoBehaviour {
 		removeFingureGesture();
 		addFingureGesture();
 		createBaseTextureForPainting();		brush = new DS_BrushTool ();		eraser = new DS_EraserTool ();
+		base.CancelInvoke("playIdleSound");
 		Invoke("playIdleSound",10.0f);	}
 	GameObject selectedModeIndicator;	public enum DS_Menu { unknown = -1, paint = 0, bucketFill = 1, camera = 2 };
 	DS_Menu selectedMenu;
@@ -262,7 +263,7 @@ public class SHW_DS_GameController : MonoBehaviour {
 			else if (selectedObject.tag == "DS_Color_Button") {
 				setColorForButton(selectedObject);			}
 		}
-		if(!isMenuVisible){			Invoke("playIdleSound",10.0f);		}
+		if(!isMenuVisible){			base.CancelInvoke("playIdleSound");			Invoke("playIdleSound",10.0f);		}
 	}
 	void FingerGestures_OnFingerDragBegin (int fingerIndex, Vector2 fingerPos, Vector2 startPos) {
 		if (isMenuVisible) {
@@ -297,7 +298,10 @@ public class SHW_DS_GameController : MonoBehaviour {
 			Vector3 worldPos = GetWorldPos(fingerPos);  // Get the Object in 3d Point in respect with the screen touch.
 			Vector2 texturePos = GetFillTexturePosition(fingerPos,512,282);
 
-			int textureIndex = int.Parse (tmpObj.name);
+			int textureIndex;
+			if(!int.TryParse (tmpObj.name, out textureIndex)){
+				return;
+			}
 
 			brushPaintingSFX_OnMove();
 			if(dragTextPosition == Vector2.zero){
