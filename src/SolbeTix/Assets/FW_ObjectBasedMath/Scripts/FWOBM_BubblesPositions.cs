@@ -37,7 +37,7 @@ public class FWOBM_BubblesPositions
 			else
 			{
 				FWOBM_Bubble oldBubble = easyBubbleAccess.GetComponent<FWOBM_Bubble>();
-				xResult = oldBubble.transform.localPosition.x - ((oldBubble.Bubble.transform.localScale.x + oldBubble.Bubble.transform.localScale.x)/2) - newGap;
+				xResult = oldBubble.transform.localPosition.x - ((oldBubble.Bubble.transform.localScale.x + newBubble.Bubble.transform.localScale.x)/2) - newGap;
 				
 			}
 			float yResult = BubbleYPosition (newBubble, remainder);
