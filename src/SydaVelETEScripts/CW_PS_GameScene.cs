@@ -371,6 +371,7 @@ public class CW_PS_GameScene : MonoBehaviour {
 		
 		// Shuffling the array to make characters appear at random positions
 		allFALphabetsPositions = shuffleArray(allFALphabetsPositions);
+		int slot = 0;
 
 		for (int i=0; i<characters.Length;i ++) {
 			
@@ -383,7 +384,9 @@ public class CW_PS_GameScene : MonoBehaviour {
 			charScript.setAlphabetString(characters[i].ToString().ToLower());
 
 			floatingChar.transform.parent = allFloatingALphabtes.transform;
-			floatingChar.transform.position = new Vector3 (allFALphabetsPositions[i].x, allFALphabetsPositions[i].y , allFloatingALphabtes.transform.position.z -i);
+			Vector2 slotPos = allFALphabetsPositions[slot % allFALphabetsPositions.Length];
+			slot ++;
+			floatingChar.transform.position = new Vector3 (slotPos.x, slotPos.y , allFloatingALphabtes.transform.position.z -i);
 
 			charScript.appearAlphabet();
 		}
