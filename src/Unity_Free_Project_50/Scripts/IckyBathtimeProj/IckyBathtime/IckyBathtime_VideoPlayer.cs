@@ -32,6 +32,7 @@ public class IckyBathtime_VideoPlayer : MonoBehaviour {
 	bool resetLastFrame;
 	float fps = 33.333f;
 	bool isVideoPaused;
+	bool isStopQueued;
 	// Use this for initialization
 	void Start () {		
 		
@@ -75,13 +76,21 @@ public class IckyBathtime_VideoPlayer : MonoBehaviour {
 			}
 			else if(lastFrame == 80 || lastFrame == 432)
 			{
-				Invoke("stopClip",0.2f);
+				if(!isStopQueued)
+				{
+					isStopQueued = true;
+					Invoke("stopClip",0.2f);
+				}
 			}			
 			else
 			{				
 				stopClip();
 				
 			}
+		}
+		else
+		{
+			isStopQueued = false;
 		}
 	}	
 	
