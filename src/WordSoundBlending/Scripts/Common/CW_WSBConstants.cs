@@ -16,7 +16,7 @@ public class CW_WSBConstants:MonoBehaviour {
 			return (float) theObject;
 		if (theObject.GetType() == typeof(double))
 			return (float) (double) theObject;
-		return float.Parse( (string) theObject);
+		return float.Parse( (string) theObject, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static ArrayList shuffleList(ArrayList myArray) {
