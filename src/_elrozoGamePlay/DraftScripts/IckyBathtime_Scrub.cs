@@ -130,7 +130,7 @@ public class IckyBathtime_Scrub : MonoBehaviour {
 		chain.SetActive(true);
 		iTween.MoveTo(soapBar, iTween.Hash("position", soapActualPos,"time",moveTime,"islocal",true,"easetype",iTween.EaseType.easeOutSine));
 		if(mainSceneScript.gameState == IckyBathtime_GameStates.towelDry){
-			iTween.MoveTo(chain, iTween.Hash("delay",0.05f,"position", chainActualPos,"time",0,"islocal",true));
+			iTween.MoveTo(chain, iTween.Hash("delay",0.05f,"position", chainActualPos,"time",0,"islocal",true,"onComplete","enableChainTapping","oncompletetarget", this.gameObject));
 		}else{
 			iTween.MoveTo(chain, iTween.Hash("position", chainActualPos,"time",moveTime,"islocal",true,"easetype",iTween.EaseType.easeOutSine,"onComplete","enableChainTapping","oncompletetarget", this.gameObject));
 		}
@@ -174,7 +174,8 @@ public class IckyBathtime_Scrub : MonoBehaviour {
 		if( obj == null )
 			return;
 		
-		if(obj == chain){
+		if(obj == chain && chainTapEnabled){
+			chainTapEnabled = false;
 			throwDirtOnIcky();
 		}
 	}
