@@ -39,7 +39,7 @@ public class CircusWorldSortingTests
 		Assert.Equal(1, AGGameState.getStarCount());
 		// the next cart: the cart's tally is saved and keeps the child on level 1 (one wrong drop), and the level's cart comes in
 		Assert.True(PlayerPrefs.HasKey("CoreData_193"));
-		Assert.Contains("progression: category 193 level 0 -> 1 (threshold 0.5, attempts 3, corrects 2)", output);
+		Assert.Contains("progression: category 193 level 1 -> 1 (threshold 0.5, attempts 3, corrects 2)", output);
 		Assert.Equal(1, PlayerPrefs.GetInt("SS_CurrentLevel"));
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
 		Assert.Contains("sound: Sorting_cart01", output.Skip(end));
