@@ -131,6 +131,21 @@ public class ShellTests
 		NoExceptions(output);
 	}
 
+	// A books app (the Books row its current row) shows the books first and every world's row after them.
+	[Fact]
+	public void HomeScreenWithTheBooksRowCurrentShowsEveryWorldRow()
+	{
+		Play.Fresh();
+		AGGameSeparate.currentWorldRow = AGWorldRow.k_BooksWorld;
+		Play.Start("HomeScreen");
+
+		GameObject jungle = Play.Find("Jungle World");
+		Assert.NotNull(jungle);
+		Assert.True(Play.Find("Books").transform.position.y > jungle.transform.position.y);
+		foreach (string world in new[] { "Fish World", "Circus World", "Circus World K1", "Bee World", "Shape World", "Icky World", "Videos" })
+			Assert.True(Play.Find(world).transform.position.y < jungle.transform.position.y);
+	}
+
 	[Fact]
 	public void HomeScreenUnpaidGameOpensSubscriptionPopup()
 	{
