@@ -136,6 +136,32 @@ public class CircusWorldTracingTests
 		NoExceptions();
 	}
 
+	// Tracing Lowercase: a quick stroke, its finger moving far along the letter between frames, is traced all the same.
+	[Fact]
+	public void TracingLowercaseAQuickStrokeIsTraced()
+	{
+		Play.Scene("CWTracingLowerCase", "wait 3");
+		for (int i = 0; i < 4 && Play.Find("PinkObloo") != null; i++)
+			Play.Do("tap PinkObloo", "wait 1");
+		for (int i = 0; i < 4 && Play.Find("NickNack") != null; i++) {
+			Vector3 from = Camera.main.WorldToScreenPoint(Play.Find("NickNack").transform.position);
+			Vector3 to = Camera.main.WorldToScreenPoint(Play.Find("Star").transform.position);
+			Host.PointerDown(from);
+			Host.Step();
+			for (int step = 1; step <= 3; step++) {
+				Host.PointerMove(Vector2.Lerp(from, to, step / 3f));
+				Host.Step();
+			}
+			Host.PointerUp();
+			Play.Do("wait 1");
+		}
+		Play.Do("wait 2");
+
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Equal(0, Count("sound: nono"));
+		NoExceptions();
+	}
+
 	// In both letter games leaving the stroke is the harmless mistake; five in a row move on to the next letter, with no
 	// star, and the five wrongs are saved to the category's core data.
 	[Theory]
