@@ -35,7 +35,7 @@ public class JungleWorldTests
 		Play.Do("wait 2");
 
 		Assert.Equal(5, output.Count(l => l == "sound: all_quant_lesss_1"));
-		Assert.Equal("sound: word_number", output.Last());
+		Assert.Equal("sound: word_fish", output.Last());
 		Assert.Equal(0, AGGameState.getStarCount());
 		Assert.Equal(5, ((Hashtable)new CoreDataManager(170).getResultDict()["Numbers"])["attempted"]);
 
