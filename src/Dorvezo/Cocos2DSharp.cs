@@ -534,9 +534,9 @@ public static class Cocos2DExtensions
         char[] delimeters = {','};
         string[] result = stringPos.Split(delimeters);
         double x = 0;
-        double.TryParse(result[0], out x);
+        double.TryParse(result[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x);
         double y = 0;
-        double.TryParse(result[1], out y);
+        double.TryParse(result[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y);
         return new Vector2((float) x, (float) y);
     }
 
@@ -547,13 +547,13 @@ public static class Cocos2DExtensions
         char[] delimeters = {','}; 
         string[] result = stringPos.Split(delimeters);
         double x = 0;
-        double.TryParse(result[0], out x);
+        double.TryParse(result[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x);
         double y = 0;
-        double.TryParse(result[1], out y);
+        double.TryParse(result[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y);
         double z = 1;
         if (result.Length > 2)
         {
-            double.TryParse(result[2], out z);
+            double.TryParse(result[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out z);
         }
         return new Vector3((float) x, (float) y, (float) z);
     }
