@@ -145,7 +145,7 @@ public class SK_Monster : MonoBehaviour
 		monsterCollider.material = LoadLocalGame.getAssetAccordingToAvailableResource("JW_SlingKing/Materials/physicsMaterial") as PhysicMaterial;
 		monsterBody.AddComponent("SK_MonsterController");
 
-		monsterCollider.radius = float.Parse( (string)colliders["radius"] );
+		monsterCollider.radius = float.Parse( (string)colliders["radius"], System.Globalization.CultureInfo.InvariantCulture );
 		monsterCollider.center = Cocos2DExtensions.ToVector3FromNSStringPos( (string)colliders["center"] );
 		
 		monsterImages = dataManager.getMonsterImages();
