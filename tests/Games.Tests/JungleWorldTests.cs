@@ -109,4 +109,23 @@ public class JungleWorldTests
 		Assert.Equal(2, output.Count(l => l == "thingsHiding: 3"));
 		Assert.DoesNotContain(output, l => l.Contains("xception"));
 	}
+
+	// Hide'n'Seek: once the last asked animal is found the question is over; a tap on an animal not asked, before the next
+	// question comes, is no mistake.
+	[Fact]
+	public void HideNSeekTapAfterLastFindIsNoMistake()
+	{
+		List<string> output = Play.Scene("JW_HideNSeek", "wait 5");
+		List<string> asked = GameObject.Find("RefAnimalContainer").GetComponentsInChildren<Transform>().Where(t => t.parent != null && t.parent.name == "RefAnimal")
+			.Select(t => t.name).Distinct().ToList();
+		string other = GameObject.Find("HiddenAnimalsContainer").GetComponentsInChildren<Transform>().Select(t => t.name)
+			.First(n => n != "HiddenAnimalsContainer" && !asked.Contains(n));
+
+		Play.Do("tap HiddenAnimalsContainer/" + asked[0], "wait 1", "tap HiddenAnimalsContainer/" + asked[1], "wait 0.5",
+			"tap HiddenAnimalsContainer/" + other, "wait 4");
+
+		Assert.DoesNotContain("sound: wrong_3", output);
+		Assert.Equal(1, AGGameState.getStarCount());
+		Assert.Equal(2, output.Count(l => l == "thingsHiding: 3"));
+	}
 }
