@@ -111,4 +111,17 @@ public class JungleWorldSlingTests
 		Assert.Equal(0, PlayerPrefs.GetInt("showPlayPenShop"));
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
+
+	// Play Pen: the car near the pen's left edge, facing left: a tap drives it left as far as the edge, not back to the right.
+	[Fact]
+	public void PlayPenCarNearTheLeftEdgeStopsAtIt()
+	{
+		List<string> output = Play.Scene("JW_PlayPen", "wait 3", "drag Car -350 200", "wait 1");
+		Assert.Equal(-350f, Play.Find("Car").transform.position.x);
+
+		Play.Do("tap Car", "wait 1");
+
+		Assert.Equal(-600f, Play.Find("Car").transform.position.x);
+		Assert.Equal("sound: carSound", output.Last(l => l.StartsWith("sound:")));
+	}
 }
