@@ -107,8 +107,8 @@ public class BWTN_DataManager : MonoBehaviour
 
 
 
-		easyThreshold = float.Parse((string)currentLevelData["EasyThreshold"]);
-		hardThreshold = float.Parse((string)currentLevelData["HardThreshold"]);
+		easyThreshold = float.Parse((string)currentLevelData["EasyThreshold"], System.Globalization.CultureInfo.InvariantCulture);
+		hardThreshold = float.Parse((string)currentLevelData["HardThreshold"], System.Globalization.CultureInfo.InvariantCulture);
 		
 		failEasyGoto = int.Parse((string)currentLevelData["FailEasyGoto"]);
 		succeedHardGoto = int.Parse((string)currentLevelData["HardSucceedGoto"]);
