@@ -316,11 +316,12 @@ public class SHW_DS_GameController : MonoBehaviour {
 	}
 
 
-	void FingerGestures_OnFingerDragEnd (int fingerIndex, Vector2 fingerPos) {		if(!touchEnabled || dragFingerIndex != fingerIndex)	return;
+	void FingerGestures_OnFingerDragEnd (int fingerIndex, Vector2 fingerPos) {		if(dragFingerIndex != fingerIndex)	return;
 		if (fingerIndex == dragFingerIndex) {
 			dragFingerIndex = -1;
 			selectedObject = null;
 		}
+		if(!touchEnabled)	return;
 		
 		if(!isMenuVisible){			Invoke("playIdleSound",10.0f);		}
     }
