@@ -175,7 +175,7 @@ public class IckyBathtime_Shampoo : MonoBehaviour {
 		iTween.MoveTo(ShampooButton, iTween.Hash(
 			"position", shampooButtonPos,
 			"time", moveTime,
-			"islocal", true,
+			"islocal", false,
 			"easetype", iTween.EaseType.easeInSine));	
 	}
 	
