@@ -26,7 +26,7 @@ public class TAConstants
 		pos = pos.Replace("}", string.Empty);
 		pos = pos.Replace(" ", string.Empty);
 		string[] pos_arr = pos.Split(new char[] {','});
-		return new Vector2(float.Parse(pos_arr[0]), float.Parse(pos_arr[1]));
+		return new Vector2(float.Parse(pos_arr[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(pos_arr[1], System.Globalization.CultureInfo.InvariantCulture));
 	}
 
 	public static Rect rectFromString(string _rect) {
@@ -34,7 +34,7 @@ public class TAConstants
 		r = r.Replace("}", string.Empty);
 		r = r.Replace(" ", string.Empty);
 		string[] r_arr = r.Split(new char[] {','});
-		return new Rect(float.Parse(r_arr[0]) - 512.0F, float.Parse(r_arr[1]) - 384.0F, float.Parse(r_arr[2]), float.Parse(r_arr[3]));
+		return new Rect(float.Parse(r_arr[0], System.Globalization.CultureInfo.InvariantCulture) - 512.0F, float.Parse(r_arr[1], System.Globalization.CultureInfo.InvariantCulture) - 384.0F, float.Parse(r_arr[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(r_arr[3], System.Globalization.CultureInfo.InvariantCulture));
 	}
 
 	public static bool rectContainsVector3(Rect rect, Vector3 vec) {
