@@ -14,7 +14,7 @@ public class CWTLConstants
         formattedString = formattedString.Replace("}", string.Empty);
         formattedString = formattedString.Replace(" ", string.Empty);
         string[] values = formattedString.Split(',');
-        return new Vector2(float.Parse(values[0]), float.Parse(values[1]));
+        return new Vector2(float.Parse(values[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(values[1], System.Globalization.CultureInfo.InvariantCulture));
     }
 
     public static Rect rectFromString(string _rect)
@@ -23,7 +23,7 @@ public class CWTLConstants
         formattedString = formattedString.Replace("}", string.Empty);
         formattedString = formattedString.Replace(" ", string.Empty);
         string[] values = formattedString.Split(',');
-        return new Rect(float.Parse(values[0])-512, float.Parse(values[1])-384, float.Parse(values[2]), float.Parse(values[3]));
+        return new Rect(float.Parse(values[0], System.Globalization.CultureInfo.InvariantCulture)-512, float.Parse(values[1], System.Globalization.CultureInfo.InvariantCulture)-384, float.Parse(values[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(values[3], System.Globalization.CultureInfo.InvariantCulture));
     }
 
     public static bool rectContainsVector3(Rect rect, Vector3 vec)
