@@ -31,7 +31,7 @@ public static string PROGRESSION_DATA = "Progression/LowerCaseTracing/TracingLow
 		
 		string[] pos_arr = pos.Split(new char[] {','});
 		
-		return new Vector2(float.Parse(pos_arr[0]), float.Parse(pos_arr[1]));
+		return new Vector2(float.Parse(pos_arr[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(pos_arr[1], System.Globalization.CultureInfo.InvariantCulture));
 	}
     
     public static Rect rectFromString(string _rect) {
@@ -42,7 +42,7 @@ public static string PROGRESSION_DATA = "Progression/LowerCaseTracing/TracingLow
 		
 		string[] r_arr = r.Split(new char[] {','});
 		
-		return new Rect(float.Parse(r_arr[0]) - 512.0F, float.Parse(r_arr[1]) - 384.0F, float.Parse(r_arr[2]) + 10, float.Parse(r_arr[3]) + 10);
+		return new Rect(float.Parse(r_arr[0], System.Globalization.CultureInfo.InvariantCulture) - 512.0F, float.Parse(r_arr[1], System.Globalization.CultureInfo.InvariantCulture) - 384.0F, float.Parse(r_arr[2], System.Globalization.CultureInfo.InvariantCulture) + 10, float.Parse(r_arr[3], System.Globalization.CultureInfo.InvariantCulture) + 10);
 	}
     
     public static bool rectContainsVector3(Rect rect, Vector3 vec) {
