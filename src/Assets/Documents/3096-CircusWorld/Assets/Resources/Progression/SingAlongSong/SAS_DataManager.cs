@@ -105,18 +105,18 @@ public class SAS_DataManager
 	}
 	
 	private void SetNickNackPositions() {
-		NickNackPositionFirstPhrase = float.Parse((string)firstPhraseData["StartPosition"]);
-		NickNackPositionSecondPhrase = float.Parse((string)secondPhraseData["StartPosition"]);
+		NickNackPositionFirstPhrase = float.Parse((string)firstPhraseData["StartPosition"], System.Globalization.CultureInfo.InvariantCulture);
+		NickNackPositionSecondPhrase = float.Parse((string)secondPhraseData["StartPosition"], System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	private void SetStarPositions() {
-		StarPositionFirstPhrase = float.Parse((string)firstPhraseData["EndPosition"]);
-		StarPositionSecondPhrase = float.Parse((string)secondPhraseData["EndPosition"]);
+		StarPositionFirstPhrase = float.Parse((string)firstPhraseData["EndPosition"], System.Globalization.CultureInfo.InvariantCulture);
+		StarPositionSecondPhrase = float.Parse((string)secondPhraseData["EndPosition"], System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	private void SetSliderWidth() {
-		SliderWidthFirstPhrase = float.Parse((string)firstPhraseData["SliderWidth"]);
-		SliderWidthSecondPhrase = float.Parse((string)secondPhraseData["SliderWidth"]);
+		SliderWidthFirstPhrase = float.Parse((string)firstPhraseData["SliderWidth"], System.Globalization.CultureInfo.InvariantCulture);
+		SliderWidthSecondPhrase = float.Parse((string)secondPhraseData["SliderWidth"], System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	public void SaveCurrentLevelResult() {
