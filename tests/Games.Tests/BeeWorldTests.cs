@@ -33,7 +33,7 @@ public class BeeWorldTests
 
 		Host.LoadScene("CW_StackSorting");
 		Play.Do("wait 1");
-		Assert.Contains("DM_Current_Level:0", output);
+		Assert.Contains("DM_Current_Level:1", output);
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
