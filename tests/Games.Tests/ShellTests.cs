@@ -29,7 +29,7 @@ public class ShellTests
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
-	// Job 1: offline, or with the config server answering 404, the splash checks expiry (first run: start date saved),
+	// Offline, or with the config server answering 404, the splash checks expiry (first run: start date saved),
 	// plays the logo video, then the home screen.
 	[Theory]
 	[InlineData(false)]
@@ -93,7 +93,7 @@ public class ShellTests
 		Assert.Equal("HomeScreen", Application.loadedLevelName);
 	}
 
-	// Job 2: the satellite start screen posts its config request, applies the answer, then starts the app's game.
+	// The satellite start screen posts its config request, applies the answer, then starts the app's game.
 	[Fact]
 	public void InitialScreenAppliesServerConfigAndStartsGame()
 	{
@@ -114,7 +114,7 @@ public class ShellTests
 		}
 	}
 
-	// Job 3: the home screen shows the world rows (current world first after the books) and the current game starts
+	// The home screen shows the world rows (current world first after the books) and the current game starts
 	// through the loading screen.
 	[Fact]
 	public void HomeScreenStartsCurrentGameThroughLoadingScreen()
@@ -198,7 +198,7 @@ public class ShellTests
 		Assert.Contains(output, l => l.EndsWith(".ShowBannerAd()"));
 	}
 
-	// Job 4: the loading screen passes by a game not downloaded and the games not purchased, to the next purchased one.
+	// The loading screen passes by a game not downloaded and the games not purchased, to the next purchased one.
 	[Fact]
 	public void LoadingScreenSkipsGamesNotDownloadedOrPurchased()
 	{
@@ -236,7 +236,7 @@ public class ShellTests
 		Assert.Equal("HomeScreen", Application.loadedLevelName);
 	}
 
-	// Job 5: the storybook loading screen copies the built-in book videos to persistentDataPath, then opens the reader.
+	// The storybook loading screen copies the built-in book videos to persistentDataPath, then opens the reader.
 	[Fact]
 	public void StoryBookLoadingCopiesVideosAndOpensReader()
 	{
@@ -277,7 +277,7 @@ public class ShellTests
 		Assert.DoesNotContain("scene: AGMediaPlayerScene", output);
 	}
 
-	// Job 6 (services where games call them; the star, video, ads and analytics show in the games' and shell's tests): a game's
+	// Services where games call them (the star, video, ads and analytics show in the games' and shell's tests): a game's
 	// button dims while held (AGButtonStateColor) and the top menu's home button shows its pressed picture (AGButtonStateImage).
 	[Fact]
 	public void GameButtonsShowTheirPressedStateWhileHeld()
