@@ -101,7 +101,7 @@ public class IckyBrushTime_ToothPaste : MonoBehaviour {
 			return;
 		if (obj == toothPasteCollider)
 		{
-			mainControllerScript = Camera.main.GetComponent<IckyBrushTime_GameController>() as IckyBrushTime_GameController;
+			mainControllerScript = Camera.main.GetComponent<IckyBrushTime_GameController>();
 			toothPasteColliderPos = toothPasteCollider.transform.position;
 			
 			

@@ -21,7 +21,7 @@ public class IckyBrushTime_Video : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		mainControllerScript = Camera.main.GetComponent<IckyBrushTime_GameController>() as IckyBrushTime_GameController;
+		mainControllerScript = Camera.main.GetComponent<IckyBrushTime_GameController>();
 		accessPauseVideo = gameObject.GetComponent<IckyBrushTime_VideoPlayer>();
 		
 			

@@ -97,7 +97,7 @@ public class ICC_DataParser
 		Hashtable dictAllCharacters = (Hashtable)rootTable[KEY_CHARACTER_INFORMATION];
 		foreach(String characterKey in dictAllCharacters.Keys)
 		{
-			string characterName = (string)characterKey;
+			string characterName = characterKey;
 			
 			Hashtable dictCharacter = (Hashtable)dictAllCharacters[characterKey];
 			Hashtable dictCompletionInfo = (Hashtable)dictCharacter[KEY_COMPLETION_INFO];

@@ -23,7 +23,7 @@ public class RU_Sprite : MonoBehaviour
     public static RU_Sprite CreateSprite(string name = "")
     {
         GameObject temp = new GameObject(name);
-        RU_Sprite sprite = temp.AddComponent<RU_Sprite>() as RU_Sprite;
+        RU_Sprite sprite = temp.AddComponent<RU_Sprite>();
 
         return sprite;
     }
@@ -34,7 +34,7 @@ public class RU_Sprite : MonoBehaviour
 		gameObject = gameObject.CreateSpriteWithFrameName(gameObjectName, frameName, ssPath, isHD, collider);
         gameObject.SetShader("Transparent/Unlit");
         gameObject.renderer.material.color = new Color(1f, 1f, 1f, 1f);
-        RU_Sprite sprite = (RU_Sprite)gameObject.AddComponent<RU_Sprite>();
+        RU_Sprite sprite = gameObject.AddComponent<RU_Sprite>();
         sprite.spriteSheetPath = ssPath;
         return sprite;
     }
@@ -47,7 +47,7 @@ public class RU_Sprite : MonoBehaviour
 		
         gameObject.renderer.material.color = new Color(1f, 1f, 1f, 1f);
         gameObject.ChangeVerticesSizeTo(width, height);
-        RU_Sprite sprite = (RU_Sprite)gameObject.AddComponent<RU_Sprite>();
+        RU_Sprite sprite = gameObject.AddComponent<RU_Sprite>();
 
         return sprite;
     }

@@ -419,7 +419,7 @@ public class BELLERO_OllyAnimations : MonoBehaviour {
 		var pathArray = new Vector3[bezierPath.Count];
 		for(int i = 0; i < bezierPath.Count; i++)
 		{
-				pathArray[i] = (Vector3)bezierPath[i];
+				pathArray[i] = bezierPath[i];
 		}
 		
 		iTween.MoveTo(transform.parent.gameObject, iTween.Hash("path",pathArray,"time",time, "onComplete", methodName, "oncompletetarget", gameObject, "easetype", easeType ));

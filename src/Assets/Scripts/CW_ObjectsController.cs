@@ -86,7 +86,7 @@ public class CW_ObjectsController : MonoBehaviour {
 	}
 	public void setTextStatus(){
 		CW_GameController gameCtrl	 = Camera.main.camera.GetComponent<CW_GameController>();
-		GameObject txtObj 	 = (GameObject) gameObject.transform.FindChild("ObjectText").gameObject;
+		GameObject txtObj 	 = gameObject.transform.FindChild("ObjectText").gameObject;
 		gameCtrl.setTextActice(txtObj, true);
 	}
 	

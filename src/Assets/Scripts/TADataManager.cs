@@ -28,7 +28,7 @@ public class TADataManager
 	public TADataManager(AGGameIndex gameIndex, int categoryIndex, string file)
 	{
 		CategoriesData dataObj = CategoriesData.getSharedData(file);
-		Hashtable skillDataTable = (Hashtable)dataObj.getGameDataForIndex(gameIndex);
+		Hashtable skillDataTable = dataObj.getGameDataForIndex(gameIndex);
 		allLevels = (ArrayList)skillDataTable["allLevels"];
 		coreManager = new CoreDataManager(currentCategoryID);
 		allCategoriesCoreData = coreManager.getResultDict();

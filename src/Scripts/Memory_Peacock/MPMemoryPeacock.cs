@@ -297,22 +297,22 @@ public class MPMemoryPeacock : MonoBehaviour {
 		for(int loopS=0;loopS<7;loopS++)
 		{
 			iTween.FadeTo(leftClone, iTween.Hash("delay", vibrateFactor*2*loopS , "alpha",  0
-				, "time",  (int)0, 
+				, "time",  0, 
 				 "easetype", iTween.EaseType.linear));
 			
 			iTween.FadeTo(leftClone, iTween.Hash("delay", vibrateFactor*2*(loopS+0.5f), "alpha",  1
-				, "time",   (int)0, 
+				, "time",   0, 
 				 "easetype", iTween.EaseType.linear));
 		}	
 		
 		for(int loopS=0;loopS<7;loopS++)
 		{
 			iTween.FadeTo(righClone, iTween.Hash("delay", vibrateFactor*2*loopS , "alpha",  1
-				, "time",  (int)0, 
+				, "time",  0, 
 				 "easetype", iTween.EaseType.linear));
 			
 			iTween.FadeTo(righClone, iTween.Hash("delay", vibrateFactor*2*(loopS+0.5f), "alpha", 0
-				, "time",   (int)0, 
+				, "time",   0, 
 				 "easetype", iTween.EaseType.linear));
 		}
 		

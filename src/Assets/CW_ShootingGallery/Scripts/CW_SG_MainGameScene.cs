@@ -93,47 +93,47 @@ public class CW_SG_MainGameScene : MonoBehaviour
 	private void changeColorThemeForK1 ()
 	{
 		//-------------------Gradient colored BGs-----------------
-		GameObject bg = (GameObject)GameObject.Find ("Background").gameObject;
-		bg.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/BGs_K1/Letter-Shooting-Gallery-2_background");
-		GameObject fg = (GameObject)GameObject.Find ("Foreground").gameObject;
-		fg.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/BGs_K1/Letter-Shooting-Gallery-2_center01");
-		GameObject fg2 = (GameObject)GameObject.Find ("Foreground2").gameObject;
-		fg2.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/BGs_K1/Letter-Shooting-Gallery-2_front");
-		GameObject fgc = (GameObject)GameObject.Find ("ForegroundCentre").gameObject;
-		fgc.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/BGs_K1/Letter-Shooting-Gallery-2_center");
-		GameObject bgf = (GameObject)GameObject.Find ("BackgroundFence").gameObject;
-		bgf.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/BGs_K1/Letter-Shooting-Gallery-2_Back_Masking");
+		GameObject bg = GameObject.Find ("Background").gameObject;
+		bg.renderer.material.mainTexture = (Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/BGs_K1/Letter-Shooting-Gallery-2_background");
+		GameObject fg = GameObject.Find ("Foreground").gameObject;
+		fg.renderer.material.mainTexture = (Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/BGs_K1/Letter-Shooting-Gallery-2_center01");
+		GameObject fg2 = GameObject.Find ("Foreground2").gameObject;
+		fg2.renderer.material.mainTexture = (Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/BGs_K1/Letter-Shooting-Gallery-2_front");
+		GameObject fgc = GameObject.Find ("ForegroundCentre").gameObject;
+		fgc.renderer.material.mainTexture = (Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/BGs_K1/Letter-Shooting-Gallery-2_center");
+		GameObject bgf = GameObject.Find ("BackgroundFence").gameObject;
+		bgf.renderer.material.mainTexture = (Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/BGs_K1/Letter-Shooting-Gallery-2_Back_Masking");
 
-		GameObject mgrPole = (GameObject)(GameObject.Find ("MerryGoRound").transform.FindChild ("MerryGoRoundPole")).gameObject;
-		mgrPole.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/MerryGoRound_K1/ShootingGallery_New_Mid_iPad-hd");
+		GameObject mgrPole = GameObject.Find ("MerryGoRound").transform.FindChild ("MerryGoRoundPole").gameObject;
+		mgrPole.renderer.material.mainTexture = (Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/MerryGoRound_K1/ShootingGallery_New_Mid_iPad-hd");
 
-		GameObject mgrSt = (GameObject)(GameObject.Find ("MerryGoRound").transform.FindChild ("Stripes")).gameObject;
-		mgrSt.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/MerryGoRound_K1/CW_SG_Stripes_K1");
+		GameObject mgrSt = GameObject.Find ("MerryGoRound").transform.FindChild ("Stripes").gameObject;
+		mgrSt.renderer.material.mainTexture = (Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource ("CW_ShootingGallery/Sprites/MerryGoRound_K1/CW_SG_Stripes_K1");
 	}
 
 	private void adjustBGAccordingToScreen ()
 	{
 		float deviceWidthOffset = -AGUtility.DeviceHeightOffset ();
 
-		GameObject bg = (GameObject)GameObject.Find ("Background").gameObject;
+		GameObject bg = GameObject.Find ("Background").gameObject;
 		bg.transform.position = new Vector3 (bg.transform.position.x, bg.transform.position.y + deviceWidthOffset, bg.transform.position.z);
 
-		GameObject mgr = (GameObject)GameObject.Find ("MerryGoRound").gameObject;
+		GameObject mgr = GameObject.Find ("MerryGoRound").gameObject;
 		mgr.transform.position = new Vector3 (mgr.transform.position.x, mgr.transform.position.y + deviceWidthOffset, mgr.transform.position.z);
 
-		GameObject fg = (GameObject)GameObject.Find ("Foreground").gameObject;
+		GameObject fg = GameObject.Find ("Foreground").gameObject;
 		fg.transform.position = new Vector3 (fg.transform.position.x, fg.transform.position.y + deviceWidthOffset, fg.transform.position.z);
 
-		GameObject mt = (GameObject)GameObject.Find ("MarqueeTargets").gameObject;
+		GameObject mt = GameObject.Find ("MarqueeTargets").gameObject;
 		mt.transform.position = new Vector3 (mt.transform.position.x, mt.transform.position.y + deviceWidthOffset, mt.transform.position.z);
 
-		GameObject bgf = (GameObject)GameObject.Find ("BackgroundFence").gameObject;
+		GameObject bgf = GameObject.Find ("BackgroundFence").gameObject;
 		bgf.transform.position = new Vector3 (bgf.transform.position.x, bgf.transform.position.y + deviceWidthOffset, bgf.transform.position.z);
 
-		GameObject trn = (GameObject)GameObject.Find ("Train").gameObject;
+		GameObject trn = GameObject.Find ("Train").gameObject;
 		trn.transform.position = new Vector3 (trn.transform.position.x, trn.transform.position.y + deviceWidthOffset, trn.transform.position.z);
 
-		GameObject fgs = (GameObject)GameObject.Find ("Flags").gameObject;
+		GameObject fgs = GameObject.Find ("Flags").gameObject;
 		fgs.transform.position = new Vector3 (fgs.transform.position.x, fgs.transform.position.y + deviceWidthOffset, fgs.transform.position.z);
 
 		bg.isStatic = true;
@@ -151,8 +151,8 @@ public class CW_SG_MainGameScene : MonoBehaviour
 	#region SET_UP
 	private void updateReferent ()
 	{
-		GameObject referent = (GameObject)GameObject.Find ("ReferentBubble").gameObject;
-		GameObject letterRef = (GameObject)referent.transform.FindChild ("letter").gameObject;
+		GameObject referent = GameObject.Find ("ReferentBubble").gameObject;
+		GameObject letterRef = referent.transform.FindChild ("letter").gameObject;
 		letterRef.GetComponent<TextMesh> ().text = dataManager.currentLetterToFind;
 	}
 
@@ -176,7 +176,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 			GameObject ball = UnityEngine.Object.Instantiate (ballArt) as GameObject;
 			string ballSheet = "CW_ShootingGallery/Sprites/ShootingGunAndBalls/ShootingGallery_Ball0" + UnityEngine.Random.Range (0, 5);
 			ball.SetShader ("Unlit/Transparent");
-			ball.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource (ballSheet);
+			ball.renderer.material.mainTexture = (Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource (ballSheet);
 			ball.transform.parent = shootingBalls.transform;
 			Vector3 loadPos = new Vector3 (-42 * (i + 1), ballArt.transform.position.y, 0);
 			ball.transform.position = loadPos;
@@ -353,7 +353,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 		float angle = Mathf.Atan (tapLocation.x / (tapLocation.y + 355)) * 180 / Mathf.PI;
 		iTween.RotateTo (shootingGun, iTween.Hash ("time", gunAnimTime, "rotation", new Vector3 (0, 0, -angle), "easetype", iTween.EaseType.easeInOutSine));
 
-		GameObject head = (GameObject)shootingGun.transform.FindChild ("GunHead").gameObject;
+		GameObject head = shootingGun.transform.FindChild ("GunHead").gameObject;
 		float originalHeadPos = 0.1f;
 		Vector3 headPos = head.transform.position;
 		Vector3 newHeadPos = new Vector3 (headPos.x - 0.05f * (tapLocation.x - headPos.x), headPos.y - 0.05f * (tapLocation.y - headPos.y), headPos.z);
@@ -487,7 +487,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 		allShootingBallsList.Clear ();
 
 		dataManager.fetchQuestionData ();
-		GameObject trainObject = (GameObject)GameObject.Find ("Train").gameObject;
+		GameObject trainObject = GameObject.Find ("Train").gameObject;
 		CW_SG_TrainAnimationScript trainScript = trainObject.GetComponent<CW_SG_TrainAnimationScript> ();
 		trainScript.moveOutTrain ();
 
@@ -572,7 +572,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 			checkIfQuestionCompleted ();
 		}
 
-		GameObject referent = (GameObject)GameObject.Find ("ReferentBubble").gameObject;
+		GameObject referent = GameObject.Find ("ReferentBubble").gameObject;
 		if (PickObject (fingerPos) == olly || PickObject (fingerPos) == referent) {
 			ollyIdleAnim ();
 			playInstructionSound ();
@@ -802,7 +802,7 @@ public class CW_SG_MainGameScene : MonoBehaviour
 				GameObject ball = UnityEngine.Object.Instantiate (ballArt) as GameObject;
 				string ballSheet = "CW_ShootingGallery/Sprites/ShootingGunAndBalls/ShootingGallery_Ball0" + UnityEngine.Random.Range (0, 5);
 				ball.SetShader ("Unlit/Transparent");
-				ball.renderer.material.mainTexture = (Texture)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource (ballSheet);
+				ball.renderer.material.mainTexture = (Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource (ballSheet);
 				ball.transform.parent = shootingBalls.transform;
 				allShootingBallsList.Add (ball);
 

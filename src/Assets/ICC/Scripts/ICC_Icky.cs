@@ -547,7 +547,7 @@ public class ICC_Icky : MonoBehaviour
         if (newGameObject != null)
         {
             Cocos2DExtensions.SetShader(newGameObject, "Unlit/Transparent");
-            ICC_AnimateableSprite animatableSprite = (ICC_AnimateableSprite)(newGameObject.AddComponent<ICC_AnimateableSprite>());
+            ICC_AnimateableSprite animatableSprite = newGameObject.AddComponent<ICC_AnimateableSprite>();
             animatableSprite.spriteSheetPath = "ICC/Sprites/SS_ResetAnimation";
             return animatableSprite;
         }

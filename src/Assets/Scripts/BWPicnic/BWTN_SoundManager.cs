@@ -40,12 +40,12 @@ public class BWTN_SoundManager : MonoBehaviour {
 		if(voiceOverSource != null && voiceOverSource.isPlaying == false && currentClips.Count > 0)
 		{
 			//Proceed next when voice has finished playing.
-			if(voiceOverSource.clip == (AudioClip)currentClips[0])
+			if(voiceOverSource.clip == currentClips[0])
 				currentClips.RemoveAt(0);
 			
 			if(currentClips.Count > 0)
 			{
-				voiceOverSource.clip = (AudioClip)currentClips[0];
+				voiceOverSource.clip = currentClips[0];
 				voiceOverSource.Play();
 			}
 		}

@@ -66,13 +66,13 @@ public class CountingTo10Scene : MonoBehaviour
 
 		// add logic script --------- (change the mode to either countingMode or busMode as desired)
 		if (isCountingMode) {
-			modeObject = GameObject.Find("LunchBoxModeObjects") as GameObject;
+			modeObject = GameObject.Find("LunchBoxModeObjects");
 			lunchBoxModeScript = modeObject.GetComponent<LunchBoxMode>();
 			lunchBoxModeScript.enabled = true;
 			playInstructionSoundCountingMode(dataManager.selectedCharacterTypes[0].ToString());
 		}
 		else {
-			modeObject = GameObject.Find("BusModeObjects") as GameObject;
+			modeObject = GameObject.Find("BusModeObjects");
 			busModeScript = modeObject.GetComponent<BusMode>();
 			busModeScript.enabled = true;
 			playInstructionSoundBusMode(dataManager.selectedCharacterTypes[0].ToString());
@@ -191,7 +191,7 @@ public class CountingTo10Scene : MonoBehaviour
 		}
 
 		// shuffle the positions up so that they dont appear in order
-		gridPositionsList = ShuffleList(gridPositionsList) as ArrayList;
+		gridPositionsList = ShuffleList(gridPositionsList);
 	}
 
 	// fish placement

@@ -140,10 +140,10 @@ public class CW_WSBGameController : MonoBehaviour {
         // Set the background texture to be available with the appropriate color
         float rand = UnityEngine.Random.Range(1, 3);
         if (rand == 1) {
-            bgObj.renderer.material.mainTexture = (Texture2D)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource("CW_WordSoundBlending/Sprites/BG Elements/SoundBlending_BG01_iPad-hd"); ;
+            bgObj.renderer.material.mainTexture = (Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource("CW_WordSoundBlending/Sprites/BG Elements/SoundBlending_BG01_iPad-hd"); ;
         }
         else {
-            bgObj.renderer.material.mainTexture = (Texture2D)(Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource("CW_WordSoundBlending/Sprites/BG Elements/SoundBlending_BG_iPad-hd");
+            bgObj.renderer.material.mainTexture = (Texture2D)LoadLocalGame.getAssetAccordingToAvailableResource("CW_WordSoundBlending/Sprites/BG Elements/SoundBlending_BG_iPad-hd");
         }
 
         AGGameState.printArrayList(alphabetGather);
@@ -574,7 +574,7 @@ public class CW_WSBGameController : MonoBehaviour {
 
         collisionCheck = false;
 
-        CW_WSBCharacterMainScript charMain = (CW_WSBCharacterMainScript)characterOb.GetComponent<CW_WSBCharacterMainScript>();
+        CW_WSBCharacterMainScript charMain = characterOb.GetComponent<CW_WSBCharacterMainScript>();
 
         if (charMain == null) {
             return;
@@ -601,7 +601,7 @@ public class CW_WSBGameController : MonoBehaviour {
 
     void upDownMovement2(GameObject characterOb) {
 
-        CW_WSBCharacterMainScript charMain = (CW_WSBCharacterMainScript)characterOb.GetComponent<CW_WSBCharacterMainScript>();
+        CW_WSBCharacterMainScript charMain = characterOb.GetComponent<CW_WSBCharacterMainScript>();
 
         if (charMain == null) {
             return;
@@ -624,7 +624,7 @@ public class CW_WSBGameController : MonoBehaviour {
 
     void updownMovement3(GameObject characterOb) {
 
-        CW_WSBCharacterMainScript charMain = (CW_WSBCharacterMainScript)characterOb.GetComponent<CW_WSBCharacterMainScript>();
+        CW_WSBCharacterMainScript charMain = characterOb.GetComponent<CW_WSBCharacterMainScript>();
 
         if (charMain == null) {
             return;
@@ -798,7 +798,7 @@ public class CW_WSBGameController : MonoBehaviour {
 
                         selectionPos.Add((float)fingerIndex, CharPos2);
 
-                        CW_WSBCharacterMainScript charMainScriptLeft = ((Component)C_Renderers[i]).gameObject.GetComponent<CW_WSBCharacterMainScript>();
+                        CW_WSBCharacterMainScript charMainScriptLeft = C_Renderers[i].gameObject.GetComponent<CW_WSBCharacterMainScript>();
 
                         if (charMainScriptLeft == null) {
                             return;
@@ -809,7 +809,7 @@ public class CW_WSBGameController : MonoBehaviour {
                         charMain3.lookEitherSide(1);
 
                         char1combTemp();
-                        lettersJoinedHalf(onSelect, ((Component)C_Renderers[i]).gameObject, 1);
+                        lettersJoinedHalf(onSelect, C_Renderers[i].gameObject, 1);
 
                     }
                     else if (C_Renderers[i].name == "char53") {
@@ -830,14 +830,14 @@ public class CW_WSBGameController : MonoBehaviour {
                         charMain1.lookEitherSide(2);
 
 
-                        CW_WSBCharacterMainScript charMainScriptRight = ((Component)C_Renderers[i]).gameObject.GetComponent<CW_WSBCharacterMainScript>();
+                        CW_WSBCharacterMainScript charMainScriptRight = C_Renderers[i].gameObject.GetComponent<CW_WSBCharacterMainScript>();
 
                         if (charMainScriptRight == null) {
                             return;
                         }
 
                         char2combTemp();
-                        lettersJoinedHalf(onSelect, ((Component)C_Renderers[i]).gameObject, 2);
+                        lettersJoinedHalf(onSelect, C_Renderers[i].gameObject, 2);
 
                     }
                 }
@@ -984,7 +984,7 @@ public class CW_WSBGameController : MonoBehaviour {
             foreach (CW_WSBCharacterMainScript item in C_Renderers) {
                 if (item.name == "char51" || item.name == "char53") {
 
-                    CW_WSBCharacterMainScript charMainScript = ((Component)item).gameObject.GetComponent<CW_WSBCharacterMainScript>();
+                    CW_WSBCharacterMainScript charMainScript = item.gameObject.GetComponent<CW_WSBCharacterMainScript>();
 
                     if (charMainScript == null) {
                         return;
@@ -1200,7 +1200,7 @@ public class CW_WSBGameController : MonoBehaviour {
         foreach (CW_WSBCharacterMainScript item in C_Renderers) {
             if (item.name == "char51" || item.name == "char53") {
 
-                CW_WSBCharacterMainScript charMainScript2 = ((Component)item).gameObject.GetComponent<CW_WSBCharacterMainScript>();
+                CW_WSBCharacterMainScript charMainScript2 = item.gameObject.GetComponent<CW_WSBCharacterMainScript>();
 
                 if (charMainScript2 == null) {
                     return;
@@ -1249,7 +1249,7 @@ public class CW_WSBGameController : MonoBehaviour {
             foreach (CW_WSBCharacterMainScript item in C_Renderers) {
                 if (item.name == "char51" || item.name == "char53") {
 
-                    CW_WSBCharacterMainScript childScript = ((Component)item).GetComponent<CW_WSBCharacterMainScript>();
+                    CW_WSBCharacterMainScript childScript = item.GetComponent<CW_WSBCharacterMainScript>();
 
                     if (childScript == null) {
                         return;

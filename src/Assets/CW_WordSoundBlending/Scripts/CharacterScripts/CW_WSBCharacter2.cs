@@ -333,7 +333,7 @@ public class CW_WSBCharacter2 : CW_WSBCharacterMainScript
 		if(!animationPlaying && !watchingEyes)
 		{
 				
-			var cont = (string)character2[(string)"CW_SB_Character2_Idle_Body"];
+			var cont = (string)character2["CW_SB_Character2_Idle_Body"];
 			
 			string[]	Splitted = cont.Split(',');
 			

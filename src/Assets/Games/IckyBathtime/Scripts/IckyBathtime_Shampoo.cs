@@ -28,7 +28,7 @@ public class IckyBathtime_Shampoo : MonoBehaviour {
 	}
 	// slides in the shampoo tray
 	void slideInShampooTray (){
-		GameObject trayImageObject = (GameObject)ShampooTray.transform.FindChild("TrayImage").gameObject;
+		GameObject trayImageObject = ShampooTray.transform.FindChild("TrayImage").gameObject;
 
 		float fTrayImageYPos = AGUtility.PortraitUnityBottomWithFullCamera() + (trayImageObject.gameObject.transform.localScale.y/2);
 		iTween.MoveTo(ShampooTray, iTween.Hash(

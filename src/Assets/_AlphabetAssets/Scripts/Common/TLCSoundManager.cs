@@ -39,7 +39,7 @@ public class TLCSoundManager : MonoBehaviour
 	{
 		if (voiceOverSource != null && !voiceOverSource.isPlaying && currentClips.Count > 0)
 		{
-			if(voiceOverSource.clip == (AudioClip)currentClips[0])
+			if(voiceOverSource.clip == currentClips[0])
 			{
 				currentClips.RemoveAt(0);
 			}

@@ -29,7 +29,7 @@ public class ICC_Accessory : ICC_Cloth
 			Cocos2DExtensions.SetShader(obj, "Transparent/Unlit");
 
 			obj.renderer.material.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
-			ICC_Accessory accessory = (ICC_Accessory)obj.AddComponent<ICC_Accessory>();
+			ICC_Accessory accessory = obj.AddComponent<ICC_Accessory>();
 			return accessory;
 		}
 

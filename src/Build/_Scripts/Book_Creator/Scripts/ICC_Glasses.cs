@@ -22,7 +22,7 @@ public class ICC_Glasses : ICC_Cloth
 		if(obj != null)
 		{
 			Cocos2DExtensions.SetShader(obj, "Unlit/Transparent");
-			ICC_Glasses glasses = (ICC_Glasses)obj.AddComponent<ICC_Glasses>();
+			ICC_Glasses glasses = obj.AddComponent<ICC_Glasses>();
 			return glasses;
 		}
 

@@ -22,7 +22,7 @@ public class ICC_Hair : ICC_Cloth
 		if(obj != null)
 		{
 			Cocos2DExtensions.SetShader(obj, "Unlit/Transparent");
-			ICC_Hair hair = (ICC_Hair)obj.AddComponent<ICC_Hair>();
+			ICC_Hair hair = obj.AddComponent<ICC_Hair>();
 			return hair;
 		}
 

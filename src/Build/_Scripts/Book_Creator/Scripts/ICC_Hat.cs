@@ -22,7 +22,7 @@ public class ICC_Hat : ICC_Cloth
 		if(obj != null)
 		{
 			Cocos2DExtensions.SetShader(obj, "Unlit/Transparent");
-			ICC_Hat hat = (ICC_Hat)obj.AddComponent<ICC_Hat>();
+			ICC_Hat hat = obj.AddComponent<ICC_Hat>();
 			return hat;
 		}
 

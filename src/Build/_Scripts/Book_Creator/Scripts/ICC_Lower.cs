@@ -22,7 +22,7 @@ public class ICC_Lower : ICC_Cloth
 		if(obj != null)
 		{
 			Cocos2DExtensions.SetShader(obj, "Unlit/Transparent");
-			ICC_Lower lower = (ICC_Lower)obj.AddComponent<ICC_Lower>();
+			ICC_Lower lower = obj.AddComponent<ICC_Lower>();
 			return lower;
 		}
 

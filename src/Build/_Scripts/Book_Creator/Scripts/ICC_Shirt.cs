@@ -22,7 +22,7 @@ public class ICC_Shirt : ICC_Cloth
 		if(obj != null)
 		{
 			Cocos2DExtensions.SetShader(obj, "Unlit/Transparent");
-			ICC_Shirt shirt = (ICC_Shirt)obj.AddComponent<ICC_Shirt>();
+			ICC_Shirt shirt = obj.AddComponent<ICC_Shirt>();
 			return shirt;
 		}
 

@@ -57,7 +57,7 @@ public class AGTopMenu_Physics_BumperCar : MonoBehaviour {
 		{
 			if(go.name.Equals(homeButton.name))
 			{
-				CW_BC_GameController gameController = ((Camera)Camera.main.camera).GetComponent<CW_BC_GameController>();
+				CW_BC_GameController gameController = Camera.main.camera.GetComponent<CW_BC_GameController>();
 				if(gameController != null)
 				{
 				gameController.resetQuestionCount();

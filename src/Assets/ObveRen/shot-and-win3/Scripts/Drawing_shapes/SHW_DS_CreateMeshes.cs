@@ -70,7 +70,7 @@ public class SHW_DS_CreateMeshes : MonoBehaviour {
 		renderer.materials[index].shader = Shader.Find ("Unlit/Transparent");
 		renderer.materials[index].name  = "Mat_"+index;
 		Texture2D shapeTexture = Instantiate(LoadLocalGame.getAssetAccordingToAvailableResource(getPath)) as Texture2D;
-		renderer.materials[index].mainTexture = shapeTexture as Texture2D;
+		renderer.materials[index].mainTexture = shapeTexture;
 	}	
 	
 	/*

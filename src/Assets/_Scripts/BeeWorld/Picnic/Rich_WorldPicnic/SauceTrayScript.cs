@@ -26,8 +26,8 @@ public class SauceTrayScript : MonoBehaviour
 			sauceType = _type;
 			origionalPosition = this.gameObject.transform.position;
 			
-			BoxCollider2D collider = (BoxCollider2D) this.gameObject.GetComponent<BoxCollider2D>();
-			Rigidbody2D rigidBody = (Rigidbody2D) this.gameObject.GetComponent<Rigidbody2D>();
+			BoxCollider2D collider = this.gameObject.GetComponent<BoxCollider2D>();
+			Rigidbody2D rigidBody = this.gameObject.GetComponent<Rigidbody2D>();
 			rigidBody.isKinematic = true;
 			collider.isTrigger = true;
 			
@@ -78,7 +78,7 @@ public class SauceTrayScript : MonoBehaviour
 			string sauceName = getSauceNameForType(sauceType);
 			string path = PicnicConstants.texturePath+sauceName;
 			Debug.Log("Sauce name is:"+path);
-			Sprite texture = (Sprite) LoadLocalGame.getAssetAccordingToAvailableResource<Sprite>(path);
+			Sprite texture = LoadLocalGame.getAssetAccordingToAvailableResource<Sprite>(path);
 			sauceLiquidRenderer.sprite = texture;
 			runAppearingAnimation();
 		}
@@ -98,9 +98,9 @@ public class SauceTrayScript : MonoBehaviour
 	
 	public void enableBoxCollider()
 	{
-		BoxCollider2D collider = (BoxCollider2D) this.gameObject.GetComponent<BoxCollider2D>();
+		BoxCollider2D collider = this.gameObject.GetComponent<BoxCollider2D>();
 		collider.isTrigger = false;
-		Rigidbody2D rigidBody = (Rigidbody2D) this.gameObject.GetComponent<Rigidbody2D>();
+		Rigidbody2D rigidBody = this.gameObject.GetComponent<Rigidbody2D>();
 		rigidBody.isKinematic = false;
 	}
 }

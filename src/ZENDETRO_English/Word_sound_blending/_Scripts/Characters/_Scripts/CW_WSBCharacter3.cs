@@ -283,7 +283,7 @@ public class CW_WSBCharacter3 : CW_WSBCharacterMainScript
             List<string> frameNames = new List<string>();
             foreach(string eachframe in stringArray)
             {
-                frameNames.Add("CW_SB_Character3_Idle_Body"+(string)eachframe+".png");
+                frameNames.Add("CW_SB_Character3_Idle_Body"+eachframe+".png");
             }
 		
 			eyes.SetSpriteFrameWithName ("SoundBlending_Character3_blank_iPad-hd.png",true);
