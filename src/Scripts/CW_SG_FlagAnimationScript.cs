@@ -75,8 +75,8 @@ public class CW_SG_FlagAnimationScript : MonoBehaviour {
 		Vector2 offset = new Vector2(x,y);
 		
 		//percent of one grid at width and height from right bottom
-		int u = (int)index % (int)xcount;
-		int v = (int)index / (int)xcount;
+		int u = index % xcount;
+		int v = index / xcount;
 		float offsetx = (float)(u+xoffset)*offset.x;
 		float offsety = 1.0f - offset.y - (float)(v+yoffset)*offset.y;
 		

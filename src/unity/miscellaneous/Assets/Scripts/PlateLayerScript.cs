@@ -832,7 +832,7 @@ public class PlateLayerScript : MonoBehaviour
 		// on the position they hold in in the sorted array
 		for (int i=0; i<tempArray.Count; i++)
 		{
-			GameObject myEgg = (GameObject)tempArray[i];
+			GameObject myEgg = tempArray[i];
 			myEgg.transform.localPosition = new Vector3(myEgg.transform.localPosition.x , myEgg.transform.localPosition.y , - 3);
 			myEgg.transform.Translate(0.0f,0.0f,-i-1);
 		}
