@@ -90,10 +90,8 @@ public class JungleWorldTests
 	public void HideNSeekHintWrongThenFindAllEarnsStar()
 	{
 		List<string> output = Play.Scene("JW_HideNSeek", "wait 5");
-		List<string> asked = GameObject.Find("RefAnimalContainer").GetComponentsInChildren<Transform>().Where(t => t.parent != null && t.parent.name == "RefAnimal")
-			.Select(t => t.name).Distinct().ToList();
-		string other = GameObject.Find("HiddenAnimalsContainer").GetComponentsInChildren<Transform>().Select(t => t.name)
-			.First(n => n != "HiddenAnimalsContainer" && !asked.Contains(n));
+		List<string> asked = HideNSeekAskedAnimals();
+		string other = HideNSeekAnimalNotAsked(asked);
 		Assert.Equal(2, asked.Count);
 
 		Play.Do("tap RefAnimal/" + asked[0], "wait 2");
@@ -116,10 +114,8 @@ public class JungleWorldTests
 	public void HideNSeekTapAfterLastFindIsNoMistake()
 	{
 		List<string> output = Play.Scene("JW_HideNSeek", "wait 5");
-		List<string> asked = GameObject.Find("RefAnimalContainer").GetComponentsInChildren<Transform>().Where(t => t.parent != null && t.parent.name == "RefAnimal")
-			.Select(t => t.name).Distinct().ToList();
-		string other = GameObject.Find("HiddenAnimalsContainer").GetComponentsInChildren<Transform>().Select(t => t.name)
-			.First(n => n != "HiddenAnimalsContainer" && !asked.Contains(n));
+		List<string> asked = HideNSeekAskedAnimals();
+		string other = HideNSeekAnimalNotAsked(asked);
 
 		Play.Do("tap HiddenAnimalsContainer/" + asked[0], "wait 1", "tap HiddenAnimalsContainer/" + asked[1], "wait 0.5",
 			"tap HiddenAnimalsContainer/" + other, "wait 4");
@@ -127,5 +123,18 @@ public class JungleWorldTests
 		Assert.DoesNotContain("sound: wrong_3", output);
 		Assert.Equal(1, AGGameState.getStarCount());
 		Assert.Equal(2, output.Count(l => l == "thingsHiding: 3"));
+	}
+
+	// Hide'n'Seek's asked animals (the reference bubbles' animals), and a hidden animal that is not asked.
+	static List<string> HideNSeekAskedAnimals()
+	{
+		return GameObject.Find("RefAnimalContainer").GetComponentsInChildren<Transform>().Where(t => t.parent != null && t.parent.name == "RefAnimal")
+			.Select(t => t.name).Distinct().ToList();
+	}
+
+	static string HideNSeekAnimalNotAsked(List<string> asked)
+	{
+		return GameObject.Find("HiddenAnimalsContainer").GetComponentsInChildren<Transform>().Select(t => t.name)
+			.First(n => n != "HiddenAnimalsContainer" && !asked.Contains(n));
 	}
 }
