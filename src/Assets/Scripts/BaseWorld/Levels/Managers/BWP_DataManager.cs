@@ -28,6 +28,9 @@ public class BWPicnicDataManager {
 	public BWPicnicDataManager() {
 		TextAsset dataAsset = LoadLocalGame.getAssetAccordingToAvailableResource(PicnicConstants.plistPath+"BWPProgression") as TextAsset;
 		
+		coreManager = new CoreDataManager(PICNIC_SKILL_ID);
+		resultDict = coreManager.getResultDict();
+		
 		dataDictionary = new Hashtable();
 		if (PListManager.ParsePListFile(dataAsset.text, ref dataDictionary)) {
 			currentLevel = PlayerPrefs.GetInt("levelNumber");
