@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class NewBehaviourScript : MonoBehaviour {
+public class JwskPosFitter : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
