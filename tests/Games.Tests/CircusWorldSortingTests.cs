@@ -126,6 +126,22 @@ public class CircusWorldSortingTests
 		NoExceptions(output);
 	}
 
+	// Find the Alphabet K1 plays the level saved in its skill (193, shared with Stack Sorting): level 2's letters b, d, f.
+	[Fact]
+	public void FindAlphabetK1PlaysTheSavedLevel()
+	{
+		Play.Fresh();
+		AGGameState.currentGameIndex = (int)AGGameIndex.k_CircusWorld_FindTheAlphabet_K1;
+		Play.Start("CW_FindAlphabetGame");
+		CoreDataManager saved = new CoreDataManager(193);
+		saved.setCurrentLevel(2);
+		saved.saveManager();
+		Host.LoadScene("CW_FindAlphabetGame");
+		Play.Do("wait 2");
+		Assert.Contains("currentLevel : 2", Host.Output);
+		Assert.Contains(Play.Find("Main Camera").GetComponent<CW_FA_MainSceneScript>().dataManager.currentLetterToFind, new[] { "B", "D", "F" });
+	}
+
 	static string Asked()
 	{
 		return Play.Find("RequiredLetter").GetComponent<TextMesh>().text;

@@ -57,7 +57,7 @@ public class CW_FA_DataManager
 		coreManager = new CoreDataManager(currentCategoryID);
 		allCategoriesCoreData = coreManager.getResultDict();
 		
-		currentLevel = UnityEngine.Random.Range(1,allLevels.Count);
+		currentLevel = coreManager.getCurrentLevel();
 		
 		fetchLevelData(isPreK_Grade);
 		fetchQuestionData(isPreK_Grade);
@@ -66,7 +66,6 @@ public class CW_FA_DataManager
 	
 	public void fetchLevelData(bool isPreK_Grade)
 	{
-		currentLevel = UnityEngine.Random.Range(1,allLevels.Count);
 		Debug.Log("currentLevel : " + currentLevel);
 		
 		if(allLevels == null)
