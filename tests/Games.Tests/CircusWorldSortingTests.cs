@@ -151,6 +151,8 @@ public class CircusWorldSortingTests
 	public void HideAndSeekWrongCharacterGetsNoRightOnesFillTheStagesAndEndWithStar()
 	{
 		Play.Scene("CW_HideAndSeek", "wait 6");
+		// the saved level (a new child's level 1) is played: it has data
+		Assert.DoesNotContain("Exception: not data for current level available ... trying level1 ...", Host.Output);
 		// C and D hide but are never asked for
 		string other = new[] { "C", "c", "D", "d" }.First(n => Play.Find(n) != null);
 		List<string> output = Play.Do("tap " + other, "wait 3");

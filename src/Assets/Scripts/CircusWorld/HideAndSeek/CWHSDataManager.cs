@@ -45,7 +45,7 @@ using UnityEngine;
 				return;
 			}
 
-			currentLevel=UnityEngine.Random.Range(1,45);
+			currentLevel=coreManager.getCurrentLevel();
 			if(currentLevel<=0)
 				currentLevel=1;
 			string levelKey=string.Format("Level{0}",currentLevel);
