@@ -58,7 +58,7 @@ public class CW_SG_DataManager {
 			Hashtable currentGameDict = sharedData.getGameDataForIndex(this.gameIndex);
 			allLevels  = (Hashtable)currentGameDict["ProgressionData-K1"];
 		}
-		currentLevel = Random.Range(1, allLevels.Count);
+		currentLevel = new CoreDataManager(currentCategoryID).getCurrentLevel();
 		fetchLevelData();
 		if (isPreK_Grade && showLetterReference == false) {
 			changeCurrentLevelSkill();
@@ -71,7 +71,6 @@ public class CW_SG_DataManager {
 
 	
 	public void fetchLevelData(){
-		currentLevel = Random.Range(1, allLevels.Count);
 		if (allLevels == null) {
 			Debug.Log("Exception: level data not available ... something wrong with plist");
 			return;
@@ -363,6 +362,7 @@ public class CW_SG_DataManager {
 				CoreDataManager mgrConsb = new CoreDataManager(128);
 				mgrConsb.setCategoryStatus(1);
 				mgrConsb.saveManager();
+				coreManager.setCategoryStatus(1);	// the game's own category (128, or 181) is saved again below by saveData
 			} else {
 				coreManager.setCategoryStatus(1);
 			}

@@ -102,6 +102,23 @@ public class CircusWorldSortingTests
 		NoExceptions(output);
 	}
 
+	// Two rounds without a miss pass level 1, the last of Recognizing Uppercase Letters (128): the skill is saved as completed,
+	// and a later passed level does not announce it again.
+	[Fact]
+	public void ShootingGalleryLastLevelPassedSavesTheSkillCompleted()
+	{
+		Play.Scene("CW_ShootingGallery", "wait 3");
+		foreach (string wait in new[] { "wait 2", "wait 7", "wait 2", "wait 7" })
+			Play.Do("tap " + Balloon("B", true), wait);
+		Assert.Contains("progression: category 128 level 1 -> 1 (threshold 0, attempts 4, corrects 4)", Host.Output);
+		Assert.Equal(AGGameProgressionState.AGGameProgressionStateComplete, new CoreDataManager(128).getCategoryStatus());
+
+		foreach (string wait in new[] { "wait 2", "wait 7", "wait 2", "wait 7" })
+			Play.Do("tap " + Balloon("B", true), wait);
+		Assert.Single(Host.Output, "news feed: Child completed Recognizing Uppercase Letters (128)");
+		NoExceptions(Host.Output);
+	}
+
 	// The K1 indexes open Find the Alphabet and Shooting Gallery on their own data (lowercase letters): a right answer ends the
 	// question and its result is saved under the K1 skill (193 Initial Consonant Sounds, 129 Recognizing Lowercase Letters).
 	[Fact]
