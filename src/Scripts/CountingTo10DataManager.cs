@@ -45,7 +45,7 @@ public class CountingTo10DataManager
 		allLevels = (Hashtable)temp["SeaSchoolGameData"];		
 		coreManager = new CoreDataManager(currentCategoryID);
 		allCategoriesCoreData = coreManager.getResultDict();
-		currentLevel = Random.Range (1, allLevels.Count);
+		currentLevel = coreManager.getCurrentLevel();
 		fetchLevelData();		
 		fetchNextQuestionData();
 	}
@@ -53,7 +53,6 @@ public class CountingTo10DataManager
 	
 	public void fetchLevelData()
 	{
-		currentLevel = Random.Range (1, allLevels.Count);
 		if(allLevels == null)
 		{
 			Debug.Log("Exception: level data not available ... something wrong with plist");

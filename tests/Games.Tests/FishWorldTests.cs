@@ -31,41 +31,49 @@ public class FishWorldTests
 		Assert.DoesNotContain(output, l => l.Contains("Exception"));
 	}
 
-	// Counting up to 10 (seed 1: lunch-box mode, count 3 squids): a tap on the referent replays the task; a fish out of order
-	// is the harmless mistake; 1, 2, 3 into the bowls completes the question with the star, its result is saved, and with the
-	// teacher's count at 1 the next game of the loop loads.
+	// Counting up to 10, a child saved on level 4, the last (seed 11: lunch-box mode, count 3 squids): level 4 is played; a tap
+	// on the referent replays the task; a fish out of order is the harmless mistake; 1, 2, 3 into the bowls completes the
+	// question with the star, its result is saved, and with the teacher's count at 1 the next game of the loop loads.
 	[Fact]
 	public void CountingUpto10LunchBoxCountsInOrderThenNextGame()
 	{
 		Play.Start("FW_CountingUpto10");
 		PlayerPrefs.SetInt("TeacherTabFrequency_62", 1);
+		CoreDataManager saved = new CoreDataManager(62);
+		saved.setCurrentLevel(4);
+		saved.saveManager();
+		UnityEngine.Random.seed = 11;
+		Host.LoadScene("FW_CountingUpto10");
 		List<string> output = Play.Do("wait 3", "tap Referent", "wait 3");
+		Assert.Equal(4, Camera.main.GetComponent<CountingTo10Scene>().dataManager.currentLevel);
 		Assert.Equal(2, Count(output, "sound: counting_todo_3"));
 		Play.Do("drag Fish2 Bowl1", "wait 1");
 		Assert.Equal("sound: alien_wrong_1", output.Last());
 
 		Play.Do("drag Fish1 Bowl1", "wait 1", "tap Fish2", "wait 1", "tap Fish3", "wait 5");
 
-		Assert.Equal(new[] { "sound: number_1", "sound: number_2", "sound: number_3" }, output.Where(l => l.StartsWith("sound: number_")).Skip(2));
+		Assert.Equal(new[] { "sound: number_1", "sound: number_2", "sound: number_3" }, output.Where(l => l.StartsWith("sound: number_")).Skip(1));
 		Assert.Equal(1, AGGameState.getStarCount());
 		Assert.Equal(3, ((Hashtable)new CoreDataManager(62).getResultDict()["3"])["solved"]);
 		Assert.Contains("scene: LoadingScreen", output);
 		Assert.DoesNotContain(output, l => l.Contains("Exception"));
 	}
 
-	// Five wrong fish change the question (seed 1: to bus mode, one bus of 7 seats). A fish on a seat whose lid is closed is
-	// the mistake; fish seated in order fill the bus, which drives out with the star.
+	// A fish on a seat whose lid is closed is the mistake; five of them change the question (seed 1, a new child on level 1:
+	// bus mode, one bus of 5 seats, then one of 8). Fish seated in order fill the bus, which drives out with the star.
 	[Fact]
 	public void CountingUpto10FiveWrongsThenBusFilledInOrder()
 	{
 		Play.Start("FW_CountingUpto10");
+		Play.Do("wait 1");
 		for (int i = 0; i < 5; i++)
-			Play.Do("wait 1", "drag Fish2 Bowl1");
+			Play.Do("wait 1", "drag Fish2 Seat2");
 		List<string> output = Play.Do("wait 4", "drag Fish2 Seat2", "wait 1");
 		Assert.False(Camera.main.GetComponent<CountingTo10Scene>().isCountingMode);
+		Assert.Equal(8, Camera.main.GetComponent<CountingTo10Scene>().dataManager.numberToCount);
 		Assert.Equal("sound: alien_wrong_1", output.Last());
 
-		for (int n = 1; n <= 7; n++)
+		for (int n = 1; n <= 8; n++)
 			Play.Do("drag Fish" + n + " Seat" + n, "wait 1");
 		Play.Do("wait 2");
 
@@ -73,13 +81,16 @@ public class FishWorldTests
 		Assert.DoesNotContain(output, l => l.Contains("Exception"));
 	}
 
-	// Counting up to 10, level 3 (seed 13: two buses of two seats at a time): a tap on a bus's driver replays the task; each
+	// Counting up to 10, level 3 (seed 4: two buses of two seats at a time): a tap on a bus's driver replays the task; each
 	// bus stands on its own row, so the fish of its kind fill it, the second bus first as well: a star for each bus.
 	[Fact]
 	public void CountingUpto10LevelThreeBothBusesFilled()
 	{
 		Play.Start("FW_CountingUpto10");
-		UnityEngine.Random.seed = 13;
+		CoreDataManager saved = new CoreDataManager(62);
+		saved.setCurrentLevel(3);
+		saved.saveManager();
+		UnityEngine.Random.seed = 4;
 		Host.LoadScene("FW_CountingUpto10");
 		List<string> output = Play.Do("wait 3", "tap SeaBusDriver", "wait 4");
 		Assert.Equal(new[] { "sound: counting_fish_todo_2a", "sound: number_2", "sound: word_animals", "sound: counting_fish_todo_2b" }, output.Skip(output.Count - 4));
