@@ -44,7 +44,7 @@ public class CW_PS_DataManager
 			return ;
 		}
 
-		currentLevel = UnityEngine.Random.Range (1, allLevels.Count + 1);
+		currentLevel = coreManager.getCurrentLevel ();
 		string levelKey = string.Format ("Level{0}", currentLevel);
 		Hashtable allLevelData = (Hashtable)allLevels [levelKey];
 

@@ -72,12 +72,19 @@ public class CircusWorldBlendingTests
 		Assert.Equal(3, Camera.main.GetComponent<CW_WSBGameController>().stagesNeeded);
 	}
 
-	// Puzzle Spelling ("pig" on chicken, dumbo, sleepy): a wrong letter and a right one give their sounds; the finished
-	// phrase earns the star and the next phrase follows.
+	// Puzzle Spelling, a child saved on level 2 ("pig" on chicken, dumbo, sleepy): a wrong letter and a right one give their
+	// sounds; the finished phrase earns the star and the next phrase follows.
 	[Fact]
 	public void PuzzleSpellingRightAndWrongLettersThenTheNextPhrase()
 	{
-		var output = Play.Scene("CW_PuzzleSpelling", "wait 6");
+		Play.Start("CW_PuzzleSpelling");
+		CoreDataManager saved = new CoreDataManager(184);
+		saved.setCurrentLevel(2);
+		saved.saveManager();
+		Host.Output.Clear();
+		UnityEngine.Random.seed = 1;
+		Host.LoadScene("CW_PuzzleSpelling");
+		var output = Play.Do("wait 6");
 		Assert.Equal("pig", Camera.main.GetComponent<CW_PS_GameScene>().dataManager.currentPhraseToFind);
 
 		Play.Do("drag FloatingAlphabet(Clone) dumbo(Clone)", "wait 1");
@@ -92,8 +99,8 @@ public class CircusWorldBlendingTests
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
-	// Five wrong letters in a row ("p" on dumbo) skip the phrase: the next one follows with no star; after the teacher's count of phrases
-	// Puzzle Spelling hands over to the next game of the loop.
+	// A new child plays level 1. Five wrong letters in a row ("d" of "dog" on macho) skip the phrase: the next one follows with
+	// no star; after the teacher's count of phrases Puzzle Spelling hands over to the next game of the loop.
 	[Fact]
 	public void PuzzleSpellingFiveWrongLettersSkipThePhraseThenTheGameHandsOver()
 	{
@@ -101,20 +108,20 @@ public class CircusWorldBlendingTests
 		PlayerPrefs.SetInt("TeacherTabFrequency_184", 2);
 		var output = Play.Do("wait 6");
 		for (int i = 0; i < 5; i++)
-			Play.Do("drag FloatingAlphabet(Clone) dumbo(Clone)", "wait 0.5");
+			Play.Do("drag FloatingAlphabet(Clone) macho(Clone)", "wait 0.5");
 		Play.Do("wait 4");
 
-		Assert.Equal(5, output.Count(l => l == "sound: p"));
+		Assert.Equal(5, output.Count(l => l == "sound: d"));
 		Assert.Equal(2, output.Count(l => l.StartsWith("currentPhraseToFind")));
 		Assert.Equal(0, AGGameState.getStarCount());
 		Assert.DoesNotContain(output, l => l.StartsWith("scene: "));
 
-		// the next phrase ("fox" on bachelor, macho, sleepy): five wrong letters again
+		// the next phrase ("sun" on chicken, dumbo, fly): five wrong letters again
 		Play.Do("wait 4");
 		for (int i = 0; i < 5; i++)
-			Play.Do("drag FloatingAlphabet(Clone) macho(Clone)", "wait 0.5");
+			Play.Do("drag FloatingAlphabet(Clone) dumbo(Clone)", "wait 0.5");
 		Play.Do("wait 4");
-		Assert.Equal(5, output.Count(l => l == "sound: f"));
+		Assert.Equal(5, output.Count(l => l == "sound: s"));
 		Assert.Contains(output, l => l.StartsWith("scene: "));
 	}
 }
