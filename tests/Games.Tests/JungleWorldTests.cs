@@ -6,12 +6,15 @@ using Xunit;
 
 public class JungleWorldTests
 {
-	// Matching Quantities (seed 1: number-to-quantity, cards 2, 3, 8 under leaves): number 2 with 3 fish is the harmless
-	// mistake ("fewer"); each number with its fish stays with the right sound; the last pair earns the star and the next question.
+	// Matching Quantities, a child saved on level 6 (seed 6: number-to-quantity, cards 2, 3, 8 under leaves): number 2 with 3
+	// fish is the harmless mistake ("fewer"); each number with its fish stays with the right sound; the last pair earns the
+	// star and the next question.
 	[Fact]
 	public void MatchingQuantitiesWrongPairThenAllPairsEarnStar()
 	{
-		List<string> output = Play.Scene("JWMatchingQuantities", "wait 5", "tap 2/2", "wait 1", "tap 3/fishBody", "wait 2");
+		Play.Start("JWMatchingQuantities");
+		SaveLevel(6);
+		List<string> output = Play.Do("wait 5", "tap 2/2", "wait 1", "tap 3/fishBody", "wait 2");
 		Assert.Equal("sound: all_quant_lesss_1", output.Last());
 
 		Play.Do("tap 2/2", "wait 1", "tap 2/fishBody", "wait 2", "tap 3/3", "wait 1", "tap 3/fishBody", "wait 2",
@@ -23,23 +26,24 @@ public class JungleWorldTests
 		Assert.DoesNotContain(output, l => l.Contains("xception"));
 	}
 
-	// Five mismatches in a row clear the cards and bring the next question (seed 1: the cards of the test above); the result
-	// is saved, and a second run (the same cards again) adds its five to it.
+	// Five mismatches in a row clear the cards and bring the next question (level 6, seed 6: the cards of the test above); the
+	// result is saved, and a second run (the same cards again) adds its five to it.
 	[Fact]
 	public void MatchingQuantitiesFiveWrongPairsBringNextQuestion()
 	{
 		Play.Start("JWMatchingQuantities");
+		SaveLevel(6);
 		List<string> output = Play.Do("wait 5");
 		for (int i = 0; i < 5; i++)
 			Play.Do("tap 2/2", "wait 0.5", "tap 8/fishBody", "wait 1.5");
 		Play.Do("wait 2");
 
 		Assert.Equal(5, output.Count(l => l == "sound: all_quant_lesss_1"));
-		Assert.Equal("sound: word_fish", output.Last());
+		Assert.Equal("sound: pairs_quant_todo_2", output.Last());
 		Assert.Equal(0, AGGameState.getStarCount());
 		Assert.Equal(5, ((Hashtable)new CoreDataManager(170).getResultDict()["Numbers"])["attempted"]);
 
-		UnityEngine.Random.seed = 1;
+		UnityEngine.Random.seed = 6;
 		Host.LoadScene("JWMatchingQuantities");
 		Play.Do("wait 5");
 		for (int i = 0; i < 5; i++)
@@ -47,6 +51,28 @@ public class JungleWorldTests
 
 		Assert.Equal(10, ((Hashtable)new CoreDataManager(170).getResultDict()["Numbers"])["attempted"]);
 		Assert.DoesNotContain(output, l => l.Contains("xception"));
+	}
+
+	// A new child plays level 1 (seed 1): number to number, two pairs face up.
+	[Fact]
+	public void MatchingQuantitiesNewChildPlaysLevelOne()
+	{
+		List<string> output = Play.Scene("JWMatchingQuantities", "wait 5");
+
+		Assert.Equal(new[] { "sound: pairs_all_todo_2_same", "sound: word_number" }, output.Where(l => l.StartsWith("sound: ")).Take(2));
+		Assert.Equal(4, Host.AllObjects().Count(o => o != null && o.activeInHierarchy && o.GetComponent<MQNumbers>() != null));
+		Assert.DoesNotContain(output, l => l.Contains("xception"));
+	}
+
+	// Saves LEVEL as the child's Matching Quantities level and starts the scene again (seed 6), the output from there on.
+	static void SaveLevel(int level)
+	{
+		CoreDataManager saved = new CoreDataManager(170);
+		saved.setCurrentLevel(level);
+		saved.saveManager();
+		Host.Output.Clear();
+		UnityEngine.Random.seed = 6;
+		Host.LoadScene("JWMatchingQuantities");
 	}
 
 	// Memory Peacock (seed 1: capital to small, O and N): O with n is the mistake; O/o and N/n are pairs, the last earns the

@@ -38,7 +38,7 @@ public class MQDataManager {
 			return;
 		}
 		
-		currentLevel = UnityEngine.Random.Range(4, 16);
+		currentLevel = coreManager.getCurrentLevel();
 		string levelKey = string.Format("level{0}", currentLevel);
 		Hashtable levelData = (Hashtable)allLevels[levelKey];
 		
