@@ -136,6 +136,27 @@ public class CircusWorldTracingTests
 		NoExceptions();
 	}
 
+	// Tracing Lowercase: a child saved on level 2 (t and l) plays level 2: its t is asked, and level 2 stays saved.
+	[Fact]
+	public void TracingLowercasePlaysTheSavedLevel()
+	{
+		Play.Start("CWTracingLowerCase");
+		PlayerPrefs.SetInt("TeacherTabFrequency_173", 20);
+		CoreDataManager saved = new CoreDataManager(173);
+		saved.setCurrentLevel(2);
+		saved.saveManager();
+		Host.LoadScene("CWTracingLowerCase");
+		for (int i = 0; i < 3; i++) {
+			Play.Do("wait 3");
+			TraceLetter();
+			Play.Do("wait 4");
+		}
+
+		Assert.Contains("sound: letter_t", Host.Output);
+		Assert.Equal(2, new CoreDataManager(173).getCurrentLevel());
+		NoExceptions();
+	}
+
 	// Tracing Lowercase: a quick stroke, its finger moving far along the letter between frames, is traced all the same.
 	[Fact]
 	public void TracingLowercaseAQuickStrokeIsTraced()

@@ -67,8 +67,8 @@ public class TLCDataManager
             return;
         }
 
-        //Create a random level in the level range
-        currentLevel = UnityEngine.Random.Range(1, allLevels.Count + 1);
+        //The level of the saved progress
+        currentLevel = coreManager.getCurrentLevel();
 
         if (currentLevel <= 0)
         {
