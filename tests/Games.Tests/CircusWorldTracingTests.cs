@@ -157,6 +157,25 @@ public class CircusWorldTracingTests
 		NoExceptions();
 	}
 
+	// Tracing Lowercase, level 1 (the l; thresholds easy 0.5, hard 0.2): a letter traced after one wrong stroke and one
+	// traced clean master it with 0.5 wrongs a letter, within the easy threshold, so level 2 follows.
+	[Fact]
+	public void TracingLowercaseALevelWithOneWrongStrokeMovesOn()
+	{
+		Play.Start("CWTracingLowerCase");
+		PlayerPrefs.SetInt("TeacherTabFrequency_173", 20);
+		Play.Do("wait 3");
+		DragOffThePath(1);
+		TraceLetter();
+		Play.Do("wait 7");
+		TraceLetter();
+		Play.Do("wait 1");
+
+		Assert.Contains(Host.Output, l => l.StartsWith("progression: category 173 level 1 -> 2 (threshold 0.5,"));
+		Assert.Equal(2, new CoreDataManager(173).getCurrentLevel());
+		NoExceptions();
+	}
+
 	// Tracing Lowercase: a quick stroke, its finger moving far along the letter between frames, is traced all the same.
 	[Fact]
 	public void TracingLowercaseAQuickStrokeIsTraced()

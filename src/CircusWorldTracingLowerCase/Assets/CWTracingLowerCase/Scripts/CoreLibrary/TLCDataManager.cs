@@ -89,6 +89,8 @@ public class TLCDataManager
             }
         }
 
+        easyThreshold = GetAsFloat(EachLevelData["EasyThreshold"]);
+        hardThreshold = GetAsFloat(EachLevelData["HardThreshold"]);
         maxQuestions = GetAsInt(EachLevelData["MaxQ"]);
         minQuestions = GetAsInt(EachLevelData["MinQ"]);
         QuestionInSet = int.Parse((string)EachLevelData["QsInSet"]);
