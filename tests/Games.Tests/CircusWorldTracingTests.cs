@@ -157,21 +157,23 @@ public class CircusWorldTracingTests
 		NoExceptions();
 	}
 
-	// Tracing Lowercase, level 1 (the l; thresholds easy 0.5, hard 0.2): a letter traced after one wrong stroke and one
-	// traced clean master it with 0.5 wrongs a letter, within the easy threshold, so level 2 follows.
-	[Fact]
-	public void TracingLowercaseALevelWithOneWrongStrokeMovesOn()
+	// Tracing Lowercase, level 1 (the l; thresholds easy 0.5, hard 0.2): a letter traced after WRONGS wrong strokes and one
+	// traced clean master it; 0.5 wrongs a letter is within the easy threshold, none within the hard one: level 2 follows.
+	[Theory]
+	[InlineData(1)]
+	[InlineData(0)]
+	public void TracingLowercaseAMasteredLevelMovesOn(int wrongs)
 	{
 		Play.Start("CWTracingLowerCase");
 		PlayerPrefs.SetInt("TeacherTabFrequency_173", 20);
 		Play.Do("wait 3");
-		DragOffThePath(1);
+		DragOffThePath(wrongs);
 		TraceLetter();
 		Play.Do("wait 7");
 		TraceLetter();
 		Play.Do("wait 1");
 
-		Assert.Contains(Host.Output, l => l.StartsWith("progression: category 173 level 1 -> 2 (threshold 0.5,"));
+		Assert.Contains(Host.Output, l => l.StartsWith("progression: category 173 level 1 -> 2 (threshold " + (wrongs / 2f) + ","));
 		Assert.Equal(2, new CoreDataManager(173).getCurrentLevel());
 		NoExceptions();
 	}

@@ -112,7 +112,7 @@ public class TLCDataManager
             failEasyGoto = currentLevel - 1;
         }
 
-        if (currentLevel < allLevels.Count - 1)
+        if (currentLevel < allLevels.Count)
         {
             succeedHardGoto = currentLevel + 1;
         }
