@@ -178,6 +178,28 @@ public class CircusWorldTracingTests
 		NoExceptions();
 	}
 
+	// Tracing Lowercase, a child saved on level 2, the last (t and l): a mastered letter is not asked again, so once both
+	// are mastered the level is done and the category complete.
+	[Fact]
+	public void TracingLowercaseTheLastLevelMasteredCompletesTheCategory()
+	{
+		Play.Start("CWTracingLowerCase");
+		PlayerPrefs.SetInt("TeacherTabFrequency_173", 20);
+		CoreDataManager saved = new CoreDataManager(173);
+		saved.setCurrentLevel(2);
+		saved.saveManager();
+		Host.LoadScene("CWTracingLowerCase");
+		for (int i = 0; i < 8 && new CoreDataManager(173).getCategoryStatus() == 0; i++) {
+			Play.Do("wait 3");
+			TraceLetter();
+			Play.Do("wait 4");
+		}
+
+		Assert.Contains(Host.Output, l => l.StartsWith("progression: category 173 level 2 -> 2 (threshold 0,"));
+		Assert.Equal(1, new CoreDataManager(173).getCategoryStatus());
+		NoExceptions();
+	}
+
 	// Tracing Lowercase: a quick stroke, its finger moving far along the letter between frames, is traced all the same.
 	[Fact]
 	public void TracingLowercaseAQuickStrokeIsTraced()

@@ -99,7 +99,9 @@ public class TLCDataManager
 
         ArrayList shapesToBeTraced = (ArrayList)EachLevelData["ShapesToBeTraced"];
 
-        shapesForLevel = new ArrayList(shapesToBeTraced);
+        // the letters of the level not yet mastered stay until the level is done
+        if (shapesForLevel == null || shapesForLevel.Count == 0)
+            shapesForLevel = new ArrayList(shapesToBeTraced);
 
         // Taking decision about what level to goto. based on the score of this level
 
