@@ -56,6 +56,30 @@ public class CircusWorldTracingTests
 		Assert.Equal(1, Count("sound: Alphabet_appear_01"));
 	}
 
+	// Tracing Lines plays the saved level: of its first two lines, one is the down line LF1 (NickNack starting above the
+	// centre) on level 2 (the across line BI1 and LF1), none on level 1 (BI1).
+	[Theory]
+	[InlineData(1)]
+	[InlineData(2)]
+	public void TracingLinesPlaysTheSavedLevel(int level)
+	{
+		Play.Start("CWTracingLines");
+		PlayerPrefs.SetInt("TeacherTabFrequency_174", 20);
+		CoreDataManager saved = new CoreDataManager(174);
+		saved.setCurrentLevel(level);
+		saved.saveManager();
+		Host.LoadScene("CWTracingLines");
+		Play.Do("wait 1");
+		bool downLine = false;
+		for (int i = 0; i < 2; i++) {
+			downLine |= Play.Find("NickNack").transform.position.y > 100f;
+			Play.Do("drag NickNack Star", "wait 3");
+		}
+
+		Assert.Equal(level == 2, downLine);
+		NoExceptions();
+	}
+
 	// The letter games: tap the pink Obloo on each stroke, then drag NickNack along each stroke to the star.
 	static void TraceLetter()
 	{

@@ -45,7 +45,7 @@ public class CWTLDataManager
 			return;
 		}
 
-		currentLevel = Random.Range(1, allLevels.Count + 1);
+		currentLevel = coreManager.getCurrentLevel();
 
 		if(currentLevel<= 0)
 			currentLevel = 1;
