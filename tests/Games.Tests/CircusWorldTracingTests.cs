@@ -80,6 +80,26 @@ public class CircusWorldTracingTests
 		NoExceptions();
 	}
 
+	// Tracing Lines, a child saved on level 2, the last (BI1 and LF1): a mastered line is not asked again, so once both are
+	// mastered the level is done and the category complete.
+	[Fact]
+	public void TracingLinesTheLastLevelMasteredCompletesTheCategory()
+	{
+		Play.Start("CWTracingLines");
+		PlayerPrefs.SetInt("TeacherTabFrequency_174", 20);
+		CoreDataManager saved = new CoreDataManager(174);
+		saved.setCurrentLevel(2);
+		saved.saveManager();
+		Host.LoadScene("CWTracingLines");
+		Play.Do("wait 1");
+		for (int i = 0; i < 8 && new CoreDataManager(174).getCategoryStatus() == 0; i++)
+			Play.Do("drag NickNack Star", "wait 3");
+
+		Assert.Contains(Host.Output, l => l.StartsWith("progression: category 174 level 2 -> 2 (threshold 0,"));
+		Assert.Equal(1, new CoreDataManager(174).getCategoryStatus());
+		NoExceptions();
+	}
+
 	// The letter games: tap the pink Obloo on each stroke, then drag NickNack along each stroke to the star.
 	static void TraceLetter()
 	{

@@ -72,7 +72,9 @@ public class CWTLDataManager
 		oneSymbolPerSet = (bool)currentLevelData["OneSymbolPerSet"];
 
 		ArrayList shapesForCurrentLevel = (ArrayList)currentLevelData["ShapesToBeTraced"];
-		shapesForLevel = new ArrayList(shapesForCurrentLevel);
+		// the shapes of the level not yet mastered stay until the level is done
+		if(shapesForLevel == null || shapesForLevel.Count == 0)
+			shapesForLevel = new ArrayList(shapesForCurrentLevel);
 	}
 
 	public void fetchNextQuestionData()
