@@ -37,21 +37,37 @@ public class BeeWorldTests
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
 	}
 
-	// Number Tracing (seed 1: the 7, two strokes): leaving the path is the bee's "no" and the stroke starts again; tracing
-	// both strokes earns the star, its result is saved and the next number (the 1) is asked.
+	// Number Tracing (seed 1: the 1, one stroke): leaving the path is the bee's "no" and the stroke starts again; tracing
+	// the stroke earns the star, its result is saved and the next number (the 7) is asked, its first stroke traced.
 	[Fact]
-	public void NumberTracingOffThePathThenTracedSeven()
+	public void NumberTracingOffThePathThenTracedOne()
 	{
 		List<string> output = Play.Scene("BW_NumberTracing", "wait 4", "drag nicknack -80 -200", "wait 2");
 		Assert.Contains("sound: Bee_negative_new_01cut", output);
-		Assert.Equal("obj nicknack (-70.00, 150.00, -200.00) rot (0.00, 0.00, 0.00) tap", Play.Listed("nicknack"));
+		Assert.Equal("obj nicknack (0.00, 150.00, -200.00) rot (0.00, 0.00, 0.00) tap", Play.Listed("nicknack"));
 
 		Play.Do("drag nicknack Star", "wait 2", "drag nicknack Star", "wait 3");
 		Assert.Equal(2, output.Count(l => l == "sound: Bee_positive_new_01cut"));
 		Assert.Equal(1, AGGameState.getStarCount());
-		Assert.Equal(1, ((Hashtable)new CoreDataManager(65).getResultDict()["7"])["questionPlayed"]);
-		Assert.Contains("sound: number_1", output);
+		Assert.Equal(1, ((Hashtable)new CoreDataManager(65).getResultDict()["1"])["questionPlayed"]);
+		Assert.Contains("sound: number_7", output);
 		Assert.DoesNotContain(output, l => l.StartsWith("exception:"));
+	}
+
+	// Number Tracing plays the saved level: a child saved on level 4 gets level 4 at the start and for the next number.
+	[Fact]
+	public void NumberTracingPlaysTheSavedLevel()
+	{
+		Play.Start("BW_NumberTracing");
+		CoreDataManager saved = new CoreDataManager(65);
+		saved.setCurrentLevel(4);
+		saved.saveManager();
+		int from = Host.Output.Count;
+		Host.LoadScene("BW_NumberTracing");
+		List<string> levels = Play.Do("wait 4", "drag nicknack Star", "wait 2", "drag nicknack Star", "wait 3").Skip(from).Where(l => l.StartsWith("Current Level: ")).ToList();
+
+		Assert.Equal(3, levels.Count);
+		Assert.All(levels, l => Assert.Equal("Current Level: 4", l));
 	}
 
 	// With the teacher's count of numbers reached, a finished number hands over to the next game of the loop.
@@ -62,7 +78,7 @@ public class BeeWorldTests
 		PlayerPrefs.SetInt("TeacherTabFrequency_65", 1);
 		List<string> output = Play.Do("wait 4", "drag nicknack Star", "wait 2", "drag nicknack Star", "wait 3");
 		Assert.Contains("scene: LoadingScreen", output);
-		Assert.DoesNotContain("sound: number_1", output);
+		Assert.DoesNotContain("sound: number_7", output);
 	}
 
 	// Bee World menu: tapping a game's icon (a game that needs no download) starts that game through the loading screen.

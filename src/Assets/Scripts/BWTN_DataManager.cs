@@ -83,7 +83,7 @@ public class BWTN_DataManager : MonoBehaviour
 			return;
 		}
 
-		currentLevel = UnityEngine.Random.Range(BWTN_Constants.MinLevel,BWTN_Constants.MaxLevel);
+		currentLevel = coreManager.getCurrentLevel();
 	
 		Debug.Log("Current Level: "+currentLevel);
 		if (currentLevel <= 0) 
