@@ -1,4 +1,4 @@
-// Bee World Number Tracing's constants: its Resources folders, the levels it picks from, the tracing tolerances,
+// Bee World Number Tracing's constants: its Resources folders, the tracing tolerances,
 // and the path points of its data ("{x,y}" in 1024x768 screen points) as world positions - the same sums as TLCConstants'.
 using UnityEngine;
 
@@ -6,10 +6,6 @@ public class BWTN_Constants {
 	public static string _SOUNDS = "BW_NumberTracing/Sounds/";
 	public static string _prefabs = "BW_NumberTracing/Prefabs/";
 	public static string _sprites = "BW_NumberTracing/Sprites/";
-
-	// Levels of NumberTracingData picked at random: MinLevel .. MaxLevel - 1.
-	public static int MinLevel = 1;
-	public static int MaxLevel = 6;
 
 	public static float distanceAllowed = TLCConstants.distanceAllowed;
 	public static float distanceAllowedForEndingPoints = TLCConstants.distanceAllowedForEndingPoints;
