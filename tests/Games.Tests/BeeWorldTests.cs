@@ -70,6 +70,21 @@ public class BeeWorldTests
 		Assert.All(levels, l => Assert.Equal("Current Level: 4", l));
 	}
 
+	// Number Tracing, level 1 (the 1 and the 7): a mastered number is not asked again, so once both are mastered (three
+	// times each, traced clean) the level is done and level 2 is saved.
+	[Fact]
+	public void NumberTracingALevelOfTwoNumbersMasteredMovesOn()
+	{
+		Play.Start("BW_NumberTracing");
+		PlayerPrefs.SetInt("TeacherTabFrequency_65", 30);
+		Play.Do("wait 4");
+		for (int i = 0; i < 30 && new CoreDataManager(65).getCurrentLevel() == 1; i++)
+			Play.Do("drag nicknack Star", "wait 3");
+
+		Assert.Contains(Host.Output, l => l.StartsWith("level stats: Tracing Numbers (65) level 1: passed"));
+		Assert.Equal(2, new CoreDataManager(65).getCurrentLevel());
+	}
+
 	// With the teacher's count of numbers reached, a finished number hands over to the next game of the loop.
 	[Fact]
 	public void NumberTracingTeacherCountReachedLoadsNextGame()

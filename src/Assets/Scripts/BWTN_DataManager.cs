@@ -121,6 +121,12 @@ public class BWTN_DataManager : MonoBehaviour
 		guideStroke = (bool)currentLevelData["GuideStroke"];
 		oneSymbolPerSet = (bool)currentLevelData["OneSymbolPerSet"];
 		
+		// the numbers of the level not yet mastered stay until the level is done: only the next one is picked
+		if(NumbersForLevel != null && NumbersForLevel.Count > 0)
+		{
+			fetchNextQuestionData();
+			return;
+		}
 		ArrayList symbolsToBeTraced = (ArrayList)currentLevelData["ShapesToBeTraced"];
 		NumbersForLevel = new ArrayList();
 		foreach(string symName in symbolsToBeTraced)
