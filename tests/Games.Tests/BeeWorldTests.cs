@@ -85,6 +85,28 @@ public class BeeWorldTests
 		Assert.Equal(2, new CoreDataManager(65).getCurrentLevel());
 	}
 
+	// Number Tracing, level 1 (thresholds easy 0.5, hard 0.2, wrong strokes a number): three wrong strokes on each of the
+	// first two numbers (seed 1: the 1 twice), the rest traced clean, leave 0.75 wrong strokes a number, above the easy
+	// threshold: the level is not passed and level 1 (its FailEasyGoto) is played again.
+	[Fact]
+	public void NumberTracingALevelWithManyWrongStrokesIsPlayedAgain()
+	{
+		Play.Start("BW_NumberTracing");
+		PlayerPrefs.SetInt("TeacherTabFrequency_65", 40);
+		Play.Do("wait 4");
+		for (int i = 0; i < 40 && !Host.Output.Any(l => l.StartsWith("level stats: ")); i++) {
+			if (i < 2)
+				Play.Do("drag nicknack -400 -300", "wait 2", "drag nicknack -400 -300", "wait 2", "drag nicknack -400 -300", "wait 2");
+			int stars = AGGameState.getStarCount();
+			for (int stroke = 0; stroke < 3 && AGGameState.getStarCount() == stars; stroke++)
+				Play.Do("drag nicknack Star", "wait 2");
+			Play.Do("wait 1");
+		}
+
+		Assert.Contains(Host.Output, l => l.StartsWith("level stats: Tracing Numbers (65) level 1: not passed with 0.75"));
+		Assert.Equal(1, new CoreDataManager(65).getCurrentLevel());
+	}
+
 	// With the teacher's count of numbers reached, a finished number hands over to the next game of the loop.
 	[Fact]
 	public void NumberTracingTeacherCountReachedLoadsNextGame()
