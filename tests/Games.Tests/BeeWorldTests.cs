@@ -59,11 +59,8 @@ public class BeeWorldTests
 	public void NumberTracingPlaysTheSavedLevel()
 	{
 		Play.Start("BW_NumberTracing");
-		CoreDataManager saved = new CoreDataManager(65);
-		saved.setCurrentLevel(4);
-		saved.saveManager();
 		int from = Host.Output.Count;
-		Host.LoadScene("BW_NumberTracing");
+		Play.SavedLevel("BW_NumberTracing", 65, 4);
 		List<string> levels = Play.Do("wait 4", "drag nicknack Star", "wait 2", "drag nicknack Star", "wait 3").Skip(from).Where(l => l.StartsWith("Current Level: ")).ToList();
 
 		Assert.Equal(3, levels.Count);

@@ -78,12 +78,9 @@ public class CircusWorldBlendingTests
 	public void PuzzleSpellingRightAndWrongLettersThenTheNextPhrase()
 	{
 		Play.Start("CW_PuzzleSpelling");
-		CoreDataManager saved = new CoreDataManager(184);
-		saved.setCurrentLevel(2);
-		saved.saveManager();
 		Host.Output.Clear();
 		UnityEngine.Random.seed = 1;
-		Host.LoadScene("CW_PuzzleSpelling");
+		Play.SavedLevel("CW_PuzzleSpelling", 184, 2);
 		var output = Play.Do("wait 6");
 		Assert.Equal("pig", Camera.main.GetComponent<CW_PS_GameScene>().dataManager.currentPhraseToFind);
 

@@ -150,10 +150,7 @@ public class CircusWorldSortingTests
 		Play.Fresh();
 		AGGameState.currentGameIndex = (int)AGGameIndex.k_CircusWorld_FindTheAlphabet_K1;
 		Play.Start("CW_FindAlphabetGame");
-		CoreDataManager saved = new CoreDataManager(193);
-		saved.setCurrentLevel(2);
-		saved.saveManager();
-		Host.LoadScene("CW_FindAlphabetGame");
+		Play.SavedLevel("CW_FindAlphabetGame", 193, 2);
 		Play.Do("wait 2");
 		Assert.Contains("currentLevel : 2", Host.Output);
 		Assert.Contains(Play.Find("Main Camera").GetComponent<CW_FA_MainSceneScript>().dataManager.currentLetterToFind, new[] { "B", "D", "F" });

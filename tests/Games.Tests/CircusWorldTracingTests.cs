@@ -65,10 +65,7 @@ public class CircusWorldTracingTests
 	{
 		Play.Start("CWTracingLines");
 		PlayerPrefs.SetInt("TeacherTabFrequency_174", 20);
-		CoreDataManager saved = new CoreDataManager(174);
-		saved.setCurrentLevel(level);
-		saved.saveManager();
-		Host.LoadScene("CWTracingLines");
+		Play.SavedLevel("CWTracingLines", 174, level);
 		Play.Do("wait 1");
 		bool downLine = false;
 		for (int i = 0; i < 2; i++) {
@@ -87,10 +84,7 @@ public class CircusWorldTracingTests
 	{
 		Play.Start("CWTracingLines");
 		PlayerPrefs.SetInt("TeacherTabFrequency_174", 20);
-		CoreDataManager saved = new CoreDataManager(174);
-		saved.setCurrentLevel(2);
-		saved.saveManager();
-		Host.LoadScene("CWTracingLines");
+		Play.SavedLevel("CWTracingLines", 174, 2);
 		Play.Do("wait 1");
 		for (int i = 0; i < 8 && new CoreDataManager(174).getCategoryStatus() == 0; i++)
 			Play.Do("drag NickNack Star", "wait 3");
@@ -186,10 +180,7 @@ public class CircusWorldTracingTests
 	{
 		Play.Start("CWTracingLowerCase");
 		PlayerPrefs.SetInt("TeacherTabFrequency_173", 20);
-		CoreDataManager saved = new CoreDataManager(173);
-		saved.setCurrentLevel(2);
-		saved.saveManager();
-		Host.LoadScene("CWTracingLowerCase");
+		Play.SavedLevel("CWTracingLowerCase", 173, 2);
 		for (int i = 0; i < 3; i++) {
 			Play.Do("wait 3");
 			TraceLetter();
@@ -229,10 +220,7 @@ public class CircusWorldTracingTests
 	{
 		Play.Start("CWTracingLowerCase");
 		PlayerPrefs.SetInt("TeacherTabFrequency_173", 20);
-		CoreDataManager saved = new CoreDataManager(173);
-		saved.setCurrentLevel(2);
-		saved.saveManager();
-		Host.LoadScene("CWTracingLowerCase");
+		Play.SavedLevel("CWTracingLowerCase", 173, 2);
 		for (int i = 0; i < 8 && new CoreDataManager(173).getCategoryStatus() == 0; i++) {
 			Play.Do("wait 3");
 			TraceLetter();

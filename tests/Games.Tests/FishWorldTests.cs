@@ -39,11 +39,8 @@ public class FishWorldTests
 	{
 		Play.Start("FW_CountingUpto10");
 		PlayerPrefs.SetInt("TeacherTabFrequency_62", 1);
-		CoreDataManager saved = new CoreDataManager(62);
-		saved.setCurrentLevel(4);
-		saved.saveManager();
 		UnityEngine.Random.seed = 11;
-		Host.LoadScene("FW_CountingUpto10");
+		Play.SavedLevel("FW_CountingUpto10", 62, 4);
 		List<string> output = Play.Do("wait 3", "tap Referent", "wait 3");
 		Assert.Equal(4, Camera.main.GetComponent<CountingTo10Scene>().dataManager.currentLevel);
 		Assert.Equal(2, Count(output, "sound: counting_todo_3"));
@@ -87,11 +84,8 @@ public class FishWorldTests
 	public void CountingUpto10LevelThreeBothBusesFilled()
 	{
 		Play.Start("FW_CountingUpto10");
-		CoreDataManager saved = new CoreDataManager(62);
-		saved.setCurrentLevel(3);
-		saved.saveManager();
 		UnityEngine.Random.seed = 4;
-		Host.LoadScene("FW_CountingUpto10");
+		Play.SavedLevel("FW_CountingUpto10", 62, 3);
 		List<string> output = Play.Do("wait 3", "tap SeaBusDriver", "wait 4");
 		Assert.Equal(new[] { "sound: counting_fish_todo_2a", "sound: number_2", "sound: word_animals", "sound: counting_fish_todo_2b" }, output.Skip(output.Count - 4));
 

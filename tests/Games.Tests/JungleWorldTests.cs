@@ -67,12 +67,9 @@ public class JungleWorldTests
 	// Saves LEVEL as the child's Matching Quantities level and starts the scene again (seed 6), the output from there on.
 	static void SaveLevel(int level)
 	{
-		CoreDataManager saved = new CoreDataManager(170);
-		saved.setCurrentLevel(level);
-		saved.saveManager();
 		Host.Output.Clear();
 		UnityEngine.Random.seed = 6;
-		Host.LoadScene("JWMatchingQuantities");
+		Play.SavedLevel("JWMatchingQuantities", 170, level);
 	}
 
 	// Memory Peacock (seed 1: capital to small, O and N): O with n is the mistake; O/o and N/n are pairs, the last earns the

@@ -87,6 +87,15 @@ public static class Play
 		return Host.Output;
 	}
 
+	// A child saved on LEVEL of CATEGORY: saves the level and loads SCENE again (Start(scene) first).
+	public static void SavedLevel(string scene, int category, int level)
+	{
+		CoreDataManager saved = new CoreDataManager(category);
+		saved.setCurrentLevel(level);
+		saved.saveManager();
+		Host.LoadScene(scene);
+	}
+
 	// Start(scene) then Do(actions).
 	public static List<string> Scene(string scene, params string[] actions)
 	{
